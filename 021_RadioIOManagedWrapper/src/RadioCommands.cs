@@ -1,0 +1,75 @@
+using System;
+using System.Runtime.InteropServices;
+
+
+namespace RadioIOManagedWrapper
+{
+	public class RadioCommands : IDisposable
+	{
+		// CRadioConn * pointer
+		// This program(RadioCommands) is the wrapper of this CRadioConn
+		unsafe CRadioConn * crc;
+		
+
+		/*Below are the list that we want to Interface with C#, APIs that we want to use*/
+		public uint m_FlashSize;
+		public CommandModes m_modes;
+		public String m_StrAudioList;
+
+		public unsafe RadioCommands()
+		{
+			// Set string of audio list
+			m_StrAudioList = "";
+			m_FlashSize = 0;
+
+			this.crc = (CRadioConn *)cclass.malloc((ulong)sizeof(CRadioConn));
+			// Null when allocation fails; clear and Dispose then skip the native calls.
+			crc = (crc != null) ? cclass.CRadioConn(crc) : (CRadioConn *)0;
+		}
+
+		private unsafe void clear()
+		{
+			CRadioConn * crc = (CRadioConn *)this.crc;
+			if (crc != null)
+			{
+				// Close before freeing the object the connection belongs to.
+				cclass.CloseConn(crc);
+				cclass.delete(crc);
+			}
+		}
+
+		/*Below are the Functions and APIs that we want to use*/
+		public unsafe int CloseConnection(){
+			return cclass.CallCmdCloseConnection(crc);
+		}
+		public unsafe uint GetFlashSize(){
+			sbyte sbFlashSize = crc->m_cSize;
+				
+			return (sbFlashSize != 0) ? (uint)sbFlashSize : 0;
+		}
+		public uint GetAvailableFlashSize(){
+			// Returns the stored field, zero from construction, without querying the device.
+			return m_FlashSize;
+		}
+
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			// Native release runs only when disposing is true, as Dispose() passes.
+			if (disposing)
+			{
+				CRadioConn* crc = (CRadioConn*)this.crc;
+				if (crc != null)
+				{
+					cclass.CloseConn(crc);
+					cclass.delete(crc);
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
