@@ -86,10 +86,8 @@ namespace Jalvelin.MDO
             }
             catch (ArgumentException error)
             {
-                // The duplicate key is recognised by the exception's message text, so this branch
-                // only runs if the framework's wording matches one of these two strings.
-                if (error.Message == "An item with the same key has already been added." ||
-                    error.Message == "An entry with the same key already exists.")
+                // A duplicate key is an update: the entry under that key is replaced.
+                if (m_statusList.ContainsKey(key))
                 {
                     if(data.ID == m_statusList[key].ID)
                     {
@@ -138,8 +136,7 @@ namespace Jalvelin.MDO
             }
             catch (ArgumentException error)
             {
-                if (error.Message == "An item with the same key has already been added." ||
-                    error.Message == "An entry with the same key already exists.")
+                if (m_messageList.ContainsKey(key))
                 {
                     m_messageList.Remove(key);
                     m_messageList.Add(key, data);
