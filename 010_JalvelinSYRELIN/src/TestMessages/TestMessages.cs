@@ -44,6 +44,11 @@ namespace TestMessages
     public enum Category : ulong
     {
         /// <summary>
+        /// No category.
+        /// </summary>
+        None = 0x0,
+
+        /// <summary>
         /// The category number passed with each entry, and the default for WriteSYRELINDataToEventLog.
         /// </summary>
         UI_CATEGORY = 0x1,
@@ -87,6 +92,11 @@ namespace TestMessages
              C - is the Customer code flag
          */
         INFORMATION = 0x40000102,
+
+        /// <summary>
+        /// A code load (RDO) record; written with the INFORMATION message.
+        /// </summary>
+        RDOLoad = INFORMATION,
 
         /*
          Values are 32 bit values laid out as follows:
