@@ -388,10 +388,10 @@ namespace Jalvelin.SYRELIN.AuditLogger
 
         private void StartUp(string xmlFileName = "")
         {
-            // CodeBase is a file URI, so the directory is cut from the URI text. Uri.LocalPath
-            // then turns it back into a file path. The file is always RadioTypes.xml beside this
+            // CodeBase is a file URI, so its LocalPath gives the folder. Uri.LocalPath then turns
+            // the joined path into a file path. The file is always RadioTypes.xml beside this
             // assembly.
-            string pluginPath = Path.GetDirectoryName(Assembly.GetAssembly(typeof(SYRELINLogData)).GetName().CodeBase) + @"\RadioTypes.xml";
+            string pluginPath = Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(SYRELINLogData)).GetName().CodeBase).LocalPath) + @"\RadioTypes.xml";
             Uri uricurLog = new Uri(pluginPath);
             xmlFileName = uricurLog.LocalPath;
 

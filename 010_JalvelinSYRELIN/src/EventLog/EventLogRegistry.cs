@@ -30,7 +30,8 @@ namespace Jalvelin.SYRELIN.EventLog
             {
                 machineName = Environment.MachineName;
             }
-            hive_ = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName == null ? Environment.MachineName : machineName);
+            // This machine's hive is opened directly (Mono has no OpenRemoteBaseKey).
+            hive_ = machineName == null || machineName == Environment.MachineName ? RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default) : RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
         }
 
         public object Read(string keyName,

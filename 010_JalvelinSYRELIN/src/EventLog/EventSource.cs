@@ -272,7 +272,7 @@ namespace Jalvelin.SYRELIN.EventLog
 
             // EventLogMessage.dll must sit beside this assembly. Its path is written to the local
             // machine's registry, because it is a local path.
-            string pluginPath = Path.GetDirectoryName(Assembly.GetAssembly(typeof(EventSource)).GetName().CodeBase) + @"\EventLogMessage.dll";
+            string pluginPath = Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(EventSource)).GetName().CodeBase).LocalPath) + @"\EventLogMessage.dll";
             Uri uricurLog = new Uri(pluginPath);
             string strDllPath = uricurLog.LocalPath;
 
