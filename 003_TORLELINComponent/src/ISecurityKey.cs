@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Desaware.Licensing.Encryption;
 namespace TORLELINComponent
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Desaware.MachineLicense;
 using TinyLogLib;
 using System.Security.Principal;
 

@@ -141,6 +141,7 @@ namespace DesawareLicense
                "\"{0}\" is not a recognized TORLELIN PC license.", fileName));
          }
          //Move the license file
+         Directory.CreateDirectory(destinationFilePath);
          File.Copy(fileName, destinationFilePath + licenseType + ".dlsc", true);
          
          //Make sure the file handle is closed.

@@ -860,8 +860,7 @@ namespace Jalvelin.TORLELIN
         {
             ITorlelinLicense license = null;
             // Picks the first cached license that is not a secondary distribution. If there is
-            // none, license stays null and reading Id throws NullReferenceException, so callers
-            // need such a license to be present.
+            // none, the ID is empty.
             foreach (ITorlelinLicense primary in cachedLicenses)
             {
                 if (!primary.IsSecondaryDistribution)
@@ -871,13 +870,13 @@ namespace Jalvelin.TORLELIN
                 }
 
             }
-            return license.Id;
+            return license == null ? string.Empty : license.Id;
         }
 
         public string GetLicenseName()
         {
             ITorlelinLicense license = null;
-            // Same primary-license lookup and precondition as GetLicenseID.
+            // Same primary-license lookup as GetLicenseID; needs such a license to be present.
             foreach (ITorlelinLicense primary in cachedLicenses)
             {
                 if (!primary.IsSecondaryDistribution)
@@ -911,7 +910,7 @@ namespace Jalvelin.TORLELIN
         public int IncorrectPasswordAttempts()
         {
             ITorlelinLicense license = null;
-            // Same primary-license lookup and precondition as GetLicenseID.
+            // Same primary-license lookup as GetLicenseID; needs such a license to be present.
             foreach (ITorlelinLicense primary in cachedLicenses)
             {
                 if (!primary.IsSecondaryDistribution)
@@ -926,7 +925,7 @@ namespace Jalvelin.TORLELIN
         public bool IsLicenseLockOut()
         {
             ITorlelinLicense license = null;
-            // Same primary-license lookup and precondition as GetLicenseID.
+            // Same primary-license lookup as GetLicenseID; needs such a license to be present.
             foreach (ITorlelinLicense primary in cachedLicenses)
             {
                 if (!primary.IsSecondaryDistribution)
