@@ -44,9 +44,9 @@ namespace UnityPlatformScreens
                 string btAdminMode = btAdminModeAttribute != null ? btAdminModeAttribute.Value : null;
                 if (btAdminMode != null)
                 {
-                    // Only an exact, case-sensitive "On" checks the box; any other value leaves it
+                    // Only an exact, case-sensitive "ON" checks the box; any other value leaves it
                     // unchecked.
-                    if (btAdminMode.CompareTo(onOffEnumType.On.ToString()) == 0)
+                    if (btAdminMode.CompareTo(onOffEnumType.ON.ToString()) == 0)
                         btAdmincheckBox.Checked = true;
                 }
 
@@ -54,7 +54,7 @@ namespace UnityPlatformScreens
                 string btMode = btModeAttribute != null ? btModeAttribute.Value : null;
                 if (btMode != null)
                 {
-                    if (btMode.CompareTo(onOffEnumType.On.ToString()) == 0)
+                    if (btMode.CompareTo(onOffEnumType.ON.ToString()) == 0)
                         btEnCheckBox.Checked = true;
                 }
 
@@ -117,10 +117,10 @@ namespace UnityPlatformScreens
             }
 
             // Off is written first, so the attribute is always set, even when unchecked.
-            btAdminModeAttribute.Value = onOffEnumType.Off.ToString();
+            btAdminModeAttribute.Value = onOffEnumType.OFF.ToString();
             if (btAdmincheckBox.Checked)
             {
-                btAdminModeAttribute.Value = onOffEnumType.On.ToString();
+                btAdminModeAttribute.Value = onOffEnumType.ON.ToString();
             }
 
             //Add Attribute Node btMode
@@ -131,10 +131,10 @@ namespace UnityPlatformScreens
                 btConfigNode.Attributes.Append(btModeAttribute);
             }
 
-            btModeAttribute.Value = onOffEnumType.Off.ToString();
+            btModeAttribute.Value = onOffEnumType.OFF.ToString();
             if (btEnCheckBox.Checked)
             {
-                btModeAttribute.Value = onOffEnumType.On.ToString();
+                btModeAttribute.Value = onOffEnumType.ON.ToString();
             }
 
             //Add Attribute Node btNameValue

@@ -43,6 +43,9 @@ namespace UnityPlatformScreens
             this.angularCombo.Items.Clear();
             this.posCombo.Items.Clear();
             this.datumCombo.Items.Clear();
+            this.typeCombo.Items.Clear();
+            this.elevationBasisCombo.Items.Clear();
+            this.northingCombo.Items.Clear();
 
             // add linear enum items
             Array enumVals = Enum.GetValues(typeof(missionPlanXg100PMissionLoadPlatformConfigGpsConfigLinearUnits));
