@@ -73,23 +73,23 @@ namespace SyrelinInstall
         /// <summary>Give user access to directory</summary>
         private static void InstallUpdateDirectory(string directory)
         {
-            AppDomain.CurrentDomain.SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
-            WindowsPrincipal pricipal = (WindowsPrincipal)Thread.CurrentPrincipal;
-            WindowsIdentity identity = (WindowsIdentity)pricipal.Identity;
-
-            var directoryInfo = new DirectoryInfo(directory);
-            DirectorySecurity directorySecurity = directoryInfo.GetAccessControl();
-            directorySecurity.SetOwner(identity.User);
-
-            // Add Everyone rights
-            var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-            directorySecurity.AddAccessRule(new FileSystemAccessRule(
-                everyone, FileSystemRights.CreateFiles | FileSystemRights.Modify |
-                FileSystemRights.Read | FileSystemRights.DeleteSubdirectoriesAndFiles, InheritanceFlags.ContainerInherit |
-                InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow));
-
             try
             {
+                AppDomain.CurrentDomain.SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
+                WindowsPrincipal pricipal = (WindowsPrincipal)Thread.CurrentPrincipal;
+                WindowsIdentity identity = (WindowsIdentity)pricipal.Identity;
+
+                var directoryInfo = new DirectoryInfo(directory);
+                DirectorySecurity directorySecurity = directoryInfo.GetAccessControl();
+                directorySecurity.SetOwner(identity.User);
+
+                // Add Everyone rights
+                var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                directorySecurity.AddAccessRule(new FileSystemAccessRule(
+                    everyone, FileSystemRights.CreateFiles | FileSystemRights.Modify |
+                    FileSystemRights.Read | FileSystemRights.DeleteSubdirectoriesAndFiles, InheritanceFlags.ContainerInherit |
+                    InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow));
+
                 directoryInfo.SetAccessControl(directorySecurity);
             }
             catch (Exception ex)
@@ -117,6 +117,7 @@ namespace SyrelinInstall
         public override void Install(IDictionary stateSaver)
         {
             base.Install(stateSaver);
+            if (Context == null) Context = new InstallContext(null, Environment.GetCommandLineArgs());
 
 		    try
 		    {
@@ -475,13 +476,16 @@ namespace SyrelinInstall
                     }
                     finally
                     {
-                        exitCode = cmdProcess.ExitCode;
-                        cmdProcess.Close();
-                        if (exitCode != 0)
+                        if (cmdProcess != null)
                         {
-                            WriteEntry(String.Format(CultureInfo.InvariantCulture, "Registry removal for {0} was unsuccessful.",
-                                passes > 0 ? kDdeSettingConfigDesc : kDdeSettingConfigCmd),
-                                EventLogEntryType.Warning);
+                            exitCode = cmdProcess.ExitCode;
+                            cmdProcess.Close();
+                            if (exitCode != 0)
+                            {
+                                WriteEntry(String.Format(CultureInfo.InvariantCulture, "Registry removal for {0} was unsuccessful.",
+                                    passes > 0 ? kDdeSettingConfigDesc : kDdeSettingConfigCmd),
+                                    EventLogEntryType.Warning);
+                            }
                         }
                     }
                 } while (passes > 0);
