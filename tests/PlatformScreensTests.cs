@@ -34,7 +34,7 @@ public class PlatformScreensTests
         return (XmlElement)doc.SelectSingleNode(path);
     }
 
-    // Closes any message box that the dialog opens, so a test never waits on it; tells whether one
+    // Closes a message box that this thread opens, so a test never waits on it; tells whether one
     // opened.
     static bool ShowAndDismissMessages(Action action)
     {
@@ -44,7 +44,7 @@ public class PlatformScreensTests
         {
             foreach (Form open in Application.OpenForms)
             {
-                if (open is UnityPlatformDataForm)
+                if (open.GetType().DeclaringType != typeof(MessageBox) || open.InvokeRequired)
                     continue;
                 seen = true;
                 open.Close();
