@@ -80,6 +80,17 @@ namespace XgRemoteIf {
     /// 0xFFFF is a range end marker and not a real status.
     /// </summary>
     XGREM_ERR_LAST              = 0xFFFF,   // Indicator of last error code...
+
+    // Names used by 012 and 015 for the same values
+    NOERR                       = XGREM_ERR_SUCCESS,
+    SUCCESS                     = XGREM_ERR_SUCCESS,
+    BULK_OUT                    = XGREM_ERR_NEXT_CMD,
+    BULK_IN                     = XGREM_ERR_MORE_DATA,
+    DATA_PENDING                = XGREM_ERR_MORE_DATA,
+    INCOMPLETE                  = XGREM_ERR_MORE_DATA,
+    ILLEGAL                     = XGREM_ERR_LAST,
+    INVALIDSTATE                = XGREM_ERR_ACQ_IN_USE,
+    CONNREFUSED                 = XGREM_ERR_DENIED,
   }
 
   /// <summary>
@@ -125,6 +136,24 @@ namespace XgRemoteIf {
     /// </summary>
     XGREM_MSGTYPE_SA_MESSAGE    = 0xA002,  // Since 8/31/2015 - Asynchronous message from XG peer...  Things that don't use response mgmt
     XGREM_MSGTYPE_DBT_RESPONSE  = 0xA003,  // added DEC 2015 - an asynchronous response with no attachment to an existing command.
+
+    // Any reply-type packet (0xAxxx, NAK, ~T) as the loopback device sees it
+    RESPONSE                    = 0xA000,
+
+    // Names used by 014's commands, 012 and 015 for the same values
+    XGREM_MSG_TYPE_ACQUIRE      = XGREM_MSGTYPE_ACQUIRE,
+    XGREM_MSG_TYPE_ASCII        = XGREM_MSGTYPE_ASCII,
+    XGREM_MSG_TYPE_FILELIST     = XGREM_MSGTYPE_FILELIST,
+    XGREM_MSG_TYPE_KEYPRESS     = XGREM_MSGTYPE_KEYPRESS,
+    XGREM_MSG_TYPE_DBT          = XGREM_MSGTYPE_DIRECTED_BINARY,
+    XGREM_MSG_TYPE_GET          = XGREM_MSGTYPE_GETFILE,
+    XGREM_MSG_TYPE_INFO         = XGREM_MSGTYPE_GETINFO,
+    ACQ_REQ                     = XGREM_MSGTYPE_ACQUIRE,
+    ACQUIRE_CH                  = XGREM_MSGTYPE_ACQUIRE,
+    REL_REQ                     = XGREM_MSGTYPE_RELEASE,
+    BULK_END                    = XGREM_MSGTYPE_RELEASE,
+    GETINFO_CMD                 = XGREM_MSGTYPE_GETINFO,
+    ASCII_MSG                   = XGREM_MSGTYPE_ASC_OUTPUT,
   }
 
   /// <summary>

@@ -7,7 +7,7 @@ namespace XgRemoteIf
 	/// <summary>
 	/// The XgResponse class is a wrapper around the messages received from the Series X.
 	/// </summary>
-	public class XgResponse : IDisposable
+	public partial class XgResponse : IDisposable
 	{
 
 	#region Instance Members and Constructors/Destructors

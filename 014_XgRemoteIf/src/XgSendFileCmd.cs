@@ -5,7 +5,7 @@ namespace XgRemoteIf {
   /// XG Remote Send-File Command.
   /// </summary>
   /// 
-  public class XgSendFileCmd : XgTransfer {
+  public partial class XgSendFileCmd : XgTransfer {
 
     /// <summary>
     /// File properties and access values

@@ -68,6 +68,29 @@ namespace XgDriverIf
         /// <summary>
         /// Demo time limit expired
         /// </summary>
-        XGDEV_DEMO_EXPIRED
+        XGDEV_DEMO_EXPIRED,
+
+        /// <summary>
+        /// A send was stopped by CancelSend or a failed write (serial drivers)
+        /// </summary>
+        DRIVER_SEND_CANCELED,
+
+        // Names used by the loopback, USB and serial drivers for the same values
+        NOERR = XGDEV_SUCCESS,
+        NO_ERROR = XGDEV_SUCCESS,
+        DRIVER_NO_ERRORS = XGDEV_SUCCESS,
+        NODRIVER = XGDEV_NO_DEVICE,
+        INVALPORT = XGDEV_WRONG_TYPE,
+        INVALPORTTYPE = XGDEV_WRONG_TYPE,
+        INVALID_PARAMETER = XGDEV_WRONG_TYPE,
+        DRIVER_PORT_NOT_SUPPORTED = XGDEV_WRONG_TYPE,
+        ACTPORT = XGDEV_DEVICE_OPEN,
+        INVALID_HANDLE = XGDEV_DEVICE_OPEN,
+        DRIVER_PORT_INUSE = XGDEV_DEVICE_OPEN,
+        PORT_NOT_OPENED = XGDEV_NOT_OPEN,
+        COMMUNICATIONS_ERR = XGDEV_WRITE_FAIL,
+        DRIVER_SEND_ERROR = XGDEV_WRITE_FAIL,
+        DRIVER_INTERFACE_ERROR = XGDEV_QUERY_FAIL,
+        DRIVER_INCOMPLETE = XGDEV_OPEN_FAIL
     };
 }

@@ -12,7 +12,12 @@ namespace XgDriverIf
         XGPORT_USB,
         XGPORT_ALL,
         XGPORT_LOOPBACK,
-        XGPORT_INVALID
+        XGPORT_INVALID,
+
+        // Names used by the loopback, USB and serial ports for the same values
+        LOOPBACK = XGPORT_LOOPBACK,
+        USB = XGPORT_USB,
+        SERIAL_PORT = XGPORT_SERIAL
     };
 
     /// <summary>

@@ -8,7 +8,10 @@ namespace XgDriverIf
         XGDEV_STATUS_CLOSED,
         XGDEV_STATUS_REMOVED,
         XGDEV_STATUS_WRITE_FAILED,
-        XGDEV_STATUS_READ_FAILED
+        XGDEV_STATUS_READ_FAILED,
+
+        // Name used by the USB driver for a removed device
+        NOT_READY = XGDEV_STATUS_REMOVED
     }
 
     /// <summary>

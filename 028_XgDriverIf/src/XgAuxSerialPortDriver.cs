@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO.Ports;
+using System.Threading;
 using XgRemoteIf;
 
 namespace XgDriverIf
@@ -138,12 +139,14 @@ namespace XgDriverIf
                         serialPipe.Handshake = Handshake.None;
                         serialPipe.Encoding = Encoding.UTF8;
 
-                        // Setup the read handler
-                        serialPipe.DataReceived += new
-                            System.IO.Ports.SerialDataReceivedEventHandler(this.ReadAuxHandler);
-
                         // Open the serial port
                         serialPipe.Open();
+
+                        // Setup the read handler: a thread that reads whenever bytes wait, as
+                        // Mono never raises DataReceived
+                        Thread reader = new Thread(new ParameterizedThreadStart(this.ReadThread));
+                        reader.IsBackground = true;
+                        reader.Start(serialPipe);
 
                         error = XgDriverError.DRIVER_NO_ERRORS;
                     }
@@ -240,31 +243,54 @@ namespace XgDriverIf
 
         #region Read Handlers
         /// <summary>
-        /// SerialPort raises DataReceived on a secondary thread, so ReadyToSend handlers run on
-        /// that thread too. Only Chars events are handled and Eof is ignored.
+        /// Runs until Close drops the pipe, calling ReadAuxHandler whenever bytes are waiting.
         /// </summary>
-        protected void ReadAuxHandler(Object pipe, SerialDataReceivedEventArgs arg)
+        private void ReadThread(Object pipe)
         {
-            if (pipe != null)
+            SerialPort auxPipe = (SerialPort)pipe;
+            try
             {
-                SerialPort auxPipe = (SerialPort)pipe;
-                if (arg.EventType == SerialData.Chars)
+                while ((serialPipe == auxPipe) && auxPipe.IsOpen)
                 {
-                    // The loop drains bytes that arrive while earlier ones are being passed on,
-                    // and stops once nothing is waiting or the port is closed.
-                    Int32 dataAvail = auxPipe.BytesToRead;
-                    Byte[] newData = null;
-                    // Make sure the auxPipe hasn't been closed as a result of its message.
-                    while ((dataAvail > 0) && (auxPipe.IsOpen))
+                    if (auxPipe.BytesToRead > 0)
                     {
-                        newData = new Byte[auxPipe.BytesToRead];
-                        auxPipe.Read(newData, 0, dataAvail);
-                        DataPassthrough(newData, dataAvail);
-                        // Make sure the auxPipe hasn't been closed as a result of its message.
-                        if ((auxPipe.IsOpen))
-                        {
-                            dataAvail = auxPipe.BytesToRead;
-                        }
+                        ReadAuxHandler(auxPipe);
+                    }
+                    else
+                    {
+                        Thread.Sleep(10);
+                    }
+                }
+            }
+            catch (Exception expt)
+            {
+                // The pipe was closed under the thread.
+                Console.WriteLine("XgSerialPortDriver::ReadThread ended");
+                Console.WriteLine("ERR: " + expt.Message);
+            }
+        }
+
+        /// <summary>
+        /// Runs on the read thread, so ReadyToSend handlers run on that thread too.
+        /// </summary>
+        protected void ReadAuxHandler(SerialPort auxPipe)
+        {
+            if (auxPipe != null)
+            {
+                // The loop drains bytes that arrive while earlier ones are being passed on,
+                // and stops once nothing is waiting or the port is closed.
+                Int32 dataAvail = auxPipe.BytesToRead;
+                Byte[] newData = null;
+                // Make sure the auxPipe hasn't been closed as a result of its message.
+                while ((dataAvail > 0) && (auxPipe.IsOpen))
+                {
+                    newData = new Byte[auxPipe.BytesToRead];
+                    auxPipe.Read(newData, 0, dataAvail);
+                    DataPassthrough(newData, dataAvail);
+                    // Make sure the auxPipe hasn't been closed as a result of its message.
+                    if ((auxPipe.IsOpen))
+                    {
+                        dataAvail = auxPipe.BytesToRead;
                     }
                 }
             }

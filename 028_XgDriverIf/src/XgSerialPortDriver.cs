@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO.Ports;
+using System.Threading;
 
 namespace XgDriverIf
 {
@@ -130,17 +131,19 @@ namespace XgDriverIf
                         serialPipe.Handshake = Handshake.None;
                         serialPipe.Encoding = Encoding.UTF8;
 
-                        // Setup the read handler
-                        serialPipe.DataReceived += new
-                            System.IO.Ports.SerialDataReceivedEventHandler(this.ReadHandler);
-
                         // Open the serial port
                         serialPipe.Open();
+
                         // Save information on the open port
                         ActivePort = port;
                         // ActivePort is set only after serialPipe.Open succeeds, so a failed open
                         // never records the port as active.
                         ActivePort.Open = true;
+                        // Setup the read handler: a thread that reads whenever bytes wait, as
+                        // Mono never raises DataReceived
+                        Thread reader = new Thread(new ParameterizedThreadStart(this.ReadThread));
+                        reader.IsBackground = true;
+                        reader.Start(serialPipe);
 
                         error = XgDriverError.DRIVER_NO_ERRORS;
                     }
@@ -241,31 +244,54 @@ namespace XgDriverIf
 
         #region Read Handlers
         /// <summary>
-        /// Runs on the secondary thread SerialPort uses for DataReceived, so NewRxData is called
-        /// there. Only Chars events are handled.
+        /// Runs until Close drops the pipe, calling ReadHandler whenever bytes are waiting.
         /// </summary>
-        protected void ReadHandler( Object pipe, SerialDataReceivedEventArgs arg )
+        private void ReadThread(Object pipe)
         {
-            if (pipe != null)
+            SerialPort auxPipe = (SerialPort)pipe;
+            try
             {
-                SerialPort auxPipe = (SerialPort)pipe;
-                if (arg.EventType == SerialData.Chars)
+                while ((serialPipe == auxPipe) && auxPipe.IsOpen)
                 {
-                    // The loop keeps draining bytes that arrive during NewRxData, and stops once
-                    // nothing is waiting or the port has been closed.
-                    Int32 dataAvail = auxPipe.BytesToRead;
-                    Byte[] newData = null;
-                    // Make sure the auxPipe hasn't been closed as a result of its message.
-                    while ((dataAvail > 0) && (auxPipe.IsOpen))
+                    if (auxPipe.BytesToRead > 0)
                     {
-                        newData = new Byte[auxPipe.BytesToRead];
-                        auxPipe.Read(newData, 0, dataAvail);
-                        NewRxData(newData, dataAvail);
-                        // Make sure the auxPipe hasn't been closed as a result of its message.
-                        if ((auxPipe.IsOpen))
-                        {
-                            dataAvail = auxPipe.BytesToRead;
-                        }
+                        ReadHandler(auxPipe);
+                    }
+                    else
+                    {
+                        Thread.Sleep(10);
+                    }
+                }
+            }
+            catch (Exception expt)
+            {
+                // The pipe was closed under the thread.
+                Console.WriteLine("XgSerialPortDriver::ReadThread ended");
+                Console.WriteLine("ERR: " + expt.Message);
+            }
+        }
+
+        /// <summary>
+        /// Runs on the read thread, so NewRxData is called there.
+        /// </summary>
+        protected void ReadHandler(SerialPort auxPipe)
+        {
+            if (auxPipe != null)
+            {
+                // The loop keeps draining bytes that arrive during NewRxData, and stops once
+                // nothing is waiting or the port has been closed.
+                Int32 dataAvail = auxPipe.BytesToRead;
+                Byte[] newData = null;
+                // Make sure the auxPipe hasn't been closed as a result of its message.
+                while ((dataAvail > 0) && (auxPipe.IsOpen))
+                {
+                    newData = new Byte[auxPipe.BytesToRead];
+                    auxPipe.Read(newData, 0, dataAvail);
+                    NewRxData(newData, dataAvail);
+                    // Make sure the auxPipe hasn't been closed as a result of its message.
+                    if ((auxPipe.IsOpen))
+                    {
+                        dataAvail = auxPipe.BytesToRead;
                     }
                 }
             }

@@ -8,7 +8,7 @@ namespace XgDriverIf
     /// <summary>
     /// Port driver for the Unity-XG device.
     /// </summary>
-    public class XgUsbPortDriver : XgPortDriver
+    public partial class XgUsbPortDriver : XgPortDriver
     {
         #region Class constants
 

@@ -8,7 +8,7 @@ namespace XgDriverIf
     /// <summary>
     /// Driver factory class for Unity USB devices.
     /// </summary>
-    public class XgUsbPortFactory : XgPortFactory
+    public partial class XgUsbPortFactory : XgPortFactory
     {
         #region XgPortFactory overrides
 
