@@ -57,7 +57,7 @@ namespace XgRemoteIf
 								text = text + "<INCOMPLETE>";
 							}
 
-							text = text + System.Environment.NewLine;
+							text = text + "\r\n";
 
 							++(chkingNumber);
 

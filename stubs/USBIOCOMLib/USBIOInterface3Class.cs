@@ -242,10 +242,8 @@ namespace USBIOCOMLib
 				}
 				data = filled.Dequeue();
 			}
-			if (buffer == null || buffer.Length < data.Length)
-			{
-				buffer = new byte[data.Length];
-			}
+			// As through COM, the caller gets a new array each time.
+			buffer = new byte[Math.Max(data.Length, (buffer != null) ? buffer.Length : 0)];
 			Array.Copy(data, buffer, data.Length);
 			byteCount = data.Length;
 			status = OK;
@@ -450,7 +448,9 @@ namespace USBIOCOMLib
 				status = (int)_USBIOCOM_ERR_CODES.USBIO_ERR_STALL_PID;
 				return;
 			}
+			// As through COM, the caller gets a new array each time.
 			int n = Math.Min(Math.Min(desc.Length, byteCount), buffer.Length);
+			buffer = new byte[buffer.Length];
 			Array.Copy(desc, buffer, n);
 			byteCount = n;
 		}
