@@ -34,9 +34,9 @@ namespace XgRemoteIf {
         if (sendFile != null && sendFile.Length > 0 && file.CanRead && file.Name.Length > 0) {
           fileReader = new System.IO.BinaryReader( file );
 
-          // The first packet is built during construction, so valid holds its builder status
-          // (MORE_DATA or NEXT_CMD) or an error.
-          valid = CreateFilePacket(); // Checks for MORE_DATA or NEXT_CMD return codes, and sets payload if MORE_DATA
+          // The first packet is built during construction, so valid holds SUCCESS (ToArray then
+          // gives it) or an error.
+          valid = CreateFilePacket();
           // Requests must fit inside a payload   
         }
         else if (file != null && file.Length == 0) {
