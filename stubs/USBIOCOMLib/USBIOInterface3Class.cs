@@ -38,6 +38,8 @@ namespace USBIOCOMLib
 		private List<string> pnpGuids = new List<string>();
 
 		public event _IUSBIOInterfaceEvents3_ReadCompleteEventHandler ReadComplete;
+		// Signals a write buffer freed after WriteData found none (USBIO_ERR_NO_BUFFER); the
+		// stand-in never runs out of write buffers, so it is not raised.
 		public event _IUSBIOInterfaceEvents3_WriteCompleteEventHandler WriteComplete;
 		public event _IUSBIOInterfaceEvents3_WriteStatusAvailableEventHandler WriteStatusAvailable;
 		public event _IUSBIOInterfaceEvents3_PnPAddNotificationEventHandler PnPAddNotification;
