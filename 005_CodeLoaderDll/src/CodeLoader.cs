@@ -101,7 +101,20 @@ namespace CodeLoaderDll
         CODE_MODE_ECP           = 15,
         CODE_MODE_VRB           = 21,
         CODE_MODE_BOOTAPP       = 511,
-        CODE_MODE_NONE          = 999
+        CODE_MODE_NONE          = 999,
+
+        // The names CodeLoadForm uses.
+        Unknown                 = CODE_MODE_NONE,
+        BootApp                 = CODE_MODE_BOOTAPP,
+        BurnApp                 = CODE_MODE_BURNAPP,
+        Ch721                   = CODE_MODE_CAN_CH721,
+        Ch25                    = CODE_MODE_CH25,
+        Ecp                     = CODE_MODE_ECP,
+        MCU                     = CODE_MODE_MCU,
+        OTP                     = CODE_MODE_OTP,
+        HHC                     = CODE_MODE_CAN_RHHC,
+        Vrb                     = CODE_MODE_VRB,
+        Vrm                     = CODE_MODE_VRM
     };
 
     public enum CodeOffset 

@@ -75,6 +75,13 @@ namespace CodeLoaderDll
                 // default size.
                 m_serPort.WriteBufferSize = 131070;
                 m_serPort.DataReceived += new SerialDataReceivedEventHandler(HandleDataReceived);
+                // Mono never raises DataReceived, so off Windows a background thread polls the port.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    Thread poll = new Thread(PollDataReceived);
+                    poll.IsBackground = true;
+                    poll.Start();
+                }
                 return true;
             }
             catch (Exception)
@@ -492,11 +499,34 @@ namespace CodeLoaderDll
         /// </summary>
         public void HandleDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            ReadReceivedData();
+        }
+
+        private void ReadReceivedData()
+        {
             if (m_serPort.IsOpen)
             {
                 string tmpData = m_serPort.ReadExisting();
                 receivedData.Append(tmpData);
                 this.dataReceivedFlag = true;
+            }
+        }
+
+        private void PollDataReceived()
+        {
+            while (true)
+            {
+                Thread.Sleep(20);
+                try
+                {
+                    if (m_serPort.IsOpen && m_serPort.BytesToRead > 0)
+                    {
+                        ReadReceivedData();
+                    }
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
