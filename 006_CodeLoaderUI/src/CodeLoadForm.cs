@@ -114,7 +114,7 @@ namespace CodeLoaderUI
         /// </summary>
         /// <param name="curLoader"></param>
         /// <param name="torlelinClientComponent"></param>
-        private void FailedEventLogInfo(CodeLoader curLoader, TorlelinClientComponent torlelinClientComponent)
+        private void FailedEventLogInfo(CodeLoader curLoader, Jalvelin.TORLELIN.TorlelinClientComponent torlelinClientComponent)
         {
             
                 // The mode and file name are taken from the controls at the moment of the call,
@@ -122,7 +122,7 @@ namespace CodeLoaderUI
                 evtLogger.LoggerData.ActionParameters.Add("Code Type:  " + 
                         curLoader.GetHumanFriendlyModeString(GetChosenMode()) + " FileName: " + Path.GetFileName(txtCodeFile.Text));
                 //if license type is not empty, log license type
-                if (torlelinClientComponent.GetLicensesNameandType() != "")
+                if (torlelinClientComponent != null && torlelinClientComponent.GetLicensesNameandType() != "")
                     evtLogger.LoggerData.TORLELINLicenseType = torlelinClientComponent.GetLicensesNameandType();
                 //set licese validated status to failed
                 evtLogger.LoggerData.TORLELINValidation = "Failed";
@@ -226,15 +226,15 @@ namespace CodeLoaderUI
             // uses.
             CodeLoader curLoader = new CodeLoader();
             curLoader.PortName = cboPorts.SelectedItem.ToString();
-            curLoader.CodePath = m_codePath;
+            curLoader.CodePath = txtCodeFile.Text;
             String strSelectedID = "";
 
             evtLogger.LoggerData.Title = "Radio code (firmware) was loaded";
             evtLogger.LoggerData.RadioConnection = curLoader.PortName;
             evtLogger.LoggerData.Action = "Load Code";
             //check for TORLELIN licenses, rdoprod
-            TorlelinClientComponent torlelinClientComponent = TorlelinClientComponent.Instance;
-            if (torlelinClientComponent.IsLicensesAvailable())
+            Jalvelin.TORLELIN.TorlelinClientComponent torlelinClientComponent = Jalvelin.TORLELIN.TorlelinClientComponent.Instance;
+            if (torlelinClientComponent != null && torlelinClientComponent.IsLicensesAvailable())
             {
                 SelectLicenseLoadCode licOption = new SelectLicenseLoadCode();
                 if (licOption.IsLoadCodeRestricted)
@@ -356,8 +356,7 @@ namespace CodeLoaderUI
             string[] ports = System.IO.Ports.SerialPort.GetPortNames();
             // Ports are keyed by number so they sort numerically rather than as text. For example,
             // COM10, COM2 and COM1 are listed as COM1, COM2, COM10. A duplicate name is added
-            // once, and any name whose remainder after removing "COM" is not an integer is left
-            // out.
+            // once.
             Dictionary<int, string> portsByNum = new Dictionary<int, string>();
             int num = 0;
             foreach (var p in ports)
@@ -375,6 +374,14 @@ namespace CodeLoaderUI
             foreach (KeyValuePair<int,string> port in sorted)
             {
                 cboPorts.Items.Add(port.Value);
+            }
+            // Other names (/dev/tty* off Windows) follow, and the port the form was given is listed.
+            foreach (var p in ports.Concat(new[] { initialComPort }))
+            {
+                if (!string.IsNullOrEmpty(p) && !cboPorts.Items.Contains(p))
+                {
+                    cboPorts.Items.Add(p);
+                }
             }
         }
 
@@ -431,7 +438,7 @@ namespace CodeLoaderUI
                 }
                 this.txtFileInfo.Clear();
 
-                // Files with no header dependencies leave the info box empty.
+                // Files with no header dependencies list none.
                 int depCount = clear.codeHandler.GetNumHeaderDependencies();
                 if (depCount > 0)
                 {
@@ -460,6 +467,12 @@ namespace CodeLoaderUI
                         txtFileInfo.AppendText("\r\n\r\n");
                     }
                 }
+                // Then the header's CRC and comment; code that does not match its header is reported.
+                byte[] code = clear.codeHandler.ReadCompressedCode();
+                bool intact = clear.codeHandler.GetCompressedCodeSize() < new FileInfo(codePath).Length
+                        && clear.codeHandler.GetHeaderCrcValue() == new CrcChecker().Get32BitCrc(code, code.Length);
+                txtFileInfo.AppendText(String.Format("CRC: {0:X8}{1}\r\nComment: {2}\r\n", clear.codeHandler.GetHeaderCrcValue(),
+                        intact ? "" : " - corrupt file: header or code does not check", clear.codeHandler.GetHeaderCommentStr()));
             }
             catch (Exception)
             { }
@@ -992,7 +1005,7 @@ namespace CodeLoaderUI
             curLoader = new CodeLoader(); 
 
             curLoader.PortName = cboPorts.SelectedItem.ToString();
-            curLoader.CodePath = m_codePath;
+            curLoader.CodePath = txtCodeFile.Text;
 
             // If the radio status check fails, the version form is never shown.
             if (!curLoader.portHandler.CheckRadioStatus())
@@ -1056,7 +1069,7 @@ namespace CodeLoaderUI
             try
             {
                 //write $waitforupgrade status to config file
-                if (Directory.Exists(m_configPath))
+                Directory.CreateDirectory(m_configPath);
                 {
                     CheckBox cb = (CheckBox)sender;
                     // The file is overwritten, so it always holds a single line.
@@ -1070,10 +1083,6 @@ namespace CodeLoaderUI
                         sw.WriteLine("unchecked");
                     }
                     sw.Close();
-                }
-                else
-                {
-                    Directory.CreateDirectory(m_configPath);
                 }
               
 

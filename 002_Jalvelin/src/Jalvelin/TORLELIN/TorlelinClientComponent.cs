@@ -942,6 +942,11 @@ namespace Jalvelin.TORLELIN
             return result;
         }
 
+        public IList<ITorlelinLicense> GetLoadCodeLicenses()
+        {
+            return licenseManager.GetLoadCodeLicenses();
+        }
+
         public string GetLicenseIDLoadCode()
         {
             string id = "";
