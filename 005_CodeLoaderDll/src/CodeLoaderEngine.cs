@@ -148,7 +148,6 @@ namespace CodeLoaderDll
             }
             finally
             {
-                portHandler.SetSerialPortBaudRate(false);
                 portHandler.ClosePort();
                 WriteAuditRecord(mode, ok);
                 if (!ok)
