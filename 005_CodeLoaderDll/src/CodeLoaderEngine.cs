@@ -309,7 +309,7 @@ namespace CodeLoaderDll
 
             if (waitForUpgrade)
             {
-                Report("Code sent; waiting for the radio to finish the upgrade...", 95);
+                Report("Code sent; waiting for the radio to finish the upgrade...", 0);
                 if (m_abort || !portHandler.WaitForKnownReturnString(UpgradeDone, UpgradeTimeoutSec, StatusForm))
                 {
                     Report("The radio did not report the upgrade as finished.", -1);
