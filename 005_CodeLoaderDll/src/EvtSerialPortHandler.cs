@@ -8,9 +8,9 @@ using System.Resources;
 namespace CodeLoaderDll
 {
     /// <summary>
-    /// Collects incoming data through the DataReceived event into receivedData, and the wait
-    /// methods poll that buffer. Most methods swallow exceptions and report them as false or an
-    /// empty string.
+    /// Collects incoming data through the DataReceived event (off Windows, a polling thread) into
+    /// receivedData, and the wait methods poll that buffer. Most methods swallow exceptions and
+    /// report them as false or an empty string.
     /// </summary>
     public class EvtSerialPortHandler
     {
