@@ -187,7 +187,7 @@ public class XgRemoteTests
             Assert.NotNull(port);
             XgDriverError err = factory.Open(port, ref driver);
             Assert.True(err == XgDriverError.XGDEV_SUCCESS,
-                "opening a pty needs LD_PRELOAD=stubs/ptyshim/libptyshim.so (Mono 6.8 sets modem lines): " + err);
+                "opening a pty needs the LD_PRELOAD shim that tests/Tests.runsettings sets (Mono 6.8 sets modem lines): " + err);
             StandardExchange(new Link(driver));
         }
         finally
