@@ -64,6 +64,7 @@ namespace SecurityDevice
             // The base installer runs first so its own install steps and saved state are in place
             // before the registry and driver steps below.
             base.Install(stateSaver);
+            if (Context == null) Context = new InstallContext(null, Environment.GetCommandLineArgs());
             // Update the registry with the smart card.
             try
             {

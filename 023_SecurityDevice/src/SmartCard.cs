@@ -62,7 +62,7 @@ namespace SecurityDevice
 									if (GetPasswordBytes(passWord, ref byPasswordData))
 									{
 										uint returnValue = (uint) 0;
-										wrapper_.hScwAuthenticateName(BASEACCOUNT, byPasswordData,PWDINPUTLENGTH);
+										returnValue = wrapper_.hScwAuthenticateName(BASEACCOUNT, byPasswordData,PWDINPUTLENGTH);
 										if (!(Failed((uint)returnValue)) )
 										{
 											matches++;
@@ -98,7 +98,7 @@ namespace SecurityDevice
                 if (GetPasswordBytes(passWord, ref byPasswordData))
                 {
                     uint returnCode = (uint)0;
-                    wrapper_.hScwAuthenticateName(BASEACCOUNT, byPasswordData, PWDINPUTLENGTH);
+                    returnCode = wrapper_.hScwAuthenticateName(BASEACCOUNT, byPasswordData, PWDINPUTLENGTH);
                     if (Failed((uint)returnCode))
                     {
                         throw new SmartCardException("Error in Initialize", null, (uint)returnCode);

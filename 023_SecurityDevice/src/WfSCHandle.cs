@@ -60,7 +60,7 @@ namespace SecurityDevice
 			int				rv = Winscard.SCardGetStatusChange(contextHandle_, /*INFINITE*/Winscard.INFINITE, readerState_, 1);
 
 			if (WinscardReturnCodes.IsSuccessfulReturnCode(rv) && Winscard.SCARD_READERSTATE.IsMaskSet(
-                        (uint)Winscard.CertificateStatus.SCARD_STATE_PRESENT, readerState_.dwEventState))
+                        (uint)Winscard.SCARD_READERSTATE.SCARD_STATE_PRESENT, readerState_.dwEventState))
 			{
 				// Mark the object as connected, awake the maain thread.
 				Interlocked.Exchange(ref state_, 1);
@@ -78,7 +78,7 @@ namespace SecurityDevice
 					if (!WinscardReturnCodes.IsSuccessfulReturnCode(rv))
 						break;
 				} while (Winscard.SCARD_READERSTATE.IsMaskSet(
-                                (uint)Winscard.CertificateStatus.SCARD_STATE_PRESENT, readerState_.dwEventState));
+                                (uint)Winscard.SCARD_READERSTATE.SCARD_STATE_PRESENT, readerState_.dwEventState));
 			}
 			else
 			{
@@ -110,7 +110,7 @@ namespace SecurityDevice
 				{	
 				
 					rv = Winscard.SCardEstablishContext((uint)
-                        Winscard.SCardEstablishContextType.SCARD_SCOPE_USER, 0, 0, out contextHandle_);
+                        Winscard.SCARD_SCOPE_USER, 0, 0, out contextHandle_);
 
 					if (WinscardReturnCodes.IsSuccessfulReturnCode(rv))
 					{
@@ -121,7 +121,7 @@ namespace SecurityDevice
 						// Adds one for the terminating null. For example, "Reader 1" (8 chars)
 						// gives 9.
 						ocn.nMaxCardNames = Convert.ToUInt32((cardName.Length + 1));
-						ocn.dwFlags = (showDialog ? Scarddlg.SCARD_SELECT.SC_DLG_MINIMAL_UI : Scarddlg.SCARD_SELECT.SC_DLG_NO_UI);
+						ocn.dwFlags = (showDialog ? Scarddlg.OPENCARDNAME.SC_DLG_MINIMAL_UI : Scarddlg.OPENCARDNAME.SC_DLG_NO_UI);
 
 						exit_ = 0;
 						readerState_ = new Winscard.SCARD_READERSTATE();
@@ -251,7 +251,7 @@ namespace SecurityDevice
 				int returnCode = 0;
 
 				returnCode = Winscard.SCardEstablishContext((uint)
-                    Winscard.SCardEstablishContextType.SCARD_SCOPE_USER, 0, 0, out contextHandle_);
+                    Winscard.SCARD_SCOPE_USER, 0, 0, out contextHandle_);
 		
 				if (WinscardReturnCodes.IsSuccessfulReturnCode(returnCode))
 				{		

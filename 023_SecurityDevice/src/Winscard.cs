@@ -5,7 +5,7 @@ namespace SecurityDevice
     /// <summary>
     /// 智能卡调用函数
     /// </summary>
-    internal sealed class Winscard
+    internal sealed partial class Winscard
     {
         /// <summary>
         /// Private constructor, so the class is used only through its static members.
