@@ -8,6 +8,7 @@ namespace ZenmeLix.ViewModels
         Unrestricted,
         ReadOnly,
         Custom,
-        Dongle
+        Dongle,
+        Reserved
     }
 }

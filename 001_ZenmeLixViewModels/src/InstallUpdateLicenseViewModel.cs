@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Windows;
 using System.Windows.Input;
-using TORLELINWpfHelpers;
 using TinyLogLib;
 
 namespace ZenmeLix.ViewModels
@@ -135,11 +134,11 @@ namespace ZenmeLix.ViewModels
             string licenseTypeText = String.Empty;
             switch (licenseViewModel.License.LicenseType)
             {
-                case TORLELINComponent.LicenseType.DistributionDongle:
+                case TORLELINComponent.LicenseType.Distribution:
                     licenseTypeText = StringsResource.res_DistributionDongle;
                     break;
 
-                case TORLELINComponent.LicenseType.MasterDongle:
+                case TORLELINComponent.LicenseType.Master:
                     licenseTypeText = StringsResource.res_MasterDongle;
                     break;
 

@@ -201,7 +201,7 @@ namespace ZenmeLix.ViewModels
             this.licenseItems = new ObservableCollection<LicenseItem>();
             this.ReportHeader = StringsResource.res_LicenseReport;
 
-            if (selectedLicense.License.LicenseType != LicenseType.Unknown)
+            if (selectedLicense.License.LicenseType != LicenseType.None)
             {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine(StringsResource.res_LicenseName + string.Format("  {0}", selectedLicense.Name));
@@ -213,9 +213,9 @@ namespace ZenmeLix.ViewModels
                 // expiration or has a compatible master available.
                 if ((selectedLicense.IsLicenseValid && !selectedLicense.IsCustomExpirationExpired) || (selectedLicense.IsLicenseValid && selectedLicense.IsCustomExpirationExpired && selectedLicense.IsCompatibleMasterAvailable))
                 {
-                    // Demo and customer master licenses get battery, expiration, password and
+                    // Dongle licenses (master and distribution) get battery, expiration, password and
                     // notes lines. Other types show only whether they are conventional only.
-                    if (selectedLicense.License.LicenseType == LicenseType.Demo || selectedLicense.License.LicenseType == LicenseType.CustomerMaster)
+                    if (selectedLicense.License.LicenseType == LicenseType.Master || selectedLicense.License.LicenseType == LicenseType.Distribution)
                     {
                         sb.Append(Environment.NewLine + StringsResource.res_BatteryExpired + "  ");
                         // A null battery state means it could not be read, and is shown as not

@@ -131,7 +131,7 @@ namespace ZenmeLix.ViewModels
             var success = false;
             if (this.HasDongle)
             {
-                ILicense l = LicenseManager.ReadLicenseInfo(this.Id, this.license.LicenseType, false);
+                ILicense l = TORLELINComponent.LicenseManager.ReadLicenseInfo(this.Id, this.license.LicenseType, false);
                 if (l != null)
                 {
                     this.license.CopyDynamicSettingsStateFrom(l, false);
@@ -741,7 +741,7 @@ namespace ZenmeLix.ViewModels
 
             this.securityKeys.Clear();
             this.License.EraseSecurityKeys();
-            success = LicenseManager.WriteAllDongleSettingsFor(this.License);
+            success = TORLELINComponent.LicenseManager.WriteAllDongleSettingsFor(this.License);
             this.ApplyWrite();
             this.ReloadViewModelFromLicense();
 
@@ -1712,7 +1712,7 @@ namespace ZenmeLix.ViewModels
 
         private bool SaveDynamicSettings(ILicense license)
         {
-            bool success = LicenseManager.WriteDynamicDongleSettingsFor(license);
+            bool success = TORLELINComponent.LicenseManager.WriteDynamicDongleSettingsFor(license);
             if (!success)
             {
                 this.RaiseRequestShowMessageBox(string.Format(StringsResource.res_UnableToWriteToTheDongle_0_Settings, license.Id), MessageBoxButton.OK, MessageBoxImage.Hand);

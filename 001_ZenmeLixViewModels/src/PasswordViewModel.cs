@@ -172,7 +172,7 @@ namespace ZenmeLix.ViewModels
 				this.password = value;
 				// Validation only runs when a new password is being chosen; when authenticating,
 				// the value is just the typed password and must not get rule errors.
-				if (this.viewModelMode == PasswordViewModelMode.ConfigureDialog || (this.viewModelMode == PasswordViewModelMode.EnterPasswordDialog && this.IsSettingPassword))
+				if (this.viewModelMode == PasswordViewModelMode.ConfigureDialog || (this.viewModelMode == PasswordViewModelMode.EnterDialog && this.IsSettingPassword))
 				{
                     if (PasswordViewModel.ValidatePassword(this.password))
 					{

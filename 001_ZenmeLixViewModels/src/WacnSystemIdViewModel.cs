@@ -322,10 +322,10 @@ namespace ZenmeLix.ViewModels
             // The caller also needs the options list to be populated already, since the default is
             // chosen from it.
             AccessPolicyAssignmentOptionViewModel defaultPolicy = null;
-            if (this.license.License.LicenseType == LicenseType.Interop)
+            if (this.IsInterop)
             {
-                // First throws InvalidOperationException when no option matches. An Interop
-                // license must offer a ReadOnly option, and any other license must offer an
+                // First throws InvalidOperationException when no option matches. An interop
+                // pair must offer a ReadOnly option, and any other license must offer an
                 // Unrestricted one.
                 defaultPolicy = applicablePolicyOptions.First(x => x.AccessPolicySource == AccessPolicyViewModelSource.ReadOnly);
             }
