@@ -328,13 +328,13 @@ public class ViewModelsTests
         Assert.False(dongle.EraseSecurityKeys());
     }
 
-    // Job 6: with no reader the smart card fails at winscard.dll, which SecurityDeviceViewModel
-    // catches and reports as "No valid security device was found."
+    // Job 6: with no reader service (pcsc-lite answers SCARD_E_NO_SERVICE) SmartCard fails in its own
+    // error path, which SecurityDeviceViewModel catches and reports as "No valid security device was found."
     [Fact]
     public void SmartCardFindsNoDevice()
     {
         var card = new SmartCard();
-        Assert.Throws<DllNotFoundException>(() => card.InitializeDevice("Abcdefg1", false));
+        Assert.ThrowsAny<SecurityDeviceException>(() => card.InitializeDevice("Abcdefg1", false));
         card.Close();
     }
 
