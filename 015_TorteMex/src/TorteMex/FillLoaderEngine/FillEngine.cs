@@ -41,7 +41,7 @@ namespace TorteMex.FillLoaderEngine
     /// to improve on that with specialization of this code for the underlying programming protocol, including 
     /// the current use of the XG100P USB device.
     /// </remarks>
-    public class FillEngine : IFillEngine, IProtocolStatus
+    public partial class FillEngine : IFillEngine, IProtocolStatus
     #region Internal Members
     {
         #region Protected Class Identification Constants

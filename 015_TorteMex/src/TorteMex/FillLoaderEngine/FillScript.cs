@@ -115,7 +115,7 @@ namespace TorteMex.FillLoaderEngine
                 {
                     foreach (RequestResponse response in request.Responses)
                     {
-                        if (response.Type == ResponseType.SUCCESS)
+                        if (response.Type == ResponseType.Success)
                         {
                             if (response.RequestID == Request.EndID)
                             {

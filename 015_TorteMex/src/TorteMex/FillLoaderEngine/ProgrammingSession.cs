@@ -11,21 +11,6 @@ using TorteMex.Utility.Threading;
 namespace TorteMex.FillLoaderEngine
 {
     /// <summary>
-    /// The resulting state of the session once it has been completed
-    /// </summary>
-    public enum ProgSessionCompleteResult
-    {
-        AllReqsProcessed,               // Success
-        AllReqsProcessedSomeWarnings,   // The Script processed successfully without fatal errors, but some responses generated warnings
-        SendFailed,                     // error state, Could not send the request to the engine
-        CommsLost,                      // error state, lost communication with radio
-        Timeout,                        // error state, Request timed out
-        Aborted,                        // error state, user aborted the session
-        Disabled,                       // error state, Request responses are defined as being DISABLED in the script
-        GeneralError,                   // error state, A general response result from a Request's handling
-    };
-
-    /// <summary>
     /// ProgrammingSession handles the execution of a FillScript
     /// for a IProgrammableRadio. It uses a StateMachine to
     /// progress through a Session that consists of procedure steps

@@ -1,10 +1,6 @@
 using System;
 using System.IO.Ports;
-using TorteMex.Utility.Serializing;
 using TorteMex.Utility.Threading;
-using TorteMex.Utility.IOInterface;
-using TorteMex.Utility.PCService;
-using TorteMex.RdaRemote.XG100P.Interface;
 using System.Xml.Serialization;
 
 namespace TorteMex.FillLoaderEngine

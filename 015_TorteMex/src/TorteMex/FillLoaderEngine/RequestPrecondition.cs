@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using TorteMex.PropertyDictionaryNS;
 
 namespace TorteMex.FillLoaderEngine
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using TorteMex.RdaRemote.XG100P.Interface;
 using System.Globalization;
 
 namespace TorteMex.Utility.Threading
