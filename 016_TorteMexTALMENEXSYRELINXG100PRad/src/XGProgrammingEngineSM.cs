@@ -59,6 +59,24 @@ namespace TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms
 			PP_FATAL_ERROR
 		}
 
+		/// <summary>
+		/// The inputs under the names the engine raises them with; each value is the matching
+		/// PP_StateInput.
+		/// </summary>
+		public enum Inputs
+		{
+			PrepareAndRunSendScript = PP_StateInput.PP_SEND_FILES,
+			PrepareAndRunExtractScript = PP_StateInput.PP_EXTRACT_FILES,
+			PrepareAndRunRemoveScript = PP_StateInput.PP_REMOVE_FILES,
+			PrepareAndRunActivationScript = PP_StateInput.PP_ACTIVATE_FILE,
+			PrepareAndRunRevertToDefaultFillScript = PP_StateInput.PP_REVERT_TO_DEFAULT_FILL,
+			PrepareAndRunFirmwareProgramScript = PP_StateInput.PP_SEND_FIRMWARE,
+			GetInfoSessionReady = PP_StateInput.PP_GET_RADIO_INFO,
+			ShutdownComplete = PP_StateInput.PP_COMMUNICATION_COMPLETE,
+			AbortCommunications = PP_StateInput.PP_ABORT,
+			FatalError = PP_StateInput.PP_FATAL_ERROR
+		}
+
 		#endregion // Constant Data and Other Declarations
 
 		#region Private Fields
@@ -342,17 +360,17 @@ namespace TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms
 				)
 			);
 
-			// A completion that arrives after an abort was requested runs the success-and-info
-			// list without consulting WasCommunicationSuccessful, then returns to idle.
+			// A completion that arrives after an abort was requested is checked like any other
+			// completion, so an aborted session reports failure, then returns to idle.
 			state_PP_ABORTING.AddTransition(
 				new Transition(
 					(long)PP_StateInput.PP_COMMUNICATION_COMPLETE,
 					"ABORTING__COMMUNICATION_COMPLETE",
-					null,
+					new StateBase.SM_BoolFunction(m_stateMachineHost.WasCommunicationSuccessful),
 					al_PP_ReportSuccessAndAnyInfo,
 					state_PP_IDLE,
-					null,
-					null
+					al_PP_ReportFailure,
+					state_PP_IDLE
 				)
 			);
 

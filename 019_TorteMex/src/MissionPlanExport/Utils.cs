@@ -154,7 +154,7 @@ namespace MissionPlanExport
 
             StreamReader sr = new StreamReader(transformedstream);
 
-            string inputdata = plan.InnerXml.ToString();
+            string inputdata = sr.ReadToEnd();
             
             //If process turned out successfully save the file to targetfile
             string tempFile = null;

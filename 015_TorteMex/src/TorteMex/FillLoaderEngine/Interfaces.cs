@@ -435,6 +435,7 @@ namespace TorteMex.FillLoaderEngine
         AllReqsProcessedSomeWarnings,
         Aborted,
         Disabled,
+        Success = AllReqsProcessed,
     }
 
     /// <summary>
@@ -472,6 +473,8 @@ namespace TorteMex.FillLoaderEngine
         CommsLost,
         Disabled,
         Information,
+        Progress = Information,
+        Failure = Error,
     }
 
     public delegate void ResponseReceivedDelegate(Request request);

@@ -54,6 +54,12 @@ namespace TorteMex.Utility.StateMachine
             d.BeginInvoke(inputID, dataObject, InputCleanupCallback, d);
         }
 
+        //An input that carries no data object.
+        public void AsyncStateInput(int inputID)
+        {
+            AsyncStateInput(inputID, null);
+        }
+
         //This allows the client to pass the state machine a transition.
         public void SyncStateInput(int inputID, object dataObject)
         {
