@@ -10,7 +10,7 @@ namespace TorteMex.FillLoaderEngine
     /// Summary description for USBTransport.
     /// Dual pipes has been implemented
     /// </summary>
-    public class USBTransport : IFillTransport, IDisposable, IEquatable<USBTransport>
+    public partial class USBTransport : IFillTransport, IDisposable, IEquatable<USBTransport>
     {
         // Transfer size if not customized
         public const int DEFAULT_TRANSFER_SIZE = 4096;
