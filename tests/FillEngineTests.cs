@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using MissionPlanExport;
+using TorteMex.FillLoaderEngine;
+using TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms;
+using USBIOCOMLib;
+using XgRadio;
 using Xunit;
+using ActionResult = TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms.XGProgrammingEngine.ActionResult;
 
 public class FillEngineTests : IDisposable
 {
@@ -56,5 +63,197 @@ public class FillEngineTests : IDisposable
         string domain = null;
         Assert.Null(Utils.TransFormSHAXML(file, ref domain, true, true));
         Assert.False(File.Exists(file));
+    }
+
+    /// <summary>
+    /// The host's side: the radio stand-in plugged into the USBIO stand-in, USBTransport on it,
+    /// and the XG100P programming engine running one action at a time.
+    /// </summary>
+    sealed class Bench : IDisposable
+    {
+        public readonly XgRadioDevice Radio;
+        public readonly USBTransport Transport;
+        public readonly XGProgrammingEngine Engine = new XGProgrammingEngine();
+        public readonly string Folder;
+        public XGProgrammingEngine.RadioInformation Info;
+        public List<XmlDocument> Extracted;
+        readonly AutoResetEvent done = new AutoResetEvent(false);
+        ActionResult result;
+
+        public Bench(string dir, bool controlHead)
+        {
+            Folder = Path.Combine(dir, "radio");
+            Radio = XgRadioDevice.Attach(Folder, controlHead);
+            int found;
+            new USBIOInterface3Class().EnumerateDevices(XgRadioDevice.InterfaceGuid, out found);
+            for (int i = 0; i < found && Transport == null; i++)
+            {
+                var t = new USBTransport(i);
+                if (t.DeviceId == Radio.DevicePathName && t.Configure())
+                    Transport = t;
+                else
+                    t.Unconfigure();
+            }
+            Assert.NotNull(Transport);
+            Engine.SetFillTransportToActOn(Transport);
+            Engine.RadioInfoRetrieved += (s, info) => Info = info;
+            Engine.MissionPlansExtracted += (s, plans) => Extracted = plans;
+            Engine.ActionCompleted += (s, action, r) => { result = r; done.Set(); };
+        }
+
+        public ActionResult Run(Action<XGProgrammingEngine> start)
+        {
+            start(Engine);
+            Assert.True(done.WaitOne(60000), "no ActionCompleted");
+            return result;
+        }
+
+        public void Dispose()
+        {
+            Transport.Unconfigure();
+            Engine.Dispose();
+            Radio.Detach();
+        }
+    }
+
+    static MissionPlanProgramInfo Program(string name)
+    {
+        var doc = Plan();
+        doc.DocumentElement.SetAttribute("name", name);
+        return new MissionPlanProgramInfo(doc, name, false);
+    }
+
+    // Job 1: radio information, plan list and active plan through the GetInfo script.
+    [Fact]
+    public void GetRadioInformation()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal("RADIO", bench.Info.Name);
+            Assert.Equal("R01.00.00", bench.Info.FirmwareVersion);
+            Assert.Equal("G01", bench.Info.GpsVersion);
+            Assert.Empty(bench.Info.MissionPlanList);
+            Assert.Equal("DEFAULT", bench.Info.ActiveMissionPlan);
+        }
+    }
+
+    // Job 2: plans are transformed, gzipped by fc.exe, SHA-1 prefixed and installed; extracted
+    // back they equal the plans sent.
+    [Fact]
+    public void SendAndExtractMissionPlans()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            var sent = new[] { Program("ALPHA"), Program("BRAVO") };
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.SendFiles(sent, false)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal(new[] { "ALPHA", "BRAVO" }, bench.Info.MissionPlanList);
+
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.ExtractFiles(new[] { "ALPHA", "BRAVO" }, false)));
+            Assert.Equal(2, bench.Extracted.Count);
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(sent[i].Plan.DocumentElement.OuterXml, bench.Extracted[i].DocumentElement.OuterXml);
+        }
+    }
+
+    // Job 3: activate, remove, revert to the default fill.
+    [Fact]
+    public void ActivateRemoveAndRevertToDefaultFill()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.SendFiles(new[] { Program("ALPHA"), Program("BRAVO") }, false)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.ActivateFile("BRAVO", false)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.RemoveFiles(new[] { "ALPHA" }, false)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal(new[] { "BRAVO" }, bench.Info.MissionPlanList);
+            Assert.Equal("BRAVO", bench.Info.ActiveMissionPlan);
+
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.RevertToDefaultFill(false)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal("DEFAULT", bench.Info.ActiveMissionPlan);
+        }
+    }
+
+    // The mobile activation answers "IN PROGRESS" before "FILL COMPLETE" in separate packets;
+    // a progress line keeps the request waiting instead of ending it.
+    [Fact]
+    public void MobileActivationWaitsThroughProgressLines()
+    {
+        using (var bench = new Bench(dir, true))
+        {
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.SendFiles(new[] { Program("ALPHA") }, true)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.ActivateFile("ALPHA", true)));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal("12099-8200", bench.Info.ChInfo.ChSWVersion);
+            Assert.Equal(new[] { "ALPHA" }, bench.Info.MissionPlanList);
+            Assert.Equal("ALPHA", bench.Info.ActiveMissionPlan);
+        }
+    }
+
+    // Job 4: firmware larger than one 65520-byte packet reaches the radio whole and is installed.
+    [Fact]
+    public void SendFirmware()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            string firmware = Path.Combine(dir, "R02.bin");
+            var data = new byte[150000];
+            new Random(2).NextBytes(data);
+            File.WriteAllBytes(firmware, data);
+
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.SendFirmware(firmware, false)));
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(bench.Folder, "R02.bin")));
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal("R02", bench.Info.FirmwareVersion);
+        }
+    }
+
+    // Job 5: a radio that refuses the command.
+    [Fact]
+    public void RefusedActivationReportsFailure()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            Assert.Equal(ActionResult.Failure, bench.Run(e => e.ActivateFile("NOSUCH", false)));
+        }
+    }
+
+    // Job 5: a radio that stops answering after the acquire ends in the failure report once the
+    // request times out.
+    [Fact]
+    public void RadioThatStopsAnsweringReportsFailure()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            bench.Engine.ProgressChanged += (s, text, value, max) =>
+            {
+                if (text == "Reading radio information")
+                    bench.Radio.Detach();
+            };
+            Assert.Equal(ActionResult.Failure, bench.Run(e => e.GetRadioInfo()));
+        }
+    }
+
+    // Job 5: Abort ends the session after the request in flight, skipping the rest of the
+    // script; the action reports failure and the engine takes the next action.
+    [Fact]
+    public void AbortStopsSession()
+    {
+        using (var bench = new Bench(dir, false))
+        {
+            int aborts = 0;
+            bench.Engine.ProgressChanged += (s, text, value, max) =>
+            {
+                if (text == "Reading radio information" && Interlocked.Increment(ref aborts) == 1)
+                    bench.Engine.Abort();
+            };
+            Assert.Equal(ActionResult.Failure, bench.Run(e => e.GetRadioInfo()));
+            Assert.Null(bench.Info.Name);
+
+            Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
+            Assert.Equal("RADIO", bench.Info.Name);
+        }
     }
 }

@@ -360,17 +360,17 @@ namespace TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms
 				)
 			);
 
-			// A completion that arrives after an abort was requested is checked like any other
-			// completion, so an aborted session reports failure, then returns to idle.
+			// A completion that arrives after an abort was requested reports failure, then returns
+			// to idle: the aborted session skipped the rest of its script.
 			state_PP_ABORTING.AddTransition(
 				new Transition(
 					(long)PP_StateInput.PP_COMMUNICATION_COMPLETE,
 					"ABORTING__COMMUNICATION_COMPLETE",
-					new StateBase.SM_BoolFunction(m_stateMachineHost.WasCommunicationSuccessful),
-					al_PP_ReportSuccessAndAnyInfo,
-					state_PP_IDLE,
+					null,
 					al_PP_ReportFailure,
-					state_PP_IDLE
+					state_PP_IDLE,
+					null,
+					null
 				)
 			);
 
