@@ -10,6 +10,24 @@ using TorteMex.Utility.Threading;
 
 namespace TorteMex.FillLoaderEngine
 {
+#if false // second copy of ProgSessionCompleteResult; the one in Interfaces.cs is built
+    /// <summary>
+    /// The resulting state of the session once it has been completed
+    /// </summary>
+    public enum ProgSessionCompleteResult
+    {
+        AllReqsProcessed,               // Success
+        AllReqsProcessedSomeWarnings,   // The Script processed successfully without fatal errors, but some responses generated warnings
+        SendFailed,                     // error state, Could not send the request to the engine
+        CommsLost,                      // error state, lost communication with radio
+        Timeout,                        // error state, Request timed out
+        Aborted,                        // error state, user aborted the session
+        Disabled,                       // error state, Request responses are defined as being DISABLED in the script
+        GeneralError,                   // error state, A general response result from a Request's handling
+    };
+
+#endif
+
     /// <summary>
     /// ProgrammingSession handles the execution of a FillScript
     /// for a IProgrammableRadio. It uses a StateMachine to
