@@ -21,6 +21,11 @@ namespace Host
             // the radio stand-in keeping its files in that folder is plugged in first.
             jobs["xg100p"] = args =>
             {
+                if (args.Length == 0)
+                {
+                    Console.WriteLine(XgActions);
+                    return 2;
+                }
                 string radioDir = Environment.GetEnvironmentVariable("XG_RADIO_DIR");
                 if (!string.IsNullOrEmpty(radioDir))
                     XgRadio.XgRadioDevice.Attach(radioDir, false);
@@ -108,6 +113,8 @@ namespace Host
             };
         }
 
+        const string XgActions = "xg100p actions: info, send PLAN.xml..., extract NAME..., remove NAME..., activate NAME, default, firmware FILE";
+
         static void StartXgAction(XGProgrammingEngine engine, string action, string[] args)
         {
             switch (action)
@@ -142,7 +149,7 @@ namespace Host
                     engine.SendFirmware(Path.GetFullPath(args[0]), false);
                     break;
                 default:
-                    Console.WriteLine("actions: info, send FILE..., extract NAME..., remove NAME..., activate NAME, default, firmware FILE");
+                    Console.WriteLine(XgActions);
                     Application.ExitThread();
                     break;
             }
