@@ -256,4 +256,15 @@ public class FillEngineTests : IDisposable
             Assert.Equal("RADIO", bench.Info.Name);
         }
     }
+
+    // USBTransport on a device index that does not open cannot be configured, so no session is
+    // started on it.
+    [Fact]
+    public void TransportWithoutDeviceDoesNotConfigure()
+    {
+        var transport = new USBTransport(250);
+        Assert.False(transport.Configure());
+        transport.Unconfigure();
+        transport.Dispose();
+    }
 }
