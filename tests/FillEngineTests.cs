@@ -84,15 +84,23 @@ public class FillEngineTests : IDisposable
         {
             Folder = Path.Combine(dir, "radio");
             Radio = XgRadioDevice.Attach(Folder, controlHead);
-            int found;
-            new USBIOInterface3Class().EnumerateDevices(XgRadioDevice.InterfaceGuid, out found);
-            for (int i = 0; i < found && Transport == null; i++)
+            // Other tests plug devices in under the same GUID, so the radio is found by its path
+            // (enumerating again if the list changed before it was opened).
+            for (int attempt = 0; attempt < 3 && Transport == null; attempt++)
             {
-                var t = new USBTransport(i);
-                if (t.DeviceId == Radio.DevicePathName && t.Configure())
-                    Transport = t;
-                else
-                    t.Unconfigure();
+                int found;
+                new USBIOInterface3Class().EnumerateDevices(XgRadioDevice.InterfaceGuid, out found);
+                for (int i = 0; i < found && Transport == null; i++)
+                {
+                    var t = new USBTransport(i);
+                    if (t.DeviceId == Radio.DevicePathName && t.Configure())
+                        Transport = t;
+                    else
+                    {
+                        t.Unconfigure();
+                        t.Dispose();
+                    }
+                }
             }
             Assert.NotNull(Transport);
             Engine.SetFillTransportToActOn(Transport);
