@@ -10,6 +10,7 @@ using TorteMex.Utility.Threading;
 
 namespace TorteMex.FillLoaderEngine
 {
+#if false // second copy of ProgSessionCompleteResult; the one in Interfaces.cs is built
     /// <summary>
     /// The resulting state of the session once it has been completed
     /// </summary>
@@ -24,6 +25,8 @@ namespace TorteMex.FillLoaderEngine
         Disabled,                       // error state, Request responses are defined as being DISABLED in the script
         GeneralError,                   // error state, A general response result from a Request's handling
     };
+
+#endif
 
     /// <summary>
     /// ProgrammingSession handles the execution of a FillScript
