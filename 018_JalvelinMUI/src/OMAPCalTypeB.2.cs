@@ -48,13 +48,13 @@ namespace Jalvelin.MUI
             if (GetTextBoxValue(textBox_TR_Switch_Attenuation, ref bTempValue1) == false)
               return false;
             if (GetTextBoxValue(textBox_TxMin, ref unTempValue1) == false)
-              return true;
+              return false;
             if (GetTextBoxValue(textBox_TxMax, ref unTempValue1) == false)
-              return true;
+              return false;
             if (GetTextBoxValue(textBox_RxMin, ref unTempValue1) == false)
-              return true;
+              return false;
             if (GetTextBoxValue(textBox_RxMax, ref unTempValue1) == false)
-              return true;
+              return false;
             return true;
         }
 

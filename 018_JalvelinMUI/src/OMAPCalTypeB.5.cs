@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Jalvelin.DataVerificationEngine;
-using Jalvelin.DataObject;
 
 namespace Jalvelin.MUI
 {

@@ -801,19 +801,20 @@ namespace Jalvelin.MUI
     {
       bool valueIsValid = true;
       
-      // Indexes 0 to 5 are matched to transmitter sub-tabs by position. Any other index is treated
-      // as valid.
-      if (currentTabIndexTransmitter == 0) {
+      // The sub-tab is matched by page, not by position, because the deviation tabs may have been
+      // removed. Any other page is treated as valid.
+      TabPage currentPage = tabControl_OMAPDataTypeB_Transmitter.TabPages[currentTabIndexTransmitter];
+      if (currentPage == tabPage4) {
         valueIsValid = ValidateTHLow();
-      } else if (currentTabIndexTransmitter == 1) {
+      } else if (currentPage == tabPage5) {
         valueIsValid = ValidateTHMid();
-      } else if (currentTabIndexTransmitter == 2) {
+      } else if (currentPage == tabPage6) {
         valueIsValid = ValidateTHHigh();
-      } else if (currentTabIndexTransmitter == 3) {
+      } else if (currentPage == tabPage7) {
         valueIsValid = ValidateDevWB();
-      } else if (currentTabIndexTransmitter == 4) {
+      } else if (currentPage == tabPage8) {
         valueIsValid = ValidateDevNB();
-      } else if (currentTabIndexTransmitter == 5) {
+      } else if (currentPage == tabPage9) {
         valueIsValid = ValidateIAndQ();
       }
 

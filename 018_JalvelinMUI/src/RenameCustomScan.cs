@@ -1,0 +1,68 @@
+using System;
+using System.Windows.Forms;
+using Jalvelin.SYRELIN.Data.Verification;
+
+namespace Jalvelin.MUI
+{
+    /// <summary>
+    /// Asks for a new name of a custom scan list.
+    /// </summary>
+    public partial class RenameCustomScan : Form
+    {
+        private const string MSGBOX_CAPTION = "Radio Personality Manager";
+
+        public RenameCustomScan()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The current name of the list, shown for editing.
+        /// </summary>
+        public string CustomScanName
+        {
+            set { tbxName.Text = value; }
+        }
+
+        /// <summary>
+        /// The new name, without outer spaces and upper-cased as the names of new lists are.
+        /// </summary>
+        public string ScanName
+        {
+            get { return tbxName.Text.Trim().ToUpper(); }
+        }
+
+        #region tbxName_KeyPress Event Handler
+        /// <summary>
+        /// Rejects the keys that are not valid in a name
+        /// </summary>
+        private void tbxName_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!DVEngine.VerifyNameorLongName(e.KeyChar))
+            {
+                e.Handled = true;
+            }
+        }
+        #endregion
+
+        #region btnOK_Click Event Handler
+        /// <summary>
+        /// Closes with OK once a valid name is entered; otherwise the dialog stays open.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            string name = tbxName.Text.Trim();
+            if (name.Length == 0 || !DVEngine.VerifyNameorLongName(name))
+            {
+                MessageBox.Show("Please enter a valid name.", MSGBOX_CAPTION,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.DialogResult = DialogResult.None;
+                tbxName.Focus();
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+        #endregion
+    }
+}
