@@ -375,7 +375,7 @@ namespace Jalvelin.MUI
                             ulong wacnId = Convert.ToUInt64(network.WacnID, 16);
                             ushort sysId = Convert.ToUInt16(network.SystemID, 16);
 
-                            TorlelinClientComponent torlelinClientComp = TorlelinClientComponent.Instance;
+                            Jalvelin.TORLELIN.TorlelinClientComponent torlelinClientComp = Jalvelin.TORLELIN.TorlelinClientComponent.Instance;
                             if (false == torlelinClientComp.IsWACNSystemIDExist(wacnId, sysId)
                                 || torlelinClientComp.IsWACNSystemIDHavingReadOnlyPrivileges(wacnId, sysId))
                             {
