@@ -1,0 +1,271 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Jalvelin.MDO;
+using Jalvelin.MUI;
+using Xunit;
+
+// Personality screens (018): the four forms on 017 data, driven through their own handlers. The
+// modal dialogs they open are answered by ModalAnswers, which closes anything it does not expect.
+public class ScreensTests
+{
+    static ScreensTests()
+    {
+        Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", "true");
+    }
+
+    // Answers the modal forms that open while an action runs, one step per form, in order.
+    sealed class ModalAnswers : IDisposable
+    {
+        readonly Queue<Func<Form, bool>> steps;
+        readonly Timer timer = new Timer { Interval = 30 };
+        public readonly List<string> Messages = new List<string>();
+        public readonly List<string> Unexpected = new List<string>();
+        bool pending;
+
+        public ModalAnswers(params Func<Form, bool>[] steps)
+        {
+            this.steps = new Queue<Func<Form, bool>>(steps);
+            timer.Tick += delegate
+            {
+                // The topmost modal form still waiting for an answer. The step runs from the form's
+                // message queue, not inside Tick, so that the timer also answers the forms it opens.
+                if (pending)
+                    return;
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible && x.DialogResult == DialogResult.None);
+                if (f == null)
+                    return;
+                if (IsMessageBox(f))
+                    Messages.Add(MessageText(f));
+                Func<Form, bool> step = this.steps.Count > 0 ? this.steps.Dequeue() : null;
+                pending = true;
+                f.BeginInvoke((Action)delegate
+                {
+                    pending = false;
+                    if (step == null || !step(f))
+                    {
+                        Unexpected.Add(f.GetType().Name + ": " + (IsMessageBox(f) ? MessageText(f) : f.Text));
+                        f.DialogResult = DialogResult.Cancel;
+                    }
+                });
+            };
+            timer.Start();
+        }
+
+        public int Left { get { return steps.Count; } }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    static bool IsMessageBox(Form f)
+    {
+        return f.GetType().Name.Contains("MessageBox");
+    }
+
+    static string MessageText(Form f)
+    {
+        FieldInfo text = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == "msgbox_text");
+        return text == null ? f.Text : (string)text.GetValue(f);
+    }
+
+    // A step for a dialog of type T: act on it (fill, click) and go on.
+    static Func<Form, bool> On<T>(Action<T> act) where T : Form
+    {
+        return f =>
+        {
+            if (!(f is T))
+                return false;
+            act((T)f);
+            return true;
+        };
+    }
+
+    // A step for a message box: answer it with the given result.
+    static Func<Form, bool> Message(DialogResult answer = DialogResult.OK)
+    {
+        return f =>
+        {
+            if (!IsMessageBox(f))
+                return false;
+            f.DialogResult = answer;
+            return true;
+        };
+    }
+
+    static T Get<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+    }
+
+    static object Call(object o, string name, params object[] args)
+    {
+        MethodInfo m = o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+        try
+        {
+            return m.Invoke(o, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            throw e.InnerException;
+        }
+    }
+
+    // Runs a handler of the form while the answers handle its modal dialogs.
+    static ModalAnswers Run(object form, string handler, params Func<Form, bool>[] steps)
+    {
+        var answers = new ModalAnswers(steps);
+        using (answers)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+            Application.DoEvents();
+        }
+        Assert.Empty(answers.Unexpected);
+        Assert.Equal(0, answers.Left);
+        return answers;
+    }
+
+    static void Enter(Form dialog, string box, string text)
+    {
+        Get<TextBox>(dialog, box).Text = text;
+    }
+
+    static void Click(Form dialog, string button)
+    {
+        Get<Button>(dialog, button).PerformClick();
+    }
+
+    // A name dialog: type the name, press OK.
+    static Func<Form, bool> Name<T>(string name) where T : Form
+    {
+        return On<T>(d => { Enter(d, "tbxName", name); Click(d, "btnOK"); });
+    }
+
+    static Dictionary<string, List<string>> Systems()
+    {
+        return new Dictionary<string, List<string>>
+        {
+            { "CONV1", new List<string> { "CH1", "CH2", "CH3" } },
+            { "TRK1", new List<string> { "TG1", "TG2" } },
+        };
+    }
+
+    // ---------------------------------------------------------------- Job 1: custom scan lists
+
+    static CustomScanData ScanData()
+    {
+        var data = new CustomScanData { disableCustomScanBackward = false };
+        var list = new CustomScanData.ListData { ListName = "SCAN A", p1SystemName = "", p1channelGroupName = "", p2SystemName = "", p2channelGroupName = "" };
+        list.m_systemGroupIndexList.Add(new CustomScanData.SystemChannelGroupData { systemName = "CONV1", channelGroupName = "CH1" });
+        list.m_systemGroupIndexList.Add(new CustomScanData.SystemChannelGroupData { systemName = "CONV1", channelGroupName = "CH2" });
+        data.m_scanList.Add(list);
+        return data;
+    }
+
+    static CustomScan OpenCustomScan(CustomScanData data, Dictionary<string, string> uses, Dictionary<string, Network> trunked)
+    {
+        var form = new CustomScan(data, Systems(), uses, trunked, true, false);
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    [Fact]
+    public void CustomScanListsAreCreatedRenamedOrderedViewedAndDeleted()
+    {
+        CustomScanData data = ScanData();
+        var uses = new Dictionary<string, string> { { "CONV1", "SCAN A" } };
+        using (CustomScan form = OpenCustomScan(data, uses, new Dictionary<string, Network>()))
+        {
+            ListBox lists = Get<ListBox>(form, "lbxScanListNames");
+            ListBox channels = Get<ListBox>(form, "lbxChannelNumber");
+
+            // New list, named in lower case: stored upper-cased, selected.
+            Run(form, "btnnewlist_Click", Name<NewCustomScan>("scan b"));
+            Assert.Equal(new[] { "SCAN A", "SCAN B" }, data.m_scanList.Select(l => l.ListName));
+
+            // Rename SCAN A: the systems that refer to it follow, and it becomes the default list.
+            lists.SelectedIndex = 0;
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan c"));
+            Assert.Equal("SCAN C", data.m_scanList[0].ListName);
+            Assert.Equal("SCAN C", form.SysCustScanListMap["CONV1"]);
+            Assert.Equal("SCAN C", data.activeCustomScanlist);
+
+            // Add a channel at row 3, then move it up above CH2.
+            channels.SelectedIndex = 2;
+            Get<ComboBox>(form, "cbxsystem").SelectedItem = "CONV1";
+            Get<ComboBox>(form, "cbxchannel").SelectedItem = "CH3";
+            Assert.Equal("CONV1/CH3", string.Join(",", data.m_scanList[0].m_systemGroupIndexList.Skip(2).Select(g => g.systemName + "/" + g.channelGroupName)));
+            channels.SelectedIndex = 2;
+            Run(form, "moveUpToolStripMenuItem_Click");
+            Assert.Equal(new[] { "CH1", "CH3", "CH2" }, data.m_scanList[0].m_systemGroupIndexList.Select(g => g.channelGroupName));
+
+            // Priority channel 1 is chosen among the list's own channels.
+            Get<ComboBox>(form, "cbxsystemp1").SelectedItem = "CONV1";
+            Get<ComboBox>(form, "cbxchannelp1").SelectedItem = "CH2";
+            Assert.Equal("CONV1/CH2", data.m_scanList[0].p1SystemName + "/" + data.m_scanList[0].p1channelGroupName);
+
+            // Tabular view: one row per channel.
+            int rows = -1;
+            Run(form, "btntabularview_Click", On<TabCustomScan>(t => { rows = Get<DataGridView>(t, "dgvChannels").Rows.Count; t.Close(); }));
+            Assert.Equal(3, rows);
+
+            // Delete SCAN B (not referred to by any system).
+            lists.SelectedIndex = 1;
+            Run(form, "deleteToolStripMenuItem1_Click");
+            Assert.Equal(new[] { "SCAN C" }, data.m_scanList.Select(l => l.ListName));
+        }
+    }
+
+    [Fact]
+    public void CustomScanRefusesDuplicateNamesAndDeletingAListInUse()
+    {
+        CustomScanData data = ScanData();
+        var uses = new Dictionary<string, string> { { "CONV1", "SCAN A" } };
+        using (CustomScan form = OpenCustomScan(data, uses, new Dictionary<string, Network>()))
+        {
+            ModalAnswers dup = Run(form, "btnnewlist_Click", Name<NewCustomScan>("Scan A"), Message());
+            Assert.Contains("already have a Custom Scan", dup.Messages.Single());
+
+            ModalAnswers inUse = Run(form, "deleteToolStripMenuItem1_Click", Message());
+            Assert.Contains("must be deleted first", inUse.Messages.Single());
+            Assert.Single(data.m_scanList);
+        }
+    }
+
+    [Fact]
+    public void ScanListOfATrunkedSystemIsReadOnlyWithoutALicence()
+    {
+        // The licence manager stand-ins know no WACN/system pair, so the list stays locked.
+        CustomScanData data = ScanData();
+        var uses = new Dictionary<string, string> { { "TRK1", "SCAN A" } };
+        var trunked = new Dictionary<string, Network> { { "TRK1", new Network("BEE00", "1A1", 0) } };
+        using (CustomScan form = OpenCustomScan(data, uses, trunked))
+        {
+            Assert.False(Get<GroupBox>(form, "grbxchannelsettings").Enabled);
+        }
+    }
+
+    [Fact]
+    public void NameDialogKeepsAnEmptyNameOpen()
+    {
+        using (var form = new NewZone())
+        {
+            var answers = new ModalAnswers(On<NewZone>(d => { Enter(d, "tbxName", "   "); Click(d, "btnOK"); }), Message(),
+                On<NewZone>(d => { Assert.True(d.Visible); Enter(d, "tbxName", " ZONE 9 "); Click(d, "btnOK"); }));
+            DialogResult result;
+            using (answers)
+            {
+                result = form.ShowDialog();
+            }
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal("ZONE 9", form.ZoneName);
+            Assert.Contains("valid name", answers.Messages.Single());
+        }
+    }
+}
