@@ -268,4 +268,104 @@ public class ScreensTests
             Assert.Contains("valid name", answers.Messages.Single());
         }
     }
+
+    // ---------------------------------------------------------------- Job 2: mixed-system zones
+
+    static MultipleMixedSystemZone OpenZones(MultipleMixedSystemZoneData data, string vacFile)
+    {
+        data.AddZoneInformation("ZONE1", "FIRST", "", "");
+        data.m_zonesList[0].m_systemGroupIndexList.Add(new MultipleMixedSystemZoneData.SystemChannelGroupData { systemName = "CONV1", channelGroupName = "CH1" });
+        var form = new MultipleMixedSystemZone(data, Systems(), new List<string>(), false, "", false, false, true, false);
+        form.VAFileName = vacFile;
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    static string WriteVac()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "screens-test.VAC");
+        File.WriteAllText(path, "[HEADER_START]\nMajorVersion=1\nMinorVersion=0\n[HEADER_END]\n[CRC_START]\nCRC=00000000\n[CRC_END]\n" +
+            "[AUDIOFILES_START]\n1=ALPHA.ILBC\n2=BRAVO.ILBC\n[AUDIOFILES_END]\n[AUDIOFILESDATA_START]\nALPHA.ILBC=[ILBC_START]AA==[ILBC_END]\n[AUDIOFILESDATA_END]\n");
+        return path;
+    }
+
+    [Fact]
+    public void ZonesAreCreatedRenamedGivenKnobsLongNamesAndAudio()
+    {
+        var data = new MultipleMixedSystemZoneData();
+        using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
+        {
+            ListBox zones = Get<ListBox>(form, "lbxZoneNames");
+            ListBox knobs = Get<ListBox>(form, "lbxKnobNumber");
+
+            Run(form, "btnNewZone_Click", Name<NewZone>("ZONE2"));
+            Assert.Equal(new[] { "ZONE1", "ZONE2" }, data.m_zonesList.Select(z => z.zoneName));
+            Assert.Equal(1, zones.SelectedIndex);
+
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameZone>("ZONE B"));
+            Assert.Equal("ZONE B", data.m_zonesList[1].zoneName);
+
+            // Knob 1 of the new zone: TRK1/TG2.
+            knobs.SelectedIndex = 0;
+            Get<ComboBox>(form, "cbxSystems").SelectedItem = "TRK1";
+            Get<ComboBox>(form, "cbxChannelGroup").SelectedItem = "TG2";
+            Assert.Equal("TRK1/TG2", data.m_zonesList[1].m_systemGroupIndexList[0].systemName + "/" + data.m_zonesList[1].m_systemGroupIndexList[0].channelGroupName);
+
+            // The long name is kept when its box loses focus.
+            Get<TextBox>(form, "tbxLongName").Text = "SECOND ZONE";
+            Call(form, "tbxLongName_LostFocus", null, EventArgs.Empty);
+            Assert.Equal("SECOND ZONE", data.m_zonesList[1].zoneLongName);
+
+            // Audio: the second entry of the .VAC's audio file list.
+            Run(form, "btnSelectAudio_Click", On<SelectAudio>(d =>
+            {
+                ListView files = Get<ListView>(d, "lvwAudioFiles");
+                Assert.Equal(2, files.Items.Count);
+                files.Items[1].Selected = true;
+                Click(d, "btnOK");
+            }));
+            Assert.Equal("BRAVO.ILBC", data.m_zonesList[1].audioFileName);
+            Assert.Equal("2", data.m_zonesList[1].audioFileIndex);
+
+            // Tabular view: 48 knob rows, knob 1 filled.
+            string firstRow = null;
+            int rows = 0;
+            Run(form, "btnTabView_Click", On<TabMultipleMixedSystemZone>(t =>
+            {
+                DataGridView grid = Get<DataGridView>(t, "dgvKnobs");
+                rows = grid.Rows.Count;
+                firstRow = grid.Rows[0].Cells[1].Value + "/" + grid.Rows[0].Cells[2].Value;
+                t.Close();
+            }));
+            Assert.Equal(48, rows);
+            Assert.Equal("TRK1/TG2", firstRow);
+
+            Run(form, "btnOK_Click");
+            Assert.Equal(2, form.Data.ZoneCount);
+        }
+    }
+
+    [Fact]
+    public void ZonesRefuseADuplicateNameAKnobWithoutGroupAndAnAudioFileNotChosen()
+    {
+        var data = new MultipleMixedSystemZoneData();
+        using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
+        {
+            ModalAnswers dup = Run(form, "btnNewZone_Click", Name<NewZone>("ZONE1"), Message());
+            Assert.Contains("already have a Zone", dup.Messages.Single());
+
+            // No file chosen: SelectAudio stays open and says so.
+            Run(form, "btnSelectAudio_Click", On<SelectAudio>(d => { Get<ListView>(d, "lvwAudioFiles").SelectedItems.Clear(); Click(d, "btnOK"); }),
+                Message(), On<SelectAudio>(d => Click(d, "btnCancel")));
+            Assert.Equal("", data.m_zonesList[0].audioFileName);
+
+            // A knob with a system and no channel group keeps the dialog open.
+            Get<ListBox>(form, "lbxKnobNumber").SelectedIndex = 0;
+            Get<ComboBox>(form, "cbxSystems").SelectedItem = "TRK1";
+            ModalAnswers ok = Run(form, "btnOK_Click", Message());
+            Assert.Contains("Please select Channel/Group", ok.Messages.Single());
+            Assert.True(form.Visible);
+        }
+    }
 }
