@@ -368,4 +368,109 @@ public class ScreensTests
             Assert.True(form.Visible);
         }
     }
+
+
+    // ---------------------------------------------------------------- Job 3: eData configurations
+
+    // Answers Mono's file dialog: the file name box gets the full path, then Open or Save.
+    static Func<Form, bool> FileDialog(string path)
+    {
+        return f =>
+        {
+            List<Control> controls = f.Controls.Cast<Control>().ToList();
+            ComboBox name = controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+            Button go = controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "Save");
+            if (name == null || go == null)
+                return false;
+            name.Text = path;
+            go.PerformClick();
+            return true;
+        };
+    }
+
+    static void Answer(Action act, params Func<Form, bool>[] steps)
+    {
+        var answers = new ModalAnswers(steps);
+        using (answers)
+        {
+            act();
+            Application.DoEvents();
+        }
+        Assert.Empty(answers.Unexpected);
+        Assert.Equal(0, answers.Left);
+    }
+
+    static eDataConfig OpenEData(eDataConfigData data)
+    {
+        var form = new eDataConfig(data, new Dictionary<string, string> { { "CONV1", "ALPHA" } }, "");
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    [Fact]
+    public void EDataConfigurationsAreCreatedRenamedEditedExportedAndImported()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "screens-test.edt");
+        File.Delete(file);
+        var data = new eDataConfigData();
+        using (eDataConfig form = OpenEData(data))
+        {
+            // A name with outer spaces is listed and stored trimmed, and selected.
+            Answer(() => Call(form, "btnewInsertMenu_Click", new Button(), EventArgs.Empty), Name<NewEDataConfig>(" ALPHA "));
+            Assert.Equal("ALPHA", data.m_eDataList.Single().eDataConfigName);
+            Assert.Equal(0, Get<ListBox>(form, "edataListBox").SelectedIndex);
+            Assert.Equal(1000, data.m_eDataList[0].mnpVal);
+
+            Get<TextBox>(form, "eDataMNPTxtBox").Text = "2000";
+            Get<TextBox>(form, "eDataUDPTxtBox").Text = "4001";
+            Assert.Equal(2000, data.m_eDataList[0].mnpVal);
+            Assert.Equal(4001, data.m_eDataList[0].udpVal);
+
+            Run(form, "RenameStripMenuItem_Click", Name<RenameEData>("BETA"));
+            Assert.Equal("BETA", data.m_eDataList[0].eDataConfigName);
+            Assert.Equal("BETA", form.SysEdataConfigMap["CONV1"]);
+
+            Run(form, "eDataExport_Click", FileDialog(file));
+            Assert.True(File.Exists(file));
+        }
+
+        // Importing into another list adds the entry with its values.
+        var other = new eDataConfigData();
+        using (eDataConfig form = OpenEData(other))
+        {
+            Run(form, "eDataImport_Click", FileDialog(file));
+            Assert.Equal("BETA", other.m_eDataList.Single().eDataConfigName);
+            Assert.Equal(2000, other.m_eDataList[0].mnpVal);
+            Assert.Equal(4001, other.m_eDataList[0].udpVal);
+        }
+    }
+
+    [Fact]
+    public void EDataChecksFieldRangesDuplicatesAndCorruptFiles()
+    {
+        string bad = Path.Combine(Path.GetTempPath(), "screens-bad.edt");
+        File.WriteAllText(bad, "not an eData file");
+        var data = new eDataConfigData();
+        using (eDataConfig form = OpenEData(data))
+        {
+            Answer(() => Call(form, "btnewInsertMenu_Click", new Button(), EventArgs.Empty), Name<NewEDataConfig>("ALPHA"));
+
+            var answers = new ModalAnswers(Message());
+            using (answers)
+            {
+                Get<TextBox>(form, "eDataMNPTxtBox").Text = "16777216";
+                Application.DoEvents();
+            }
+            Assert.Contains("MNP value is out of range", answers.Messages.Single());
+            Assert.Equal(1000, data.m_eDataList[0].mnpVal);
+            Get<TextBox>(form, "eDataMNPTxtBox").Text = "1000";
+
+            Answer(() => Call(form, "btnewInsertMenu_Click", new Button(), EventArgs.Empty), Name<NewEDataConfig>("alpha"), Message());
+            Assert.Single(data.m_eDataList);
+
+            ModalAnswers corrupt = Run(form, "eDataImport_Click", FileDialog(bad), Message());
+            Assert.Contains("invalid or has been corrupted", corrupt.Messages.Single());
+        }
+    }
 }
