@@ -146,6 +146,16 @@ public class ScreensTests
         return On<T>(d => { Enter(d, "tbxName", name); Click(d, "btnOK"); });
     }
 
+    static IEnumerable<Control> AllControls(Control parent)
+    {
+        foreach (Control c in parent.Controls)
+        {
+            yield return c;
+            foreach (Control inner in AllControls(c))
+                yield return inner;
+        }
+    }
+
     static Dictionary<string, List<string>> Systems()
     {
         return new Dictionary<string, List<string>>
@@ -471,6 +481,92 @@ public class ScreensTests
 
             ModalAnswers corrupt = Run(form, "eDataImport_Click", FileDialog(bad), Message());
             Assert.Contains("invalid or has been corrupted", corrupt.Messages.Single());
+        }
+    }
+
+    // ---------------------------------------------------------------- Job 4: OMAP type B calibration
+
+    static OMAPCalTypeB OpenCal(short radioType)
+    {
+        var form = new OMAPCalTypeB(radioType);
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    [Fact]
+    public void CalibrationLoadsFromFileIsEditedAndSaved()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "screens-test.cal");
+        File.Delete(file);
+        OMAPCalData cal = OMAPCalData.Singleton();
+        cal.globalCalData.afc = 200;
+        cal.bandCalDataTypeB.bandCalStructTypeB.tx_freq_range.min = 806000000;
+        cal.SaveTypeBDataToFile(file);
+        cal.globalCalData.afc = 0;
+        cal.bandCalDataTypeB.bandCalStructTypeB.tx_freq_range.min = 0;
+
+        Assert.True(cal.ReadTypeBDataFromFile(file));
+        using (OMAPCalTypeB form = OpenCal(123))
+        {
+            Assert.Equal("200", Get<TextBox>(form, "textBox_AFC").Text);
+            Assert.Equal("806000000", Get<TextBox>(form, "textBox_TxMin").Text);
+            // Scalars, squelch and deviations start at 0, below their minimum of 1: fill them in.
+            foreach (TextBox box in AllControls(form).OfType<TextBox>().Where(b => b.Text == "0"))
+                box.Text = "1";
+            Get<TextBox>(form, "textBox_AFC").Text = "17";
+            bool saved = false;
+            Answer(() => saved = form.SaveValues());
+            Assert.True(saved);
+        }
+        cal.SaveTypeBDataToFile(file);
+        cal.globalCalData.afc = 0;
+        Assert.True(cal.ReadTypeBDataFromFile(file));
+        Assert.Equal(17, cal.globalCalData.afc);
+        Assert.Equal(806000000u, cal.bandCalDataTypeB.bandCalStructTypeB.tx_freq_range.min);
+    }
+
+    [Theory]
+    [InlineData(123, "255", true)]
+    [InlineData(123, "256", false)]
+    [InlineData(116, "4095", true)]
+    [InlineData(116, "4096", false)]
+    [InlineData(114, "1024", false)]
+    [InlineData(140, "-1", false)]
+    public void CalibrationAfcIsCheckedAgainstTheRadioTypesRange(short radioType, string afc, bool accepted)
+    {
+        using (OMAPCalTypeB form = OpenCal(radioType))
+        {
+            Get<TextBox>(form, "textBox_AFC").Text = afc;
+            bool result = true;
+            Answer(() => result = form.ValidateGeneral(), accepted ? new Func<Form, bool>[0] : new[] { Message() });
+            Assert.Equal(accepted, result);
+        }
+    }
+
+    [Fact]
+    public void CalibrationTabChecksStopOnABadFrequencyAndFollowRemovedTabs()
+    {
+        using (OMAPCalTypeB form = OpenCal(116))
+        {
+            foreach (TextBox box in AllControls(form).OfType<TextBox>().Where(b => b.Text == "0"))
+                box.Text = "1";
+
+            // A frequency that does not parse fails the General tab.
+            Get<TextBox>(form, "textBox_TxMin").Text = "x";
+            bool general = true;
+            Answer(() => general = form.ValidateGeneral(), Message());
+            Assert.False(general);
+
+            // Radio 116 has no deviation tabs, so the fourth transmitter tab is I/Q, and its
+            // check runs there.
+            TabControl transmitter = Get<TabControl>(form, "tabControl_OMAPDataTypeB_Transmitter");
+            Assert.Equal("I/Q Data", transmitter.TabPages[3].Text);
+            Get<TextBox>(form, "textBox_DCOffset_I1").Text = "40000";
+            typeof(OMAPCalTypeB).GetField("currentTabIndexTransmitter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, 3);
+            bool iq = true;
+            Answer(() => iq = form.ValidateTransmitter(), Message());
+            Assert.False(iq);
         }
     }
 }
