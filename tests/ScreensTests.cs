@@ -565,8 +565,13 @@ public class ScreensTests
             Get<TextBox>(form, "textBox_DCOffset_I1").Text = "40000";
             typeof(OMAPCalTypeB).GetField("currentTabIndexTransmitter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, 3);
             bool iq = true;
-            Answer(() => iq = form.ValidateTransmitter(), Message());
+            var answers = new ModalAnswers(Message());
+            using (answers)
+            {
+                iq = form.ValidateTransmitter();
+            }
             Assert.False(iq);
+            Assert.Equal(new[] { "Data value should be between -32768 and 32767" }, answers.Messages);
         }
     }
 }
