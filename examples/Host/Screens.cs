@@ -54,7 +54,7 @@ namespace Host
                 using (var form = new CustomScan(data, systems, uses, trunked, true, false))
                 {
                     Console.WriteLine("dialog: " + form.ShowDialog());
-                    Console.WriteLine("backward compatible: {0}, trunked groups off: {1}, custom scan on: {2}, default list: {3}",
+                    Console.WriteLine("disable for backward compatibility: {0}, limited: {1}, custom scan on: {2}, default list: {3}",
                         form.Data.disableCustomScanBackward, form.Data.disableTrunkedGroups, form.Data.activateCustomScan, form.Data.activeCustomScanlist);
                     foreach (CustomScanData.ListData list in form.Data.m_scanList)
                     {
