@@ -31,11 +31,12 @@ public class ScreensTests
             this.steps = new Queue<Func<Form, bool>>(steps);
             timer.Tick += delegate
             {
-                // The topmost modal form still waiting for an answer. The step runs from the form's
+                // The topmost modal form of this thread still waiting for an answer (other test classes
+                // may run at the same time on other threads). The step runs from the form's
                 // message queue, not inside Tick, so that the timer also answers the forms it opens.
                 if (pending)
                     return;
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible && x.DialogResult == DialogResult.None);
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => !x.InvokeRequired && x.Modal && x.Visible && x.DialogResult == DialogResult.None);
                 if (f == null)
                     return;
                 if (IsMessageBox(f))
@@ -261,24 +262,6 @@ public class ScreensTests
         }
     }
 
-    [Fact]
-    public void NameDialogKeepsAnEmptyNameOpen()
-    {
-        using (var form = new NewZone())
-        {
-            var answers = new ModalAnswers(On<NewZone>(d => { Enter(d, "tbxName", "   "); Click(d, "btnOK"); }), Message(),
-                On<NewZone>(d => { Assert.True(d.Visible); Enter(d, "tbxName", " ZONE 9 "); Click(d, "btnOK"); }));
-            DialogResult result;
-            using (answers)
-            {
-                result = form.ShowDialog();
-            }
-            Assert.Equal(DialogResult.OK, result);
-            Assert.Equal("ZONE 9", form.ZoneName);
-            Assert.Contains("valid name", answers.Messages.Single());
-        }
-    }
-
     // ---------------------------------------------------------------- Job 2: mixed-system zones
 
     static MultipleMixedSystemZone OpenZones(MultipleMixedSystemZoneData data, string vacFile)
@@ -357,13 +340,18 @@ public class ScreensTests
     }
 
     [Fact]
-    public void ZonesRefuseADuplicateNameAKnobWithoutGroupAndAnAudioFileNotChosen()
+    public void ZonesRefuseDuplicateAndEmptyNamesAKnobWithoutGroupAndNoAudioChoice()
     {
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
             ModalAnswers dup = Run(form, "btnNewZone_Click", Name<NewZone>("ZONE1"), Message());
             Assert.Contains("already have a Zone", dup.Messages.Single());
+
+            // An empty name keeps the name dialog open; the name is then taken without its spaces.
+            ModalAnswers empty = Run(form, "btnNewZone_Click", Name<NewZone>("   "), Message(), Name<NewZone>(" ZONE 9 "));
+            Assert.Contains("valid name", empty.Messages.Single());
+            Assert.Equal("ZONE 9", data.m_zonesList.Last().zoneName);
 
             // No file chosen: SelectAudio stays open and says so.
             Run(form, "btnSelectAudio_Click", On<SelectAudio>(d => { Get<ListView>(d, "lvwAudioFiles").SelectedItems.Clear(); Click(d, "btnOK"); }),
