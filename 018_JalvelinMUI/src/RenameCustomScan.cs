@@ -1,19 +1,12 @@
-using System;
-using System.Windows.Forms;
-using Jalvelin.SYRELIN.Data.Verification;
-
 namespace Jalvelin.MUI
 {
     /// <summary>
     /// Asks for a new name of a custom scan list.
     /// </summary>
-    public partial class RenameCustomScan : Form
+    public class RenameCustomScan : NameDialog
     {
-        private const string MSGBOX_CAPTION = "Radio Personality Manager";
-
-        public RenameCustomScan()
+        public RenameCustomScan() : base("Rename Custom Scan List")
         {
-            InitializeComponent();
         }
 
         /// <summary>
@@ -21,7 +14,7 @@ namespace Jalvelin.MUI
         /// </summary>
         public string CustomScanName
         {
-            set { tbxName.Text = value; }
+            set { EnteredName = value; }
         }
 
         /// <summary>
@@ -29,40 +22,7 @@ namespace Jalvelin.MUI
         /// </summary>
         public string ScanName
         {
-            get { return tbxName.Text.Trim().ToUpper(); }
+            get { return EnteredName.ToUpper(); }
         }
-
-        #region tbxName_KeyPress Event Handler
-        /// <summary>
-        /// Rejects the keys that are not valid in a name
-        /// </summary>
-        private void tbxName_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (!DVEngine.VerifyNameorLongName(e.KeyChar))
-            {
-                e.Handled = true;
-            }
-        }
-        #endregion
-
-        #region btnOK_Click Event Handler
-        /// <summary>
-        /// Closes with OK once a valid name is entered; otherwise the dialog stays open.
-        /// </summary>
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            string name = tbxName.Text.Trim();
-            if (name.Length == 0 || !DVEngine.VerifyNameorLongName(name))
-            {
-                MessageBox.Show("Please enter a valid name.", MSGBOX_CAPTION,
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.DialogResult = DialogResult.None;
-                tbxName.Focus();
-                return;
-            }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-        #endregion
     }
 }

@@ -1,19 +1,12 @@
-using System;
-using System.Windows.Forms;
-using Jalvelin.SYRELIN.Data.Verification;
-
 namespace Jalvelin.MUI
 {
     /// <summary>
     /// Asks for a new name of an eData configuration.
     /// </summary>
-    public partial class RenameEData : Form
+    public class RenameEData : NameDialog
     {
-        private const string MSGBOX_CAPTION = "Radio Personality Manager";
-
-        public RenameEData()
+        public RenameEData() : base("Rename eData Configuration")
         {
-            InitializeComponent();
         }
 
         /// <summary>
@@ -22,41 +15,8 @@ namespace Jalvelin.MUI
         /// </summary>
         public string EDataName
         {
-            get { return tbxName.Text.Trim(); }
-            set { tbxName.Text = value; }
+            get { return EnteredName; }
+            set { EnteredName = value; }
         }
-
-        #region tbxName_KeyPress Event Handler
-        /// <summary>
-        /// Rejects the keys that are not valid in a name
-        /// </summary>
-        private void tbxName_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (!DVEngine.VerifyNameorLongName(e.KeyChar))
-            {
-                e.Handled = true;
-            }
-        }
-        #endregion
-
-        #region btnOK_Click Event Handler
-        /// <summary>
-        /// Closes with OK once a valid name is entered; otherwise the dialog stays open.
-        /// </summary>
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            string name = tbxName.Text.Trim();
-            if (name.Length == 0 || !DVEngine.VerifyNameorLongName(name))
-            {
-                MessageBox.Show("Please enter a valid name.", MSGBOX_CAPTION,
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.DialogResult = DialogResult.None;
-                tbxName.Focus();
-                return;
-            }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-        #endregion
     }
 }

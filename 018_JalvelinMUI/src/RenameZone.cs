@@ -1,19 +1,12 @@
-using System;
-using System.Windows.Forms;
-using Jalvelin.SYRELIN.Data.Verification;
-
 namespace Jalvelin.MUI
 {
     /// <summary>
     /// Asks for a new name of a zone.
     /// </summary>
-    public partial class RenameZone : Form
+    public class RenameZone : NameDialog
     {
-        private const string MSGBOX_CAPTION = "Radio Personality Manager";
-
-        public RenameZone()
+        public RenameZone() : base("Rename Zone")
         {
-            InitializeComponent();
         }
 
         /// <summary>
@@ -21,41 +14,8 @@ namespace Jalvelin.MUI
         /// </summary>
         public string ZoneName
         {
-            get { return tbxName.Text.Trim(); }
-            set { tbxName.Text = value; }
+            get { return EnteredName; }
+            set { EnteredName = value; }
         }
-
-        #region tbxName_KeyPress Event Handler
-        /// <summary>
-        /// Rejects the keys that are not valid in a name
-        /// </summary>
-        private void tbxName_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (!DVEngine.VerifyNameorLongName(e.KeyChar))
-            {
-                e.Handled = true;
-            }
-        }
-        #endregion
-
-        #region btnOK_Click Event Handler
-        /// <summary>
-        /// Closes with OK once a valid name is entered; otherwise the dialog stays open.
-        /// </summary>
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            string name = tbxName.Text.Trim();
-            if (name.Length == 0 || !DVEngine.VerifyNameorLongName(name))
-            {
-                MessageBox.Show("Please enter a valid name.", MSGBOX_CAPTION,
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.DialogResult = DialogResult.None;
-                tbxName.Focus();
-                return;
-            }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-        #endregion
     }
 }

@@ -1,6 +1,6 @@
 namespace Jalvelin.MUI
 {
-    partial class NewCustomScan
+    partial class NameDialog
     {
         /// <summary>
         /// Required designer variable.
@@ -71,7 +71,7 @@ namespace Jalvelin.MUI
             this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
-            // NewCustomScan
+            // NameDialog
             // 
             this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -85,10 +85,10 @@ namespace Jalvelin.MUI
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "NewCustomScan";
+            this.Name = "NameDialog";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "New Custom Scan List";
+            this.Text = "Name";
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -96,9 +96,9 @@ namespace Jalvelin.MUI
 
         #endregion
 
-        private System.Windows.Forms.Label lblName;
-        private Jalvelin.SYRELIN.Data.Verification.MyTextBox tbxName;
-        private System.Windows.Forms.Button btnOK;
-        private System.Windows.Forms.Button btnCancel;
+        protected System.Windows.Forms.Label lblName;
+        protected Jalvelin.SYRELIN.Data.Verification.MyTextBox tbxName;
+        protected System.Windows.Forms.Button btnOK;
+        protected System.Windows.Forms.Button btnCancel;
     }
 }
