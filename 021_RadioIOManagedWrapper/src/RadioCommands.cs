@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 
 namespace RadioIOManagedWrapper
@@ -46,6 +47,38 @@ namespace RadioIOManagedWrapper
 			sbyte sbFlashSize = crc->m_cSize;
 				
 			return (sbFlashSize != 0) ? (uint)sbFlashSize : 0;
+		}
+		public unsafe int InitializeConnection(){
+			return cclass.CallCmdInitializeConnection(crc);
+		}
+		/// <summary>
+		/// CODE_READ_ALL fills m_StrAudioList ("A.ILBC;CFG.VAC") and CODE_READ_FLASH sets m_FlashSize
+		/// to the free flash; CODE_WRITE and CODE_READ take a local path, CODE_REMOVE_FILE a file name.
+		/// </summary>
+		public unsafe bool ProcessCommand(CommandModes mode, String strFilePath){
+			m_modes = mode;
+			StringBuilder list = new StringBuilder(8192);
+			uint freeBytes = 0;
+			bool done = cclass.CallCmdProcessCommand(crc, (int)mode, strFilePath, list, list.Capacity, out freeBytes) != 0;
+			if (done && mode == CommandModes.CODE_READ_ALL)
+			{
+				m_StrAudioList = list.ToString();
+			}
+			if (done && mode == CommandModes.CODE_READ_FLASH)
+			{
+				m_FlashSize = freeBytes;
+			}
+			return done;
+		}
+		public unsafe string GetRadioDetails(){
+			StringBuilder details = new StringBuilder(256);
+			return (cclass.CallCmdGetRadioDetails(crc, details, details.Capacity) != 0) ? details.ToString() : "";
+		}
+		public bool SetCOMPortSetting(int iComPort){
+			return cclass.SetCOMPort(iComPort) != 0;
+		}
+		public unsafe bool JumpToApplicationCode(){
+			return cclass.CallCmdJumpToApplicationCode(crc) != 0;
 		}
 		public uint GetAvailableFlashSize(){
 			// Returns the stored field, zero from construction, without querying the device.
