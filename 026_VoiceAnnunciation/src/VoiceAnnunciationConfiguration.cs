@@ -864,7 +864,7 @@ namespace VoiceAnnunciation
 
                             strILBCFile = "";
                             ILBCEncodeDecode ilbcConverter = new ILBCEncodeDecode();
-                            strILBCFile = ilbcConverter.Encode(strDuplicateFile).ToUpper();
+                            strILBCFile = ilbcConverter.Encode(strDuplicateFile);
 
                             if (File.Exists(m_tempConfigFilePath + @"\" + strDestinationFileName.ToUpper() + ".WAV"))
                             {
