@@ -1618,7 +1618,6 @@ namespace VoiceAnnunciation
             }
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            GC.WaitForFullGCComplete();
             GC.Collect();
         }
     }

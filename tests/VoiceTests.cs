@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using VoiceAnnunciation;
+using VoiceAnnunciationUtilities;
+using Xunit;
+
+public class VoiceTests
+{
+    const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+    // The audio data folder is RadPersMgr/AudioData under the local application data folder here
+    // (Mono has no public documents folder), which follows XDG_DATA_HOME.
+    static string NewAudioDataDir()
+    {
+        string home = Path.Combine(Path.GetTempPath(), "va-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+        string dir = CommonUtils.GetDefaultAudioDirectory();
+        Assert.True(Directory.Exists(dir));
+        return dir;
+    }
+
+    static void Wav(string path, int samples, int rate = 8000)
+    {
+        using (var w = new BinaryWriter(File.Create(path)))
+        {
+            w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2);
+            w.Write(Encoding.ASCII.GetBytes("WAVEfmt ")); w.Write(16);
+            w.Write((short)1); w.Write((short)1); w.Write(rate); w.Write(rate * 2); w.Write((short)2); w.Write((short)16);
+            w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples * 2);
+            for (int i = 0; i < samples; i++)
+            {
+                w.Write((short)(8000 * Math.Sin(i * 0.3)));
+            }
+        }
+    }
+
+    static object Field(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+            if (f != null)
+            {
+                return f.GetValue(o);
+            }
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    static void Call(object o, string method, params object[] args)
+    {
+        o.GetType().GetMethod(method, Any).Invoke(o, args);
+    }
+
+    /// <summary>
+    /// Runs a form on its own thread and plays a script against it from a timer: each step is
+    /// retried every tick until it returns true. Message boxes that no step expects fail the test.
+    /// </summary>
+    sealed class Driver
+    {
+        readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
+        public readonly List<string> Messages = new List<string>();
+        public Form Form;
+        Exception failure;
+
+        public Driver Step(Func<bool> step) { steps.Enqueue(step); return this; }
+
+        // A modal action is started after the tick returns, so the tick never waits on a dialog.
+        public Driver Do(Action action) { return Step(() => { Form.BeginInvoke(action); return true; }); }
+
+        public Driver Click(string button) { return Do(() => ((ToolStripItem)Field(Form, button)).PerformClick()); }
+
+        public Driver ClickButton(string button) { return Do(() => ((Button)Field(Form, button)).PerformClick()); }
+
+        // Answers the next message box with the given button and keeps its text.
+        public Driver Answer(DialogResult result)
+        {
+            return Step(() =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null)
+                {
+                    return false;
+                }
+                Messages.Add((string)Field(box, "msgbox_text"));
+                box.DialogResult = result;
+                return true;
+            });
+        }
+
+        // Picks files (names quoted when more than one) in the form's open dialog.
+        public Driver Pick(string dialogField, params string[] paths)
+        {
+            return Step(() =>
+            {
+                var dlg = (FileDialog)Field(Form, dialogField);
+                var dialogForm = (Form)Field(dlg, "form");
+                if (dialogForm == null || !dialogForm.Visible)
+                {
+                    return false;
+                }
+                ((ComboBox)Field(dlg, "fileNameComboBox")).Text = paths.Length == 1 ? paths[0] : string.Join(" ", paths.Select(p => "\"" + p + "\""));
+                ((Button)Field(dlg, "openSaveButton")).PerformClick();
+                return true;
+            });
+        }
+
+        public void Run(Form form, int timeoutMs = 60000)
+        {
+            Form = form;
+            var shown = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                form.Shown += (s, e) => shown.Set();
+                Application.Run(form);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            Assert.True(shown.WaitOne(timeoutMs), "form not shown");
+            // Steps run on the form's thread, inside whatever modal loop is running there.
+            while (steps.Count > 0 && failure == null && DateTime.Now < end)
+            {
+                Thread.Sleep(50);
+                try
+                {
+                    if ((bool)form.Invoke(steps.Peek()))
+                    {
+                        steps.Dequeue();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            }
+            string state = "messages: " + string.Join(" | ", Messages) + "; open: "
+                + string.Join(" | ", ((string[])form.Invoke(new Func<string[]>(() => Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Visible).ToArray()))));
+            if (steps.Count == 0 && failure == null)
+            {
+                form.BeginInvoke(new Action(form.Close));
+            }
+            if (!thread.Join(Math.Max(1000, (int)(end - DateTime.Now).TotalMilliseconds)))
+            {
+                throw new TimeoutException("form script stopped at a step; " + state);
+            }
+            if (failure != null || steps.Count > 0)
+            {
+                throw new Exception("script step failed; " + state, failure);
+            }
+        }
+    }
+
+    static DataGridView Grid(Form form)
+    {
+        return (DataGridView)Field(form, "dgGenerateMapAudioView");
+    }
+
+    static string[] Rows(Form form)
+    {
+        return Grid(form).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + ":" + r.Cells[3].Value).ToArray();
+    }
+
+    static Func<bool> Tick(Driver d, int row, bool on)
+    {
+        return () =>
+        {
+            DataGridView grid = Grid(d.Form);
+            grid.Rows[row].Cells[1].Value = on;
+            grid.CurrentCell = grid.Rows[row].Cells[1];
+            Call(d.Form, "dgGenerateMapAudioView_CellClick", grid, new DataGridViewCellEventArgs(1, row));
+            Call(d.Form, "EnableControls", true);
+            return true;
+        };
+    }
+
+    // Job 1: new config, WAV and iLBC prompts added (a too-large WAV and a non-WAV refused),
+    // one replaced, one deleted, saved as .VAC and opened again.
+    [Fact]
+    public void AudioConfigurationIsEditedSavedAndOpenedAgain()
+    {
+        string audioDir = NewAudioDataDir();
+        string clips = Path.Combine(Path.GetTempPath(), "va-clips-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(clips);
+        Wav(Path.Combine(clips, "HELLO.wav"), 4000);
+        Wav(Path.Combine(clips, "GOODBYE.wav"), 3000);
+        Wav(Path.Combine(clips, "BIG.wav"), 32000);
+        File.WriteAllText(Path.Combine(clips, "NOTWAV.wav"), "not a wave file");
+        File.WriteAllBytes(Path.Combine(clips, "BEEP.ilbc"), Encoding.ASCII.GetBytes("#!iLBC20\n").Concat(new byte[152]).ToArray());
+
+        var d = new Driver();
+        string[] added = null, replaced = null, deleted = null;
+        d.Click("newToolStripMenuItem")
+            .Step(() =>
+            {
+                ConfigName dialog = Application.OpenForms.OfType<ConfigName>().FirstOrDefault(f => f.Visible);
+                if (dialog == null)
+                {
+                    return false;
+                }
+                ((TextBox)Field(dialog, "tbName")).Text = "route1";
+                ((Button)Field(dialog, "btnOK")).PerformClick();
+                return true;
+            })
+            .ClickButton("btnAddMoreFiles")
+            .Pick("dlg", Path.Combine(clips, "HELLO.wav"), Path.Combine(clips, "BEEP.ilbc"), Path.Combine(clips, "BIG.wav"), Path.Combine(clips, "NOTWAV.wav"))
+            .Answer(DialogResult.OK)
+            .Answer(DialogResult.OK)
+            .Step(() => { added = Rows(d.Form); return true; })
+            .Step(Tick(d, 1, true))
+            .ClickButton("btnReplaceSelected")
+            .Pick("dlg", Path.Combine(clips, "GOODBYE.wav"))
+            .Step(() => { replaced = Rows(d.Form); return true; })
+            .Step(Tick(d, 1, false))
+            .Step(Tick(d, 0, true))
+            .ClickButton("btnDeleteSelected")
+            .Answer(DialogResult.OK)
+            .Step(() => { deleted = Rows(d.Form); return true; })
+            .ClickButton("btnSave")
+            .Answer(DialogResult.OK);
+        d.Run(new VoiceAnnunciationConfiguration());
+
+        Assert.Equal(new[] { "Invalid WAV file format for\nNOTWAV.wav", "Invalid WAV file size for\nBIG.wav" }, d.Messages.Take(2));
+        Assert.Equal(new[] { "1:HELLO", "2:BEEP" }, added);
+        Assert.Equal(new[] { "1:HELLO", "2:GOODBYE" }, replaced);
+        Assert.Equal(new[] { "1:GOODBYE" }, deleted);
+        Assert.StartsWith("ROUTE1.VAC file saved successfully at", d.Messages[3]);
+
+        string vac = Path.Combine(audioDir, "ROUTE1.VAC");
+        Assert.True(CommonUtils.ValidateCRCValueFromAudioConfig(vac));
+        string text = File.ReadAllText(vac);
+        Assert.Contains("[AUDIOFILES_START]\r\n1=GOODBYE.ILBC\r\n[AUDIOFILES_END]", text);
+        string payload = text.Split('\n').First(l => l.StartsWith("GOODBYE.ILBC=")).Trim();
+        byte[] ilbc = Convert.FromBase64String(payload.Substring(payload.IndexOf("[ILBC_START]") + 12).Replace("[ILBC_END]", ""));
+        // 3000 samples are 19 frames of 160 samples, 38 bytes each, after the storage header.
+        Assert.Equal(9 + 19 * 38, ilbc.Length);
+
+        var reopen = new Driver();
+        string[] opened = null;
+        reopen.Click("openToolStripMenuItem")
+            .Pick("dlg", vac)
+            .Step(() => { opened = Rows(reopen.Form); return true; });
+        reopen.Run(new VoiceAnnunciationConfiguration());
+        Assert.Equal(new[] { "1:GOODBYE" }, opened);
+    }
+}
