@@ -32,7 +32,8 @@ namespace VoiceAnnunciation
             SendFiles,
             RemoveFiles,
             ExtractFiles,
-            ExtractConfigFile
+            ExtractConfigFile,
+            NoActionPerformedYet
         }
 
         public enum ActionResult
@@ -205,7 +206,7 @@ namespace VoiceAnnunciation
 
         public void Abort()
         {
-            m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.Abort, null);
+            m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_ABORT, null);
         }
 
         /// <summary>
@@ -296,7 +297,7 @@ namespace VoiceAnnunciation
             foreach (string strAudioFilePath in m_audioFileNames)
             {
                 string strName = RemoveExtension(Path.GetFileName(strAudioFilePath));
-                tempPath = strDefaultDirPath;
+                tempPath = CommonUtils.GetDefaultAudioDirectory() + @"\";
                 string rawFileName = null;
                 rawFileName = strAudioFilePath;
                 string shaFileName = null;                
@@ -329,7 +330,7 @@ namespace VoiceAnnunciation
                     if (strAudioFilePath.ToUpper().Contains(".VAC"))
                     {
                         // A .VAC file's .sha2 copy is written next to the source file. Other files
-                        // go into the fixed default directory held in tempPath.
+                        // go into the audio data directory held in tempPath.
                         tempPath = strAudioFilePath;
                         shaFileName = tempPath + ".sha2";
                     }
@@ -604,8 +605,7 @@ namespace VoiceAnnunciation
         }
 
         /// <summary>
-        /// As with sending, only portable radios get a new script here. For a mobile radio the
-        /// previous m_currentScript is left in place.
+        /// Portable radios and mobile radios (control heads) each get their own remove script.
         /// </summary>
         public void PrepareRemoveScript()
         {
@@ -613,6 +613,10 @@ namespace VoiceAnnunciation
             if (!m_isMobile)
             {
                 PrepareRemoveScriptPortable(requestID);
+            }
+            else
+            {
+                PrepareRemoveScriptMobile(requestID);
             }
         }
 
@@ -952,23 +956,23 @@ namespace VoiceAnnunciation
             switch (m_actionType)
             {
             	case ActionType.GetInfo:
-                    m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.GetInfo, null);
+                    m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_GET_RADIO_INFO, null);
                     break;
 
             	case ActionType.SendFiles:
-                    m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.SendFiles, null);
+                    m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_SEND_FILES, null);
                     break;
 
                 case ActionType.ExtractFiles:
-                    m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.ExtractFiles, null);
+                    m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_EXTRACT_FILES, null);
                     break;
 
                 case ActionType.RemoveFiles:
-                    m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.RemoveFiles, null);
+                    m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_REMOVE_FILES, null);
                     break;
 
                 case ActionType.ExtractConfigFile:
-                    m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.ExtractConfigFile, null);
+                    m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_EXTRACT_CONFIG_FILE, null);
                     break;
 
                 default:
@@ -1020,7 +1024,7 @@ namespace VoiceAnnunciation
 
         public void ShutdownComplete()
         {
-            m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.CloseResourcesComplete, null);
+            m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_COMMUNICATION_COMPLETE, null);
         }
 
         public void ShutdownComplete_A()
@@ -1040,7 +1044,7 @@ namespace VoiceAnnunciation
         public void SessionInitializeFailure( EngineInitFailure reason)
 		{
 			// The state machine handles this event...
-            m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.ShutdownDueToError, null);
+            m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_FATAL_ERROR, null);
 		}
 
 		public void SessionInitializeFailure_A( EngineInitFailure nReason )
@@ -1058,7 +1062,7 @@ namespace VoiceAnnunciation
 
         public void FatalError(string infoText)
         {
-            m_stateMachine.AsyncStateInput(VAProgrammingEngineSM.StpMachineInput.ShutdownDueToError, null);
+            m_stateMachine.AsyncStateInput((int)VAProgrammingEngineSM.VA_StateInput.VA_FATAL_ERROR, null);
         }
 
         public void FatalError_A(string infoText)

@@ -2034,7 +2034,7 @@ namespace VoiceAnnunciation
                       strStreamForCRC += m_ListVoiceData[i].Index + "#" + m_ListVoiceData[i].Name + ";";
                   }
                   VoiceAnnunciationUtilities.CommonUtils.WriteConfigStreamData(configMapFileName, VoiceAnnunciationUtilities.CommonUtils.GenerateCRC(strStreamForCRC), strStreamForCRC);
-                  m_programmedAudioFiles.Add(configMapFileName.ToUpper());
+                  m_programmedAudioFiles.Add(configMapFileName);
 
                   // Add info to log
                   fileNameToSend = "[AUDIO CONFIG]:" + Path.GetFileName(configMapFileName.ToUpper());
@@ -3117,7 +3117,7 @@ namespace VoiceAnnunciation
               // before the entry is disposed.
               if (riDel.Programmer.Status.Visible)
               {
-                  riDel.Programmer.ProgEngine.ProgSessionComplete(ProgSessionCompleteResult.DisplayAborted, "Radio Removed");
+                  riDel.Programmer.ProgEngine.ProgSessionComplete(ProgSessionCompleteResult.Aborted, "Radio Removed");
                   EndStatus(riDel.Programmer.Status);
                   EnableControls(true);
               }
@@ -3363,9 +3363,9 @@ namespace VoiceAnnunciation
                 string portKey;
                 foreach (string port in PortNames)
                 {
-                    // Only names that parse as "COM" plus a number are kept. Duplicate numbers are
-                    // dropped, and ports are sorted by number, so COM10 follows COM9.
-                    portKey = port.Replace("COM", "");
+                    // Only names that end in a number (COM7, /dev/ttyS0) are kept. Duplicate numbers
+                    // are dropped, and ports are sorted by number, so COM10 follows COM9.
+                    portKey = Regex.Match(port, @"\d+$").Value;
                     if (int.TryParse(portKey, out portNumber))
                     {
                         if (!uniquePortSortedDictionary.ContainsKey(portNumber))
@@ -3402,7 +3402,7 @@ namespace VoiceAnnunciation
                 ILBCEncodeDecode audioFileConvertor = new VoiceAnnunciationUtilities.ILBCEncodeDecode();
                 foreach (VoiceDataProgramInfo voiceDataInfo in m_ListVoiceData)
                 {
-                    audioFileConvertor.Encode(voiceDataInfo.strFilePath+"\\"+voiceDataInfo.Name+".WAV");
+                    audioFileConvertor.Encode(voiceDataInfo.FilePath+"\\"+voiceDataInfo.Name+".WAV");
                 }                
             }
         }   
@@ -4005,10 +4005,10 @@ namespace VoiceAnnunciation
                         RadioCommands omapRadioCmds = new RadioCommands();
                         if (omapRadioCmds != null)
                         {
-                            // The port name such as "COM7" is reduced to its number for the serial
-                            // setting. A name that does not parse throws, and the catch ignores
+                            // The port name such as "COM7" is reduced to its trailing number for the
+                            // serial setting. A name that does not parse throws, and the catch ignores
                             // it.
-                            int iComPort = Convert.ToInt32(strUSBConnection.Replace("COM", ""));
+                            int iComPort = Convert.ToInt32(Regex.Match(strUSBConnection, @"\d+$").Value);
 
                             if (!omapRadioCmds.SetCOMPortSetting(iComPort))
                             {

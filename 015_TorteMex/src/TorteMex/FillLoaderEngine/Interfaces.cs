@@ -435,7 +435,15 @@ namespace TorteMex.FillLoaderEngine
         AllReqsProcessedSomeWarnings,
         Aborted,
         Disabled,
+        // Results named by 026 that no session of this engine gives.
+        UpgradeNeeded,
+        RestartNeeded,
+        EngineInitializeFail,
         Success = AllReqsProcessed,
+        // The names 026 uses for the results above.
+        UserAborted = Aborted,
+        RadioDisconnected = CommsLost,
+        Failed = GeneralError,
     }
 
     /// <summary>
@@ -475,6 +483,8 @@ namespace TorteMex.FillLoaderEngine
         Information,
         Progress = Information,
         Failure = Error,
+        // 026's name for a response that ends its request successfully.
+        StartsWith = Success,
     }
 
     public delegate void ResponseReceivedDelegate(Request request);
