@@ -18,7 +18,7 @@ namespace XgRadio
 	/// <summary>
 	/// A radio behind the USBIO driver stand-in.
 	/// </summary>
-	public class XgRadioDevice : IUsbioDevice
+	public partial class XgRadioDevice : IUsbioDevice
 	{
 		/// <summary>Interface GUID the XG radios enumerate under (013 XgUsbPort, 026).</summary>
 		public const string InterfaceGuid = "{693BEEDD-9767-47d8-8288-6B5FBA744B2B}";
@@ -339,6 +339,10 @@ namespace XgRadio
 			string third = (words.Length > 2) ? words[2].ToUpperInvariant() : "";
 			string last = (words.Length > 0) ? words[words.Length - 1] : "";
 
+			if (RunVoice(words))
+			{
+				return;
+			}
 			if (verb == "INSTALL" && second == "MISSION_FILL" && third == "LIST")
 			{
 				List<string> lines = new List<string>();
