@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using VoiceAnnunciation;
 using VoiceAnnunciationUtilities;
+using XgRadio;
 using Xunit;
 
 public class VoiceTests
@@ -65,6 +66,8 @@ public class VoiceTests
     sealed class Driver
     {
         readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
+        int done;
+        public Func<string> Describe = () => "";
         public readonly List<string> Messages = new List<string>();
         public Form Form;
         Exception failure;
@@ -90,6 +93,22 @@ public class VoiceTests
                 }
                 Messages.Add((string)Field(box, "msgbox_text"));
                 box.DialogResult = result;
+                return true;
+            });
+        }
+
+        // Closes the next modal status form (the management form's messages) and keeps its text.
+        public Driver AnswerStatus()
+        {
+            return Step(() =>
+            {
+                StatusForm box = Application.OpenForms.OfType<StatusForm>().FirstOrDefault(f => f.Visible && f.Modal);
+                if (box == null)
+                {
+                    return false;
+                }
+                Messages.Add((string)Field(box, "m_status"));
+                box.DialogResult = DialogResult.OK;
                 return true;
             });
         }
@@ -133,6 +152,7 @@ public class VoiceTests
                     if ((bool)form.Invoke(steps.Peek()))
                     {
                         steps.Dequeue();
+                        done++;
                     }
                 }
                 catch (Exception ex)
@@ -140,11 +160,24 @@ public class VoiceTests
                     failure = ex;
                 }
             }
-            string state = "messages: " + string.Join(" | ", Messages) + "; open: "
-                + string.Join(" | ", ((string[])form.Invoke(new Func<string[]>(() => Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Visible).ToArray()))));
-            if (steps.Count == 0 && failure == null)
+            string state = "after step " + done + "; messages: " + string.Join(" | ", Messages);
+            try
             {
-                form.BeginInvoke(new Action(form.Close));
+                state += "; " + (string)form.Invoke(Describe) + "; open: " + string.Join(" | ", (string[])form.Invoke(new Func<string[]>(() =>
+                    Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Visible).ToArray())));
+            }
+            catch (InvalidOperationException)
+            {
+            }
+            if (steps.Count == 0 && failure == null && !form.IsDisposed)
+            {
+                try
+                {
+                    form.BeginInvoke(new Action(form.Close));
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
             if (!thread.Join(Math.Max(1000, (int)(end - DateTime.Now).TotalMilliseconds)))
             {
@@ -248,5 +281,97 @@ public class VoiceTests
             .Step(() => { opened = Rows(reopen.Form); return true; });
         reopen.Run(new VoiceAnnunciationConfiguration());
         Assert.Equal(new[] { "1:GOODBYE" }, opened);
+    }
+
+    static string EventLogFile()
+    {
+        string dir = Environment.GetEnvironmentVariable("ADVAPI32_EVENTLOG_DIR");
+        if (string.IsNullOrEmpty(dir))
+        {
+            dir = Path.Combine(Path.GetTempPath(), "advapi32-eventlog");
+            Environment.SetEnvironmentVariable("ADVAPI32_EVENTLOG_DIR", dir);
+        }
+        Directory.CreateDirectory(dir);
+        return Path.Combine(dir, "Jalvelin SYRELIN.log");
+    }
+
+    static string NewOmapRadio(params string[] files)
+    {
+        string flash = Path.Combine(Path.GetTempPath(), "va-omap-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(flash);
+        foreach (string f in files)
+        {
+            File.WriteAllBytes(Path.Combine(flash, f), Encoding.ASCII.GetBytes(f));
+        }
+        Environment.SetEnvironmentVariable("OMAP_RADIO_DIR", flash);
+        Environment.SetEnvironmentVariable("OMAP_RADIO_DETAILS", "OMAP1234;R02.00.00;0");
+        return flash;
+    }
+
+    static DataGridView Devices(Form form)
+    {
+        return (DataGridView)Field(form, "DevicesDataGrid");
+    }
+
+    static void Select(DataGridView grid, int row)
+    {
+        grid.ClearSelection();
+        grid.CurrentCell = grid.Rows[row].Cells[2];
+        grid.Rows[row].Selected = true;
+    }
+
+    static string[] Cells(DataGridViewRow row)
+    {
+        return new[] { row.Cells[2].Value, row.Cells[3].Value, row.Cells[4].Value }.Select(v => Convert.ToString(v)).ToArray();
+    }
+
+    // Job 2: the USB radio (behind the USBIO stand-in) and the OMAP radio on the serial port are
+    // found and their details shown.
+    [Fact]
+    public void UsbAndOmapRadiosAreFoundWithTheirDetails()
+    {
+        NewAudioDataDir();
+        string log = EventLogFile();
+        NewOmapRadio("A.ILBC", "CFG.VAC");
+        string usbDir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(usbDir, "voice"));
+        File.WriteAllBytes(Path.Combine(usbDir, "voice", "HELLO.ILBC"), new byte[100]);
+        XgRadioDevice radio = XgRadioDevice.Attach(usbDir, false);
+        try
+        {
+            var d = new Driver();
+            d.Describe = () => string.Join("/", Devices(d.Form).Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", Cells(r))));
+            string[] usb = null, omap = null, omapFiles = null;
+            string usbFiles = null;
+            d.Step(() => Devices(d.Form).Rows.Count == 2 && Devices(d.Form).Rows[1].Cells[3].Value != null)
+                .Step(() =>
+                {
+                    usb = Cells(Devices(d.Form).Rows[1]);
+                    usbFiles = string.Join(",", ((DataGridView)Field(d.Form, "dgProgramAudioFileGridView")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["pgAudioFileColumn"].Value));
+                    Select(Devices(d.Form), 0);
+                    return true;
+                })
+                .ClickButton("btnOMAPDiscoveredFiles")
+                .Step(() => !((Form)Field(d.Form, "m_OMAP_Progress")).Visible && Convert.ToString(Devices(d.Form).Rows[0].Cells[3].Value) != "")
+                .Step(() =>
+                {
+                    omap = Cells(Devices(d.Form).Rows[0]);
+                    omapFiles = ((DataGridView)Field(d.Form, "dgProgramAudioFileGridView")).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["pgAudioFileColumn"].Value))
+                        .Concat(new[] { ((TextBox)Field(d.Form, "tbProgramDiscoveredAudioConfig")).Text }).ToArray();
+                    return true;
+                })
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement());
+
+            Assert.Equal(new[] { "USB", Path.GetFileName(usbDir).ToUpperInvariant(), "R01.00.00" }, usb);
+            Assert.Equal("HELLO", usbFiles);
+            Assert.Equal(new[] { "/dev/ttyS0", "OMAP1234", "R02.00.00" }.Skip(1), omap.Skip(1));
+            Assert.Equal(new[] { "A", "CFG.VAC" }, omapFiles);
+            Assert.Contains("Discovered Audio Files from radio.", File.ReadAllText(log));
+        }
+        finally
+        {
+            radio.Detach();
+        }
     }
 }

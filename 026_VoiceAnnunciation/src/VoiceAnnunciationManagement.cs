@@ -3128,7 +3128,7 @@ namespace VoiceAnnunciation
               }
               riDel.Dispose();
               m_allRadios.Remove(hardwareIdToRemove);
-              foreach (DataGridViewRow dr in DevicesDataGrid.Rows)
+              foreach (DataGridViewRow dr in DevicesDataGrid.Rows.Cast<DataGridViewRow>().ToList())
               {
                   if (hardwareIdToRemove == (string)(dr.Cells[SerialNumberColumn.Index].Value))
                   {                      
