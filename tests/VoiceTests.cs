@@ -113,17 +113,17 @@ public class VoiceTests
             });
         }
 
-        // Picks files (names quoted when more than one) in the form's open dialog.
-        public Driver Pick(string dialogField, params string[] paths)
+        // Picks files (names quoted when more than one) in the open file dialog.
+        public Driver Pick(params string[] paths)
         {
             return Step(() =>
             {
-                var dlg = (FileDialog)Field(Form, dialogField);
-                var dialogForm = (Form)Field(dlg, "form");
-                if (dialogForm == null || !dialogForm.Visible)
+                Form dialogForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (dialogForm == null)
                 {
                     return false;
                 }
+                var dlg = (FileDialog)Field(dialogForm, "owner");
                 ((ComboBox)Field(dlg, "fileNameComboBox")).Text = paths.Length == 1 ? paths[0] : string.Join(" ", paths.Select(p => "\"" + p + "\""));
                 ((Button)Field(dlg, "openSaveButton")).PerformClick();
                 return true;
@@ -242,13 +242,13 @@ public class VoiceTests
                 return true;
             })
             .ClickButton("btnAddMoreFiles")
-            .Pick("dlg", Path.Combine(clips, "HELLO.wav"), Path.Combine(clips, "BEEP.ilbc"), Path.Combine(clips, "BIG.wav"), Path.Combine(clips, "NOTWAV.wav"))
+            .Pick(Path.Combine(clips, "HELLO.wav"), Path.Combine(clips, "BEEP.ilbc"), Path.Combine(clips, "BIG.wav"), Path.Combine(clips, "NOTWAV.wav"))
             .Answer(DialogResult.OK)
             .Answer(DialogResult.OK)
             .Step(() => { added = Rows(d.Form); return true; })
             .Step(Tick(d, 1, true))
             .ClickButton("btnReplaceSelected")
-            .Pick("dlg", Path.Combine(clips, "GOODBYE.wav"))
+            .Pick(Path.Combine(clips, "GOODBYE.wav"))
             .Step(() => { replaced = Rows(d.Form); return true; })
             .Step(Tick(d, 1, false))
             .Step(Tick(d, 0, true))
@@ -277,7 +277,7 @@ public class VoiceTests
         var reopen = new Driver();
         string[] opened = null;
         reopen.Click("openToolStripMenuItem")
-            .Pick("dlg", vac)
+            .Pick(vac)
             .Step(() => { opened = Rows(reopen.Form); return true; });
         reopen.Run(new VoiceAnnunciationConfiguration());
         Assert.Equal(new[] { "1:GOODBYE" }, opened);
@@ -372,6 +372,127 @@ public class VoiceTests
         finally
         {
             radio.Detach();
+        }
+    }
+
+    // A .VAC as the configuration form saves it, with one ILBC payload per clip.
+    static string NewVac(string dir, string name, params string[] clips)
+    {
+        string path = Path.Combine(dir, name + ".VAC");
+        using (var vac = new FileParser())
+        {
+            string crcText = "";
+            for (int i = 0; i < clips.Length; i++)
+            {
+                crcText += (i + 1) + "#" + clips[i] + ".ILBC;";
+            }
+            vac.Sections.Add("HEADER_START", new Dictionary<string, string> { { "MajorVersion", "1" }, { "MinorVersion", "0" } });
+            vac.Sections.Add("HEADER_END", new Dictionary<string, string>());
+            vac.Sections.Add("CRC_START", new Dictionary<string, string> { { "CRC", CommonUtils.GenerateCRC(crcText) } });
+            vac.Sections.Add("CRC_END", new Dictionary<string, string>());
+            vac.Sections.Add("AUDIOFILES_START", new Dictionary<string, string>());
+            vac.Sections.Add("AUDIOFILES_END", new Dictionary<string, string>());
+            vac.Sections.Add("AUDIOFILESDATA_START", new Dictionary<string, string>());
+            for (int i = 0; i < clips.Length; i++)
+            {
+                vac.Sections["AUDIOFILES_START"].Add((i + 1).ToString(), clips[i] + ".ILBC");
+                vac.Sections["AUDIOFILESDATA_START"].Add(clips[i] + ".ILBC", "[ILBC_START]" + Convert.ToBase64String(Encoding.ASCII.GetBytes("#!iLBC20\n" + clips[i])) + "[ILBC_END]");
+            }
+            vac.Sections.Add("AUDIOFILESDATA_END", new Dictionary<string, string>());
+            vac.Save(path);
+        }
+        return path;
+    }
+
+    static string[] Files(string dir)
+    {
+        return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+    }
+
+    static Func<bool> TickAll(Driver d, string grid, string column)
+    {
+        return () =>
+        {
+            foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, grid)).Rows)
+            {
+                row.Cells[column].Value = true;
+            }
+            return true;
+        };
+    }
+
+    static Func<bool> Tab(Driver d, int index)
+    {
+        return () => { ((TabControl)Field(d.Form, "ProgramAudio")).SelectedIndex = index; return true; };
+    }
+
+    // Job 3 on the OMAP radio: prompts and config map programmed into its flash folder, extracted
+    // back into the audio data folder, one deleted, the flash formatted; each action audited.
+    [Fact]
+    public void OmapPromptsAreProgrammedExtractedDeletedAndFormatted()
+    {
+        string audioDir = NewAudioDataDir();
+        string log = EventLogFile();
+        string flash = NewOmapRadio();
+        string vac = NewVac(Path.GetTempPath(), "ROUTE" + new Random().Next(1000, 9999), "HELLO", "BYE");
+        string vacName = Path.GetFileName(vac);
+        long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
+
+        var d = new Driver();
+        string[] programmed = null, extracted = null, deleted = null, formatted = null;
+        d.Step(() => Devices(d.Form).Rows.Count == 1)
+            .Step(() => { Select(Devices(d.Form), 0); return true; })
+            .ClickButton("btnBrowseConfig")
+            .Pick(vac)
+            .Step(TickAll(d, "DiscoveredAudioListGrid", "ProgramChkBoxSelect"))
+            .ClickButton("btnProgram")
+            .AnswerStatus()
+            .Step(() => { programmed = Files(flash); return true; })
+            .Step(Tab(d, 1))
+            .ClickButton("btnOMAPDiscoveredFiles")
+            .Step(() => ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows.Count == 2 && !((Form)Field(d.Form, "m_OMAP_Progress")).Visible)
+            .Step(TickAll(d, "dgManageAudioFileGridView", "chkBoxSelect"))
+            .ClickButton("btnDownloadAudioFiles")
+            .AnswerStatus()
+            .Step(() => { extracted = Files(audioDir); return true; })
+            .Step(() =>
+            {
+                var grid = (DataGridView)Field(d.Form, "dgManageAudioFileGridView");
+                foreach (DataGridViewRow row in grid.Rows)
+                {
+                    row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
+                }
+                return true;
+            })
+            .ClickButton("btnDeleteAudioFile")
+            .Answer(DialogResult.Yes)
+            .Step(() => !((Form)Field(d.Form, "m_OMAP_Progress")).Visible)
+            .Step(() => { deleted = Files(flash); return true; })
+            .ClickButton("btnFormat")
+            .Answer(DialogResult.Yes)
+            .AnswerStatus()
+            .Step(() => { formatted = Files(flash); return true; })
+            .ClickButton("buttonClose");
+        // Every OMAP step animates its progress bar for 2.5 to 4.5 seconds.
+        d.Run(new VoiceAnnunciationManagement(), 300000);
+
+        Assert.Equal(new[] { "BYE.ILBC", "HELLO.ILBC", vacName }, programmed);
+        // The radio keeps the config map: CRC bytes at 16-19, "index#name;" from byte 20.
+        Assert.Equal(new[] { "Installed Audio File(s) sucessfully.", "Audio File(s) successfully extracted at\n " + audioDir, "Format Flash Drive successfully completed." },
+            d.Messages.Where(m => !m.StartsWith("Do ")));
+        Assert.Equal(new[] { "BYE.ILBC", "HELLO.ILBC" }, extracted);
+        Assert.Equal("#!iLBC20\nHELLO", File.ReadAllText(Path.Combine(audioDir, "HELLO.ILBC")));
+        Assert.Equal(new[] { "HELLO.ILBC", vacName }, deleted);
+        Assert.Empty(formatted);
+        string audit;
+        using (var fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+        {
+            fs.Seek(logStart, SeekOrigin.Begin);
+            audit = new StreamReader(fs).ReadToEnd();
+        }
+        foreach (string title in new[] { "Programmed Audio file(s) to radio", "Extracted Audio file(s) from radio.", "Removed Audio file(s) from radio.", "Formatted Flash Drive" })
+        {
+            Assert.Contains(title, audit);
         }
     }
 }
