@@ -495,4 +495,81 @@ public class VoiceTests
             Assert.Contains(title, audit);
         }
     }
+
+    static string AuditSince(string log, long start)
+    {
+        using (var fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+        {
+            fs.Seek(start, SeekOrigin.Begin);
+            return new StreamReader(fs).ReadToEnd();
+        }
+    }
+
+    static bool Idle(Driver d)
+    {
+        return !Application.OpenForms.OfType<StatusForm>().Any(f => f.Visible);
+    }
+
+    // Job 3 on the USB radio: prompts and config map programmed through the VA engine, extracted
+    // back into the audio data folder and one deleted; each action audited.
+    [Fact]
+    public void UsbPromptsAreProgrammedExtractedAndDeleted()
+    {
+        string audioDir = NewAudioDataDir();
+        string log = EventLogFile();
+        long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
+        string vac = NewVac(Path.GetTempPath(), "USBCFG" + new Random().Next(1000, 9999), "HELLO", "BYE");
+        string usbDir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
+        string voice = Path.Combine(usbDir, "voice");
+        XgRadioDevice radio = XgRadioDevice.Attach(usbDir, false);
+        try
+        {
+            var d = new Driver();
+            string[] programmed = null, extracted = null, deleted = null;
+            d.Step(() => Devices(d.Form).Rows.Count == 2 && Devices(d.Form).Rows[1].Cells[3].Value != null && Idle(d))
+                .Step(() => { Select(Devices(d.Form), 1); return true; })
+                .ClickButton("btnBrowseConfig")
+                .Pick(vac)
+                .Step(TickAll(d, "DiscoveredAudioListGrid", "ProgramChkBoxSelect"))
+                .ClickButton("btnProgram")
+                .Step(() => Directory.Exists(voice) && Directory.GetFiles(voice).Length == 3 && Idle(d))
+                .Step(() => { programmed = Files(voice); return true; })
+                .Step(Tab(d, 1))
+                .Step(() => ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows.Count == 2 && Idle(d))
+                .Step(TickAll(d, "dgManageAudioFileGridView", "chkBoxSelect"))
+                .ClickButton("btnDownloadAudioFiles")
+                .AnswerStatus()
+                .Step(() => { extracted = Files(audioDir); return true; })
+                .Step(() =>
+                {
+                    foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows)
+                    {
+                        row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
+                    }
+                    return true;
+                })
+                .ClickButton("btnDeleteAudioFile")
+                .Answer(DialogResult.Yes)
+                .Step(() => Directory.GetFiles(voice).Length == 2 && Idle(d))
+                .Step(() => { deleted = Files(voice); return true; })
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { "BYE.ILBC", "HELLO.ILBC", Path.GetFileName(vac) }, programmed);
+            Assert.Equal("#!iLBC20\nHELLO", File.ReadAllText(Path.Combine(voice, "HELLO.ILBC")));
+            Assert.Equal(new[] { "BYE.ILBC", "HELLO.ILBC" }, extracted);
+            Assert.Equal("#!iLBC20\nHELLO", File.ReadAllText(Path.Combine(audioDir, "HELLO.ILBC")));
+            Assert.Equal(new[] { "HELLO.ILBC", Path.GetFileName(vac) }, deleted);
+            Assert.StartsWith("Audio File(s) successfully extracted at " + audioDir, d.Messages[0]);
+            string audit = AuditSince(log, logStart);
+            foreach (string title in new[] { "Programmed Audio file(s) to radio", "Extracted Audio file(s) from radio.", "Removed Audio file(s) from radio." })
+            {
+                Assert.Contains(title, audit);
+            }
+        }
+        finally
+        {
+            radio.Detach();
+        }
+    }
 }
