@@ -84,15 +84,23 @@ public class FillEngineTests : IDisposable
         {
             Folder = Path.Combine(dir, "radio");
             Radio = XgRadioDevice.Attach(Folder, controlHead);
-            int found;
-            new USBIOInterface3Class().EnumerateDevices(XgRadioDevice.InterfaceGuid, out found);
-            for (int i = 0; i < found && Transport == null; i++)
+            // Other tests plug devices in under the same GUID, so the radio is found by its path
+            // (enumerating again if the list changed before it was opened).
+            for (int attempt = 0; attempt < 3 && Transport == null; attempt++)
             {
-                var t = new USBTransport(i);
-                if (t.DeviceId == Radio.DevicePathName && t.Configure())
-                    Transport = t;
-                else
-                    t.Unconfigure();
+                int found;
+                new USBIOInterface3Class().EnumerateDevices(XgRadioDevice.InterfaceGuid, out found);
+                for (int i = 0; i < found && Transport == null; i++)
+                {
+                    var t = new USBTransport(i);
+                    if (t.DeviceId == Radio.DevicePathName && t.Configure())
+                        Transport = t;
+                    else
+                    {
+                        t.Unconfigure();
+                        t.Dispose();
+                    }
+                }
             }
             Assert.NotNull(Transport);
             Engine.SetFillTransportToActOn(Transport);
@@ -255,5 +263,16 @@ public class FillEngineTests : IDisposable
             Assert.Equal(ActionResult.Success, bench.Run(e => e.GetRadioInfo()));
             Assert.Equal("RADIO", bench.Info.Name);
         }
+    }
+
+    // USBTransport on a device index that does not open cannot be configured, so no session is
+    // started on it.
+    [Fact]
+    public void TransportWithoutDeviceDoesNotConfigure()
+    {
+        var transport = new USBTransport(250);
+        Assert.False(transport.Configure());
+        transport.Unconfigure();
+        transport.Dispose();
     }
 }
