@@ -1494,6 +1494,11 @@ namespace VoiceAnnunciation
                     m_nSelectedIndx = dRow.Index;
                 }
             }
+            // Mono raises CellClick before it moves the selection to the clicked row.
+            if (e.RowIndex >= 0)
+            {
+                m_nSelectedIndx = e.RowIndex;
+            }
         }
 
         private void addFilesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1520,6 +1525,9 @@ namespace VoiceAnnunciation
                     iConfigFileIndexCount++;
                 }
             }
+            // Mono commits a ticked box after CurrentCellDirtyStateChanged has run, so the buttons
+            // are set again here from the new count.
+            EnableControls(true);
         }
 
         private void dgGenerateMapAudioView_CurrentCellDirtyStateChanged(object sender, EventArgs e)
