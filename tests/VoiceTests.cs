@@ -365,7 +365,8 @@ public class VoiceTests
 
             Assert.Equal(new[] { "USB", Path.GetFileName(usbDir).ToUpperInvariant(), "R01.00.00" }, usb);
             Assert.Equal("HELLO", usbFiles);
-            Assert.Equal(new[] { "/dev/ttyS0", "OMAP1234", "R02.00.00" }.Skip(1), omap.Skip(1));
+            // omap[0] is the serial port's name, which differs between machines.
+            Assert.Equal(new[] { "OMAP1234", "R02.00.00" }, omap.Skip(1));
             Assert.Equal(new[] { "A", "CFG.VAC" }, omapFiles);
             Assert.Contains("Discovered Audio Files from radio.", File.ReadAllText(log));
         }
