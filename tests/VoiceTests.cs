@@ -140,6 +140,8 @@ public class VoiceTests
                 Application.Run(form);
             });
             thread.SetApartmentState(ApartmentState.STA);
+            // A script that stops leaves its dialogs open; the test host must still exit.
+            thread.IsBackground = true;
             thread.Start();
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             Assert.True(shown.WaitOne(timeoutMs), "form not shown");
