@@ -575,4 +575,52 @@ public class VoiceTests
             radio.Detach();
         }
     }
+
+    // A .VAC whose clip list no longer matches its CRC is refused on open, and one with a
+    // matching CRC is loaded.
+    [Theory]
+    [InlineData(false, "Invalid Audio Config file.  File corrupted")]
+    [InlineData(true, null)]
+    public void ConfigurationOpensOnlyAVacWhoseCrcMatches(bool intact, string refusal)
+    {
+        NewAudioDataDir();
+        string vac = NewVac(Path.GetTempPath(), "CRC" + new Random().Next(1000, 9999), "HELLO");
+        if (!intact)
+        {
+            File.WriteAllText(vac, File.ReadAllText(vac).Replace("1=HELLO.ILBC", "1=HELLO2.ILBC"));
+        }
+        var d = new Driver();
+        string[] rows = null;
+        d.Click("openToolStripMenuItem").Pick(vac);
+        if (!intact)
+        {
+            d.Answer(DialogResult.OK);
+        }
+        d.Step(() => { rows = Rows(d.Form); return true; });
+        d.Run(new VoiceAnnunciationConfiguration());
+
+        Assert.Equal(refusal, d.Messages.FirstOrDefault());
+        Assert.Equal(intact ? new[] { "1:HELLO" } : new string[0], rows);
+    }
+
+    // With no radio on the serial port, discovery reports that the radio could not be initialized
+    // and the row shows no details.
+    [Fact]
+    public void OmapDiscoveryWithoutARadioIsReported()
+    {
+        NewAudioDataDir();
+        Environment.SetEnvironmentVariable("OMAP_RADIO_DIR", Path.Combine(Path.GetTempPath(), "va-no-radio-" + Guid.NewGuid().ToString("N")));
+        var d = new Driver();
+        string serial = null;
+        d.Step(() => Devices(d.Form).Rows.Count == 1)
+            .Step(() => { Select(Devices(d.Form), 0); return true; })
+            .ClickButton("btnOMAPDiscoveredFiles")
+            .AnswerStatus()
+            .Step(() => { serial = Convert.ToString(Devices(d.Form).Rows[0].Cells[3].Value); return true; })
+            .ClickButton("buttonClose");
+        d.Run(new VoiceAnnunciationManagement());
+
+        Assert.StartsWith("Could not initialize radio.", d.Messages[0]);
+        Assert.Equal("", serial);
+    }
 }
