@@ -864,7 +864,7 @@ namespace VoiceAnnunciation
 
                             strILBCFile = "";
                             ILBCEncodeDecode ilbcConverter = new ILBCEncodeDecode();
-                            strILBCFile = ilbcConverter.Encode(strDuplicateFile).ToUpper();
+                            strILBCFile = ilbcConverter.Encode(strDuplicateFile);
 
                             if (File.Exists(m_tempConfigFilePath + @"\" + strDestinationFileName.ToUpper() + ".WAV"))
                             {
@@ -1494,6 +1494,11 @@ namespace VoiceAnnunciation
                     m_nSelectedIndx = dRow.Index;
                 }
             }
+            // Mono raises CellClick before it moves the selection to the clicked row.
+            if (e.RowIndex >= 0)
+            {
+                m_nSelectedIndx = e.RowIndex;
+            }
         }
 
         private void addFilesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1520,6 +1525,9 @@ namespace VoiceAnnunciation
                     iConfigFileIndexCount++;
                 }
             }
+            // Mono commits a ticked box after CurrentCellDirtyStateChanged has run, so the buttons
+            // are set again here from the new count.
+            EnableControls(true);
         }
 
         private void dgGenerateMapAudioView_CurrentCellDirtyStateChanged(object sender, EventArgs e)
@@ -1618,7 +1626,6 @@ namespace VoiceAnnunciation
             }
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            GC.WaitForFullGCComplete();
             GC.Collect();
         }
     }
