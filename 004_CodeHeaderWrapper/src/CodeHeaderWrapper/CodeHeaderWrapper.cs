@@ -7,7 +7,7 @@ namespace CodeHeaderWrapper
 	/// Wraps a natively allocated CCodeHeader; the header memory lives in the unmanaged heap and is
 	/// released only through Dispose.
 	/// </summary>
-	public unsafe class ManagedCodeHeader : IDisposable
+	public unsafe partial class ManagedCodeHeader : IDisposable
 	{
 		private CCodeHeader* phdr;
 
