@@ -209,7 +209,10 @@ public class CodeLoaderTests
             Assert.Equal(100, Find<ProgressBar>(status, "progressBar1").Value);
             Assert.True(status.Done.Enabled);
             Assert.EndsWith(" ... SUCCESS!", status.Text);
-            Assert.Contains("Result \t\t\t : Completed", AuditRecordFor(radio.Port));
+            string record = AuditRecordFor(radio.Port);
+            Assert.Contains("Result \t\t\t : Completed", record);
+            Assert.Contains("TORLELIN Validation \t\t : Success", record);
+            Assert.Contains("Radio Connection Status \t : Success", record);
             status.Close();
         }
     }

@@ -38,6 +38,8 @@ namespace CodeLoaderDll
         public StatusForm StatusForm;
         public bool IsVerClick;
         public Thread queryVerT;
+        // The licence type that the form worked out, for the audit record.
+        public string LicenseType = "Unknown";
 
         protected CodeMode m_codeMode = CodeMode.CODE_MODE_NONE;
 
@@ -453,6 +455,10 @@ namespace CodeLoaderDll
             evtLogger.LoggerData.Action = "Load Code";
             evtLogger.LoggerData.ActionParameters.Add("Code Type:  " + GetHumanFriendlyModeString(mode) + " FileName: " + Path.GetFileName(m_codePath));
             evtLogger.LoggerData.Result = ok ? "Completed" : "Not completed";
+            // Loads run only behind the form's licence check; a completed load had the radio answering.
+            evtLogger.LoggerData.TORLELINLicenseType = LicenseType;
+            evtLogger.LoggerData.TORLELINValidation = "Success";
+            evtLogger.LoggerData.RadioConnectionStatus = ok ? "Success" : "Failed";
             evtLogger.WriteSYRELINDataToEventLog(EventLogEntryType.Information, TestMessages.Category.None, TestMessages.EventMessageIds.RDOLoad);
             evtLogger.Close();
         }

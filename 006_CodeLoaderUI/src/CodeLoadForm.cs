@@ -292,6 +292,7 @@ namespace CodeLoaderUI
             {
                 evtLogger.LoggerData.TORLELINLicenseType = "Unknown"; //when is 0 license found
             }
+            curLoader.LicenseType = evtLogger.LoggerData.TORLELINLicenseType;
             //end check for TORLELIN licenses
             //Before we do this check the comport first
             if (!curLoader.portHandler.CheckRadioStatus())
