@@ -64,6 +64,10 @@ namespace Host
                 {
                     Console.WriteLine("completed: {0} {1}", action, actionResult);
                     result = actionResult;
+                    // The engine closes the transport before it reports a success, not always before a
+                    // failure; the transport's read thread would then keep the job from ending.
+                    if (actionResult != XGProgrammingEngine.ActionResult.Success)
+                        transport.Close();
                     status.BeginInvoke((MethodInvoker)status.Close);
                 };
 
