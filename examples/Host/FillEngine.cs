@@ -21,11 +21,10 @@ namespace Host
             // the radio stand-in keeping its files in that folder is plugged in first.
             jobs["xg100p"] = args =>
             {
-                if (args.Length == 0)
-                {
-                    Console.WriteLine(XgActions);
-                    return 2;
-                }
+                // The actions are those of XgActions; one listed with an argument needs at least one.
+                string listed = ", " + XgActions + ",";
+                if (args.Length == 0 || !listed.Contains(", " + args[0] + ",") && (args.Length == 1 || !listed.Contains(", " + args[0] + " ")))
+                    return Usage("xg100p ACTION [args]; actions: " + XgActions);
                 string radioDir = Environment.GetEnvironmentVariable("XG_RADIO_DIR");
                 if (!string.IsNullOrEmpty(radioDir))
                     XgRadio.XgRadioDevice.Attach(radioDir, false);
@@ -117,7 +116,7 @@ namespace Host
             };
         }
 
-        const string XgActions = "xg100p actions: info, send PLAN.xml..., extract NAME..., remove NAME..., activate NAME, default, firmware FILE";
+        const string XgActions = "info, send PLAN.xml..., extract NAME..., remove NAME..., activate NAME, default, firmware FILE";
 
         static void StartXgAction(XGProgrammingEngine engine, string action, string[] args)
         {
@@ -151,10 +150,6 @@ namespace Host
                     break;
                 case "firmware":
                     engine.SendFirmware(Path.GetFullPath(args[0]), false);
-                    break;
-                default:
-                    Console.WriteLine(XgActions);
-                    Application.ExitThread();
                     break;
             }
         }

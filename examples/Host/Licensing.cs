@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using Jalvelin.TORLELIN;
 using TORLELINComponent;
@@ -35,7 +36,10 @@ namespace Host
                     for (int i = 0; i < args.Length; i++)
                     {
                         string[] parts = args[i].Split(':');
-                        uint unitId = parts.Length > 2 ? uint.Parse(parts[2]) : 0;
+                        uint unitId = 0, wacn;
+                        if (parts.Length < 2 || !uint.TryParse(parts[0], NumberStyles.HexNumber, null, out wacn)
+                            || parts.Length > 2 && !uint.TryParse(parts[2], out unitId))
+                            return Usage("p25overrides WACN:SYSID[:UNITID] ... (hex WACN and system ID, decimal unit ID)");
                         dialog.AddSystem("System " + (i + 1), parts[0], parts[1], unitId, 0, parts[0], parts[1]);
                     }
                     Console.WriteLine("dialog: " + dialog.ShowDialog());

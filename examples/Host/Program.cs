@@ -22,13 +22,17 @@ namespace Host
             AddVoiceJobs(jobs);
             Func<string[], int> job;
             if (args.Length == 0 || !jobs.TryGetValue(args[0], out job))
-            {
-                Console.Error.WriteLine("usage: Host.exe JOB [args]; jobs: " + string.Join(", ", jobs.Keys));
-                return 2;
-            }
+                return Usage("JOB [args]; jobs: " + string.Join(", ", jobs.Keys));
             var rest = new string[args.Length - 1];
             Array.Copy(args, 1, rest, 0, rest.Length);
             return job(rest);
+        }
+
+        // A wrong argument: the job's usage line, exit code 2.
+        static int Usage(string line)
+        {
+            Console.Error.WriteLine("usage: Host.exe " + line);
+            return 2;
         }
 
         static partial void AddLicensingJobs(Dictionary<string, Func<string[], int>> jobs);

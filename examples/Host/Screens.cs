@@ -126,12 +126,15 @@ namespace Host
             // Host.exe omapcal RADIOTYPE [FILE.cal]: type B calibration of FILE.cal (defaults when absent), saved on OK.
             jobs["omapcal"] = args =>
             {
+                short radioType;
+                if (args.Length == 0 || !short.TryParse(args[0], out radioType))
+                    return Usage("omapcal RADIOTYPE [FILE.cal]");
                 if (args.Length > 1 && File.Exists(args[1]) && !OMAPCalData.Singleton().ReadTypeBDataFromFile(args[1]))
                 {
                     Console.WriteLine("cannot read " + args[1]);
                     return 1;
                 }
-                using (var form = new OMAPCalTypeB(short.Parse(args[0])))
+                using (var form = new OMAPCalTypeB(radioType))
                 {
                     DialogResult result = form.ShowDialog();
                     Console.WriteLine("dialog: " + result);
