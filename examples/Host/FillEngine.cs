@@ -131,7 +131,16 @@ namespace Host
                     {
                         var plan = new MissionPlanProgramInfo(file);
                         plan.Plan = new XmlDocument();
-                        plan.Plan.Load(file);
+                        try
+                        {
+                            plan.Plan.Load(file);
+                        }
+                        catch (XmlException)
+                        {
+                            Console.WriteLine("cannot read " + file);
+                            Application.ExitThread();
+                            return;
+                        }
                         plans.Add(plan);
                     }
                     engine.SendFiles(plans, false);

@@ -104,7 +104,15 @@ namespace Host
                 var data = new eDataConfigData();
                 var serializer = new eDataConfigData.Serializer();
                 if (args.Length > 0 && File.Exists(args[0]))
-                    data.m_eDataList.AddRange(serializer.DeSerializeObject(args[0]).EDATAS);
+                {
+                    eDataConfigData.ObjectToSerialize read = serializer.DeSerializeObject(args[0]);
+                    if (read == null)
+                    {
+                        Console.WriteLine("cannot read " + args[0]);
+                        return 1;
+                    }
+                    data.m_eDataList.AddRange(read.EDATAS);
+                }
                 using (var form = new eDataConfig(data, new Dictionary<string, string>(), ""))
                 {
                     DialogResult result = form.ShowDialog();
