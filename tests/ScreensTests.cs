@@ -514,6 +514,35 @@ public class ScreensTests
         Assert.Equal(806000000u, cal.bandCalDataTypeB.bandCalStructTypeB.tx_freq_range.min);
     }
 
+    [Fact]
+    public void CalibrationTabsSwitchThroughTheTabControlUnlessTheTabIsRefused()
+    {
+        using (OMAPCalTypeB form = OpenCal(123))
+        {
+            TabControl tabs = Get<TabControl>(form, "tabControl_OMAPDataTypeB");
+            TabControl transmitter = Get<TabControl>(form, "tabControl_OMAPDataTypeB_Transmitter");
+            foreach (TextBox box in AllControls(form).OfType<TextBox>().Where(b => b.Text == "0"))
+                box.Text = "1";
+            Get<TextBox>(form, "textBox_AFC").Text = "999";
+            Answer(() => tabs.SelectedIndex = 1, Message());
+            Assert.Equal(0, tabs.SelectedIndex);
+            Assert.False(tabs.TabPages[1].Visible);
+
+            Get<TextBox>(form, "textBox_AFC").Text = "17";
+            Answer(() => tabs.SelectedIndex = 1);
+            Answer(() => transmitter.SelectedIndex = 3);
+            Get<TextBox>(form, "textBox_Data_Scalar_DW").Text = "201";
+            Answer(() => transmitter.SelectedIndex = 4, Message());
+            Assert.Equal(3, transmitter.SelectedIndex);
+            Get<TextBox>(form, "textBox_Data_Scalar_DW").Text = "200";
+            Answer(() => transmitter.SelectedIndex = 4);
+            Answer(() => tabs.SelectedIndex = 2);
+            Assert.Equal(4, transmitter.SelectedIndex);
+            Assert.Equal(2, tabs.SelectedIndex);
+            Assert.True(tabs.TabPages[2].Visible);
+        }
+    }
+
     [Theory]
     [InlineData(123, "255", true)]
     [InlineData(123, "256", false)]

@@ -718,8 +718,11 @@ namespace Jalvelin.MUI
         } else if (currentTabIndex == 2) {
           valueIsValid = ValidateReceiver();
         }
-        e.Cancel = false;
+        // A refused tab cancels the switch (Mono shows the event's page unless it is cancelled).
+        e.Cancel = !valueIsValid;
         if (valueIsValid) {
+          // Stored first, so the Selecting that this set raises again (Mono) finds nothing to do.
+          currentTabIndex = newTabIndex;
           ((TabControl)sender).SelectedIndex = newTabIndex;
         } else {
           // If validation fails, the stored index is left unchanged, so the next attempt validates
@@ -731,8 +734,7 @@ namespace Jalvelin.MUI
           }
         }
       }
-      // The index is updated only after the outcome is known. It becomes the new tab if validation
-      // passed, or stays the old tab if it failed.
+      // The index becomes the new tab if validation passed, or stays the old tab if it failed.
       currentTabIndex = newTabIndex;
     }
     #endregion
@@ -774,8 +776,9 @@ namespace Jalvelin.MUI
         ((TabControl)sender).SelectedIndex = currentTabIndexTransmitter;
         e.Cancel = true;
         bool valueIsValid = ValidateTransmitter();
-        e.Cancel = false;
+        e.Cancel = !valueIsValid;
         if (valueIsValid) {
+          currentTabIndexTransmitter = newTabIndex;
           ((TabControl)sender).SelectedIndex = newTabIndex;
         } else {
           newTabIndex = currentTabIndexTransmitter;
