@@ -745,13 +745,16 @@ namespace Jalvelin.MUI
     {
       bool valueIsValid = true;
 
+      // Cancel discards the values; Mono validates the children of a dialog that closes.
+      if (DialogResult == DialogResult.Cancel)
+        return;
       if (currentTabIndex == 0) {
         valueIsValid = ValidateGeneral();
       }
       else if (currentTabIndex == 1) {
-        // ValidateTransmitter already focuses its own bad field. Its result is not used here, so
-        // the transmitter tab never triggers the focus step below.
-        ValidateTransmitter();
+        // ValidateTransmitter already focuses its own bad field. Its result only cancels the
+        // focus change, so the transmitter tab never triggers the focus step below.
+        e.Cancel = !ValidateTransmitter();
         valueIsValid = true;
       }
       else if (currentTabIndex == 2) {
@@ -762,6 +765,9 @@ namespace Jalvelin.MUI
       if ((!valueIsValid) && (currentTextBox != null)) {
         currentTextBox.Select();
       }
+      // A refused value keeps the focus in the tab control; under Mono a focus change that goes
+      // on leaves the bad box as the active control, and every later click validates it again.
+      e.Cancel |= !valueIsValid;
     }
     #endregion
 
