@@ -1347,7 +1347,9 @@ namespace Jalvelin.MUI
             // from starting a second check.
             if (!IsValidating)
             {
-                if (!cbxSystems.Focused && !btnCancel.Focused && !IsFormClosing && !isHelpKeyPressed)
+                // Mono raises LostFocus before the control taking the focus has it, but after
+                // ActiveControl names it.
+                if (!cbxSystems.Focused && !btnCancel.Focused && ActiveControl != cbxSystems && ActiveControl != btnCancel && !IsFormClosing && !isHelpKeyPressed)
                 {
                     if (validateSystemGrpData(lbxZoneNames.SelectedIndex, lbxKnobNumber.SelectedIndex))
                     {
@@ -1393,7 +1395,9 @@ namespace Jalvelin.MUI
         {
             if (!IsValidating)
             {
-                if (!cbxChannelGroup.Focused && !btnCancel.Focused && !IsFormClosing && !isHelpKeyPressed)
+                // As in cbxChannelGroup_LostFocus, ActiveControl already names the control that
+                // takes the focus under Mono.
+                if (!cbxChannelGroup.Focused && !btnCancel.Focused && ActiveControl != cbxChannelGroup && ActiveControl != btnCancel && !IsFormClosing && !isHelpKeyPressed)
                 {
                     if (validateSystemGrpData(lbxZoneNames.SelectedIndex, lbxKnobNumber.SelectedIndex))
                     {
