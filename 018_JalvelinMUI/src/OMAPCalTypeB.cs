@@ -718,8 +718,11 @@ namespace Jalvelin.MUI
         } else if (currentTabIndex == 2) {
           valueIsValid = ValidateReceiver();
         }
-        e.Cancel = false;
+        // A refused tab cancels the switch (Mono shows the event's page unless it is cancelled).
+        e.Cancel = !valueIsValid;
         if (valueIsValid) {
+          // Stored first, so the Selecting that this set raises again (Mono) finds nothing to do.
+          currentTabIndex = newTabIndex;
           ((TabControl)sender).SelectedIndex = newTabIndex;
         } else {
           // If validation fails, the stored index is left unchanged, so the next attempt validates
@@ -731,8 +734,7 @@ namespace Jalvelin.MUI
           }
         }
       }
-      // The index is updated only after the outcome is known. It becomes the new tab if validation
-      // passed, or stays the old tab if it failed.
+      // The index becomes the new tab if validation passed, or stays the old tab if it failed.
       currentTabIndex = newTabIndex;
     }
     #endregion
@@ -743,13 +745,16 @@ namespace Jalvelin.MUI
     {
       bool valueIsValid = true;
 
+      // Cancel discards the values; Mono validates the children of a dialog that closes.
+      if (DialogResult == DialogResult.Cancel)
+        return;
       if (currentTabIndex == 0) {
         valueIsValid = ValidateGeneral();
       }
       else if (currentTabIndex == 1) {
-        // ValidateTransmitter already focuses its own bad field. Its result is not used here, so
-        // the transmitter tab never triggers the focus step below.
-        ValidateTransmitter();
+        // ValidateTransmitter already focuses its own bad field. Its result only cancels the
+        // focus change, so the transmitter tab never triggers the focus step below.
+        e.Cancel = !ValidateTransmitter();
         valueIsValid = true;
       }
       else if (currentTabIndex == 2) {
@@ -760,6 +765,9 @@ namespace Jalvelin.MUI
       if ((!valueIsValid) && (currentTextBox != null)) {
         currentTextBox.Select();
       }
+      // A refused value keeps the focus in the tab control; under Mono a focus change that goes
+      // on leaves the bad box as the active control, and every later click validates it again.
+      e.Cancel |= !valueIsValid;
     }
     #endregion
 
@@ -774,8 +782,9 @@ namespace Jalvelin.MUI
         ((TabControl)sender).SelectedIndex = currentTabIndexTransmitter;
         e.Cancel = true;
         bool valueIsValid = ValidateTransmitter();
-        e.Cancel = false;
+        e.Cancel = !valueIsValid;
         if (valueIsValid) {
+          currentTabIndexTransmitter = newTabIndex;
           ((TabControl)sender).SelectedIndex = newTabIndex;
         } else {
           newTabIndex = currentTabIndexTransmitter;
