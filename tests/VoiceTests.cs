@@ -97,7 +97,8 @@ public class VoiceTests
             });
         }
 
-        // Closes the next modal status form (the management form's messages) and keeps its text.
+        // Closes the next modal status form (the management form's messages) through its OK
+        // button, as a user does, and keeps its text.
         public Driver AnswerStatus()
         {
             return Step(() =>
@@ -108,7 +109,7 @@ public class VoiceTests
                     return false;
                 }
                 Messages.Add((string)Field(box, "m_status"));
-                box.DialogResult = DialogResult.OK;
+                ((Button)Field(box, "m_buttonOkay")).PerformClick();
                 return true;
             });
         }

@@ -263,6 +263,13 @@ namespace VoiceAnnunciation
                 // message.
                 if (Modal)
                 {
+                    // Mono's ShowDialog disables every form still listed as open, and a status form
+                    // shown modelessly before (then only hidden) is listed, so it disabled itself.
+                    // Its window, made then, also stayed under windows made since, such as the
+                    // progress form's: Mono leaves raising to a window manager, and a window can
+                    // be raised only once it is mapped, after this handler.
+                    Enabled = true;
+                    BeginInvoke(new MethodInvoker(BringToFront));
                     if (m_engine != null)
                     {
                         m_engine.ProgressChanged -= new VAProgrammingEngine.ProgressChangedHandler(m_engine_ProgressChanged);
