@@ -335,6 +335,7 @@ public class VoiceTests
     {
         NewAudioDataDir();
         string log = EventLogFile();
+        long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
         NewOmapRadio("A.ILBC", "CFG.VAC");
         string usbDir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(usbDir, "voice"));
@@ -371,7 +372,7 @@ public class VoiceTests
             // omap[0] is the serial port's name, which differs between machines.
             Assert.Equal(new[] { "OMAP1234", "R02.00.00" }, omap.Skip(1));
             Assert.Equal(new[] { "A", "CFG.VAC" }, omapFiles);
-            Assert.Contains("Discovered Audio Files from radio.", File.ReadAllText(log));
+            Assert.Contains("Discovered Audio Files from radio.", AuditSince(log, logStart));
         }
         finally
         {
