@@ -127,7 +127,6 @@ namespace VoiceAnnunciation
             this.AcceptButton = this.m_buttonOkay;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(424, 139);
             this.ControlBox = false;
             this.Controls.Add(this.m_buttonOkay);
             this.Controls.Add(this.m_progressBar);
@@ -141,6 +140,10 @@ namespace VoiceAnnunciation
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Radio Communication Status";
+            // Set after the caption text: Mono turns it into a window size with the frame of the
+            // moment (no caption while the text is empty and the control box off) and keeps that
+            // size when the caption shows, which cut the OK button to a sliver.
+            this.ClientSize = new System.Drawing.Size(424, 139);
             this.VisibleChanged += new System.EventHandler(this.OnVisibleChanged);
             this.ResumeLayout(false);
         }
@@ -258,6 +261,8 @@ namespace VoiceAnnunciation
         {
             if (Visible)
             {
+                // Mono gives a multi-column list 120-pixel columns, which cut the lines short.
+                m_listBoxStatus.ColumnWidth = m_listBoxStatus.Width;
                 // Showing the form modally means the operation has ended. The engine handler is
                 // detached before the OK view appears, so late progress cannot overwrite the final
                 // message.
