@@ -97,7 +97,8 @@ public class VoiceTests
             });
         }
 
-        // Closes the next modal status form (the management form's messages) and keeps its text.
+        // Closes the next modal status form (the management form's messages) through its OK
+        // button, as a user does, and keeps its text.
         public Driver AnswerStatus()
         {
             return Step(() =>
@@ -108,7 +109,7 @@ public class VoiceTests
                     return false;
                 }
                 Messages.Add((string)Field(box, "m_status"));
-                box.DialogResult = DialogResult.OK;
+                ((Button)Field(box, "m_buttonOkay")).PerformClick();
                 return true;
             });
         }
@@ -334,6 +335,7 @@ public class VoiceTests
     {
         NewAudioDataDir();
         string log = EventLogFile();
+        long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
         NewOmapRadio("A.ILBC", "CFG.VAC");
         string usbDir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(usbDir, "voice"));
@@ -370,7 +372,7 @@ public class VoiceTests
             // omap[0] is the serial port's name, which differs between machines.
             Assert.Equal(new[] { "OMAP1234", "R02.00.00" }, omap.Skip(1));
             Assert.Equal(new[] { "A", "CFG.VAC" }, omapFiles);
-            Assert.Contains("Discovered Audio Files from radio.", File.ReadAllText(log));
+            Assert.Contains("Discovered Audio Files from radio.", AuditSince(log, logStart));
         }
         finally
         {
