@@ -236,6 +236,17 @@ namespace ZenmeLix.ViewModels
 				SetInvalidValue("NewTalkGroupIdMin", string.Empty);
 
                 RaisePropertyChanged("DisplayName");
+				RaisePropertyChanged("Name");
+				RaisePropertyChanged("Privilege");
+				RaisePropertyChanged("IsUnitIdEditOverrideAllowedEnabled");
+				RaisePropertyChanged("IsIdenSetEditAllowed");
+				RaisePropertyChanged("IsTalkGroupEditAllowed");
+				RaisePropertyChanged("IsTrunkedFrequencySetEditAllowed");
+				RaisePropertyChanged("IsUnitIdEditOverrideAllowed");
+				RaisePropertyChanged("IsUnitIdRestrictionsEntryEnabled");
+				RaisePropertyChanged("IsTalkGroupIdRestrictionsEntryEnabled");
+				RaisePropertyChanged("UnitIdsRestrictionCountMessage");
+				RaisePropertyChanged("TalkGroupIdsRestrictionCountMessage");
 			}
 		}
 
@@ -1176,8 +1187,8 @@ namespace ZenmeLix.ViewModels
 
 		/// <summary>
 		/// Returns an empty string when the name is valid. The name must be 1 to 32 characters
-		/// after trimming and unique among the other policies; with no handler attached it counts
-		/// as unique.
+		/// after trimming, hold no character a file name cannot, and be unique among the other
+		/// policies; with no handler attached it counts as unique.
 		/// </summary>
 		private string ValidateName(string name)
 		{
@@ -1189,7 +1200,12 @@ namespace ZenmeLix.ViewModels
 
                 if (name.Length <= MaxNameLength)
                 {
-                    if (!RaiseIsNameUnique(name))
+                    // Save and Delete join the name to the folder with a backslash on every platform.
+                    if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || name.IndexOf('\\') >= 0)
+                    {
+                        message = StringsResource.res_AccessPolicyNameHasInvalidCharacters;
+                    }
+                    else if (!RaiseIsNameUnique(name))
                     {
                         message = StringsResource.res_AccessPolicyNameNotUnique;
                     }

@@ -107,6 +107,12 @@ namespace ZenmeLix.ViewModels {
             }
         }
         
+        public static string res_AccessPolicyNameHasInvalidCharacters {
+            get {
+                return ResourceManager.GetString("res_AccessPolicyNameHasInvalidCharacters", resourceCulture);
+            }
+        }
+        
         public static string res_AccessPolicyNameLengthIncorrect {
             get {
                 return ResourceManager.GetString("res_AccessPolicyNameLengthIncorrect", resourceCulture);
