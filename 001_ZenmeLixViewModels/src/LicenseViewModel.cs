@@ -1804,6 +1804,10 @@ namespace ZenmeLix.ViewModels
                             this.SetError("NewSecurityKeyValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
                         }
                     }
+                    else
+                    {
+                        this.SetError("NewSecurityKeyValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
+                    }
                 }
                 this.RaisePropertyChanged("NewSecurityKeyValue");
                 this.RaisePropertyChanged("SecurityKeysAddButtonToolTip");
@@ -1898,15 +1902,15 @@ namespace ZenmeLix.ViewModels
                     this.SecurityKeysAddButtonToolTip = StringsResource.res_MaxNbrOfSecurityKeysAlreadyAdded;
                 }
 
-                if (retVal && string.IsNullOrEmpty(this.newSecurityKeyName) && string.IsNullOrEmpty(this.newSecurityKeyValue) && string.IsNullOrEmpty(this.newSecurityKeyReenterValue))
+                if (retVal && (string.IsNullOrEmpty(this.newSecurityKeyName) || string.IsNullOrEmpty(this.newSecurityKeyValue) || string.IsNullOrEmpty(this.newSecurityKeyReenterValue)))
                 {
                     retVal = false;
                     this.SecurityKeysAddButtonToolTip = StringsResource.res_PleaseEnterSecurityKeyNameAndValues;
                 }
 
-                if(retVal && this.HasError("NewSecurityKeyName") 
-                        && this.HasError("NewSecurityKeyValue") 
-                        && this.HasError("NewSecurityKeyReenterValue"))
+                if(retVal && (this.HasError("NewSecurityKeyName") 
+                        || this.HasError("NewSecurityKeyValue") 
+                        || this.HasError("NewSecurityKeyReenterValue")))
                 {
                     retVal = false;
                     this.SecurityKeysAddButtonToolTip = StringsResource.res_InvalidSecurityKeyValues;
