@@ -26,7 +26,7 @@ namespace TORLELINComponent
       {
          int hashCode = 17;
          hashCode = (hashCode * 29) + obj.GetHashCode();
-         hashCode = (hashCode * 29) + obj.Name.GetHashCode();
+         hashCode = (hashCode * 29) + (obj.Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(obj.Name));
          return hashCode;
       }
 
