@@ -211,20 +211,13 @@ namespace TORLELINComponent
         }
 
         /// <summary>
-        /// Nothing is stored, so the reader only skips forward to this element's end tag; an
-        /// element without attributes is left unconsumed.
+        /// Nothing is stored, so the reader only skips past this element, whether it is empty
+        /// or not.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
             reader.MoveToContent();
-            if (reader.HasAttributes)
-            {
-                while (reader.NodeType != XmlNodeType.EndElement
-                    || reader.Name != this.GetType().Name)
-                {
-                    reader.Read();
-                }
-            }
+            reader.Skip();
         }
         
         public IList<IRange> TalkGroupIds
