@@ -261,7 +261,8 @@ namespace TORLELINComponent
         // assigned to a dongle.
         private IEnumerable<IAccessPolicy> AssignUniqueIdToAccessPolicies()
         {
-            IEnumerable<IAccessPolicy> nonEqualitySet = accessPolicyAssignments.Values.Distinct(new AccessPolicyEqualityComparer());
+            AccessPolicyEqualityComparer comparer = new AccessPolicyEqualityComparer();
+            IList<IAccessPolicy> nonEqualitySet = accessPolicyAssignments.Values.Distinct(comparer).ToList();
             foreach (IAccessPolicy policy in nonEqualitySet)
             {
                 if (policy.CanModifyPolicy)
@@ -269,6 +270,11 @@ namespace TORLELINComponent
                     Guid newId = Guid.NewGuid();
                     policy.Id = newId.ToString();
                 }
+            }
+            // An equal policy is written only once, so every assignment of it takes the id written.
+            foreach (IAccessPolicy policy in accessPolicyAssignments.Values.Where(x => x.CanModifyPolicy))
+            {
+                policy.Id = nonEqualitySet.First(x => comparer.Equals(x, policy)).Id;
             }
             return nonEqualitySet;
         }

@@ -120,19 +120,19 @@ namespace TORLELINComponent
         {
             int retVal = 17;
             retVal = (retVal * 29) + this.Privilege.GetHashCode();
-            retVal = (retVal * 29) + this.Name.GetHashCode();
+            // Name is not hashed because Equals ignores it.
             retVal = (retVal * 29) + this.IsUnitIdEditOverrideAllowed.GetHashCode();
             retVal = (retVal * 29) + this.IsTalkGroupEditAllowed.GetHashCode();
             retVal = (retVal * 29) + this.IsIdenSetEditAllowed.GetHashCode();
             retVal = (retVal * 29) + this.IsTrunkedFrequencySetEditAllowed.GetHashCode();
             if (talkGroupIds != null)
             {
-                retVal = (retVal * 29) + talkGroupIds.GetHashCode();
+                retVal = (retVal * 29) + talkGroupIds.Aggregate(0, (h, r) => h + r.GetHashCode());
             }
 
             if (unitIds != null)
             {
-                retVal = (retVal * 29) + unitIds.GetHashCode();
+                retVal = (retVal * 29) + unitIds.Aggregate(0, (h, r) => h + r.GetHashCode());
             }
 
             return retVal;
@@ -498,6 +498,10 @@ namespace TORLELINComponent
                         {
                             this.unitIds.Add(new Range(min, max));
                         }
+                    }
+                    else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "UnitIds")
+                    {
+                        break;
                     }
                 }
             }
