@@ -741,7 +741,8 @@ namespace TORLELINComponent
                 switch (reader.Name)
                 {
                     case "SecurityKeys":
-                        while (reader.Read())
+                        // ReadXml leaves the reader after the key, which may already be the next key.
+                        while (reader.IsStartElement("SecurityKey") || reader.Read())
                         {
                             if (reader.IsStartElement())
                             {
@@ -856,7 +857,8 @@ namespace TORLELINComponent
             }
             if (reader.Name == "SecurityKeys" && !reader.IsEmptyElement)
             {
-                while (reader.Read())
+                // ReadXml leaves the reader after the key, which may already be the next key.
+                while (reader.IsStartElement("SecurityKey") || reader.Read())
                 {
                     if (reader.IsStartElement())
                     {

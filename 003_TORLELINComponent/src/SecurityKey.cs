@@ -48,9 +48,8 @@ namespace TORLELINComponent
         {
             int hash = 17;
 
-            // The hash uses the case-sensitive string hash, so keys that differ only in name case
-            // are equal here but can hash differently.
-            hash = ( hash * 29 ) + this.name.GetHashCode();
+            // The name hash ignores case under the current culture, matching Equals.
+            hash = ( hash * 29 ) + ( this.name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode( this.name ) );
             hash = ( hash * 29 ) + this.value.GetHashCode();
 
             return hash;
@@ -85,6 +84,7 @@ namespace TORLELINComponent
                 // TryParse writes 0 on failure.
                 long.TryParse( reader.GetAttribute( "value" ), out this.value );
             }
+            reader.Skip();
         }
         public void WriteXml( System.Xml.XmlWriter writer )
         {
