@@ -198,20 +198,12 @@ namespace TORLELINComponent
         }
 
         /// <summary>
-        /// Stores no data; reading only skips to this element's end tag, and only when the element
-        /// has attributes.
+        /// Stores no data; reading only skips past this element.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
             reader.MoveToContent();
-            if (reader.HasAttributes)
-            {
-                while (reader.NodeType != XmlNodeType.EndElement
-                    || reader.Name != this.GetType().Name)
-                {
-                    reader.Read();
-                }
-            }
+            reader.Skip();
         }
         
         public IList<IRange> TalkGroupIds
