@@ -20,13 +20,20 @@ namespace CodeLoaderDll
 
         /// <summary>
         /// numBytes must not exceed dataBytes.Length, or Marshal.Copy throws. The unmanaged buffer
-        /// from AllocCoTaskMem is not freed here.
+        /// from AllocCoTaskMem is freed before returning.
         /// </summary>
         public uint Get32BitCrc(byte[] dataBytes, int numBytes)
         {
             IntPtr buffPtr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(numBytes); 
-            System.Runtime.InteropServices.Marshal.Copy(dataBytes, 0, buffPtr, numBytes);
-            return _crc.GetCRC32(buffPtr, numBytes);
+            try
+            {
+                System.Runtime.InteropServices.Marshal.Copy(dataBytes, 0, buffPtr, numBytes);
+                return _crc.GetCRC32(buffPtr, numBytes);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeCoTaskMem(buffPtr);
+            }
         }
     }
 }
