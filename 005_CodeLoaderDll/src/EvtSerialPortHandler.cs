@@ -36,6 +36,7 @@ namespace CodeLoaderDll
         /// </summary>
         private bool m_waiting = true;
         private StringBuilder receivedData;
+        private readonly object receivedDataLock = new object();
         private bool dataReceivedFlag;
 
         public EvtSerialPortHandler(string portName)
@@ -96,7 +97,8 @@ namespace CodeLoaderDll
             {
                 // The input buffer is discarded before the speed changes, so bytes received at the
                 // old rate are not read as data at the new one.
-                m_serPort.DiscardInBuffer();
+                if (m_serPort.IsOpen)
+                    m_serPort.DiscardInBuffer();
                 m_serPort.BaudRate = fast ? FastBaudRate : DefaultBaudRate;
             }
             catch (System.IO.IOException)
@@ -373,23 +375,23 @@ namespace CodeLoaderDll
             //Record current time
             DateTime dtStart = System.DateTime.Now;
 
-            StringBuilder stringConcatenated = new StringBuilder();
             int progressBarStatus = 4;
 
             while (retVal == false && m_waiting)
             {
                 System.Threading.Thread.Sleep(100);
-                string tmpData = receivedData.ToString();
-                // The whole of receivedData is appended again on every poll, so stringConcatenated
-                // grows by the full buffer each 100 ms. Its only use is the Contains test.
-                stringConcatenated.Append(tmpData);
+                string tmpData;
+                lock (receivedDataLock) { tmpData = receivedData.ToString(); }
 
-                if (stringConcatenated.ToString().Contains(expectedResp))
+                if (tmpData.Contains(expectedResp))
                 {
-                    //Move data pointer to after FeedbackString
-                    int respIndex = receivedData.ToString().IndexOf(expectedResp);
-                    //Delete the string
-                    receivedData.Remove(0, respIndex + expectedResp.Length);
+                    lock (receivedDataLock)
+                    {
+                        //Move data pointer to after FeedbackString
+                        int respIndex = receivedData.ToString().IndexOf(expectedResp);
+                        //Delete the string
+                        receivedData.Remove(0, respIndex + expectedResp.Length);
+                    }
                     return true;
                 }
 
@@ -423,29 +425,33 @@ namespace CodeLoaderDll
             //Record current time
             DateTime dtStart = System.DateTime.Now;
 
-            StringBuilder stringConcatenated = new StringBuilder();
-
             while (retVal == false && m_waiting)
             {
                 System.Threading.Thread.Sleep(100);
-                string tmpData = receivedData.ToString();
-                stringConcatenated.Append(tmpData);
+                string tmpData;
+                lock (receivedDataLock) { tmpData = receivedData.ToString(); }
 
-                if (stringConcatenated.ToString().Contains(expectedResp1))
+                if (tmpData.Contains(expectedResp1))
                 {
-                    //Move data pointer to after FeedbackString
-                    int respIndex = receivedData.ToString().IndexOf(expectedResp1);
-                    //Delete the string
-                    receivedData.Remove(0, respIndex + expectedResp1.Length);
+                    lock (receivedDataLock)
+                    {
+                        //Move data pointer to after FeedbackString
+                        int respIndex = receivedData.ToString().IndexOf(expectedResp1);
+                        //Delete the string
+                        receivedData.Remove(0, respIndex + expectedResp1.Length);
+                    }
                     return true;
                 }
 
-                if (stringConcatenated.ToString().Contains(expectedResp2))
+                if (tmpData.Contains(expectedResp2))
                 {
-                    //Move data pointer to after FeedbackString
-                    int respIndex = receivedData.ToString().IndexOf(expectedResp2);
-                    //Delete the string
-                    receivedData.Remove(0, respIndex + expectedResp2.Length);
+                    lock (receivedDataLock)
+                    {
+                        //Move data pointer to after FeedbackString
+                        int respIndex = receivedData.ToString().IndexOf(expectedResp2);
+                        //Delete the string
+                        receivedData.Remove(0, respIndex + expectedResp2.Length);
+                    }
                     return true;
                 }
 
@@ -507,8 +513,11 @@ namespace CodeLoaderDll
             if (m_serPort.IsOpen)
             {
                 string tmpData = m_serPort.ReadExisting();
-                receivedData.Append(tmpData);
-                this.dataReceivedFlag = true;
+                lock (receivedDataLock)
+                {
+                    receivedData.Append(tmpData);
+                    this.dataReceivedFlag = true;
+                }
             }
         }
 
