@@ -389,8 +389,8 @@ namespace CodeLoaderDll
 		}
 
 		/// <summary>
-		/// Returns true if rtnStr shows up within maxWaitTime seconds. Each ReadExisting chunk is
-		/// checked on its own, so a match split across two reads is missed. Any exception gives
+		/// Returns true if rtnStr shows up within maxWaitTime seconds. All data read so far is
+		/// checked together, so a match split across reads is still found. Any exception gives
 		/// false, and the port is always closed, whatever the caller wanted.
 		/// </summary>
 		public bool WaitForReturnString(string rtnStr, int maxWaitTime)
@@ -412,6 +412,7 @@ namespace CodeLoaderDll
 				}
 
 				System.DateTime dtStart = System.DateTime.Now;
+				StringBuilder received = new StringBuilder();
 				while (waiting)
 				{
 					//Check for timeout
@@ -424,7 +425,8 @@ namespace CodeLoaderDll
 					if (m_serPort.BytesToRead != 0)
 					{
 						string tmpBuffer = m_serPort.ReadExisting();
-						if (tmpBuffer.Contains(rtnStr))
+						received.Append(tmpBuffer);
+						if (received.ToString().Contains(rtnStr))
 						{
 							//Success - Stop waiting
 							waiting = false;
