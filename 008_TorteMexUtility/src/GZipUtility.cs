@@ -136,15 +136,15 @@ namespace TorteMex.Utility
 					inFileStream.Close();
 				}
 
-				// Closing the GZipStream also closes outFileStream beneath it, so the else-if
-				// avoids a second close. When compressing, the gzip footer is written only on this
+				// Closing the GZipStream also closes outFileStream beneath it when compressing; a
+				// second Close is harmless. When compressing, the gzip footer is written only on this
 				// close, so the output is incomplete until it runs. When decompressing, the
-				// GZipStream wraps inFileStream instead, so outFileStream is left open here.
+				// GZipStream wraps inFileStream instead, so outFileStream is closed on its own here.
 				if (gzipStream != null)
 				{
 					gzipStream.Close();
 				}
-				else if (outFileStream != null)
+				if (outFileStream != null)
 				{
 					outFileStream.Close();
 				}
