@@ -224,10 +224,10 @@ namespace Jalvelin.SYRELIN.AuditLogger
                 switch (strField)
                 {
                     case "Title":
-                        // Produces for example "[ HOST1 ] Program Radio". The title text is passed
-                        // as a format string.
+                        // Produces for example "[ HOST1 ] Program Radio". The title text is added
+                        // as it is.
                         string strTitle = "[ " + InitiatedFromMachine + " ] " + Title;
-                        builder.AppendFormat(strTitle);
+                        builder.Append(strTitle);
                         builder.AppendLine();
                         break;
                     case "Timestamp (GMT)":
