@@ -26,7 +26,7 @@ namespace Jalvelin.SYRELIN.EventLog
         {
             path_ = LogRootPath + provider.RegistryPath;
             // Both "." and null stand for this machine and are replaced with its name.
-            if (machineName.CompareTo(".") == 0)
+            if (machineName != null && machineName.CompareTo(".") == 0)
             {
                 machineName = Environment.MachineName;
             }
