@@ -162,7 +162,7 @@ namespace Jalvelin.SYRELIN.EventLog
 
                 // RegisterEventSource returns a zero handle on failure, which CheckFailed treats
                 // as an error.
-                ApiCall.CheckFailed(handle_.ToInt32());
+                ApiCall.CheckFailed(handle_ == IntPtr.Zero ? 0 : 1);
             }
             catch (Exception e)
             {
