@@ -408,10 +408,10 @@ namespace Jalvelin.SYRELIN.EventLog
             // the log again.
             if (IntPtr.Zero == handle_)
             {
-                handle_ = PInvoke.OpenEventLog(source_.Machine, source_.Name);
+                handle_ = PInvoke.OpenEventLog(source_.Machine, Name);
                 // OpenEventLog returns a zero handle on failure; SetLastError keeps the Win32
                 // error code available for the check.
-                ExceptionCheck.ApiCall.CheckFailed((int)handle_);
+                ExceptionCheck.ApiCall.CheckFailed(IntPtr.Zero == handle_ ? 0 : 1);
                 // The log is cleared only right after a new handle opens successfully.
                 if (clearOnSuccess)
                     Clear();
