@@ -27,8 +27,7 @@ namespace XgDriverIf
             rxEvent = new AutoResetEvent(false);
             threadRunning = false;
             threadExec = new ParameterizedThreadStart(RxDataThread);
-            // One Thread object is created per driver, and a Thread can only be started once, so
-            // this driver instance supports a single Open.
+            // A Thread can only be started once, so Open creates a fresh Thread object each time.
             rxThread = new Thread(threadExec);
             rxSem = new Semaphore(1, 1);
             rxQueue = new Queue();
@@ -53,6 +52,7 @@ namespace XgDriverIf
                 {
                     rxQueue.Clear();
                     threadRunning = true;
+                    rxThread = new Thread(threadExec);
                     rxThread.Start(this);
 
                     ActivePort = port;
