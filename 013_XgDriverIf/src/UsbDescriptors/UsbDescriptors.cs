@@ -526,12 +526,11 @@ namespace UsbDescriptors
             // empty result.
             if (index < NumberOfInterfaces)
             {
-                // Stops at the first interface section. When that is not the one requested,
-                // curIntf != index fails the match below and the empty result is returned, so only
-                // index 0 is ever found. A zero section length also ends the walk, so a bad length
+                // Stops at the interface section whose count matches the requested index. A zero
+                // section length also ends the walk, so a bad length
                 // byte cannot loop forever.
-                while (sectType != (byte)UsbDescriptorType.USB_DESC_INTERFACE &&         // Find the next interface
-                       curIntf != index &&
+                while ((sectType != (byte)UsbDescriptorType.USB_DESC_INTERFACE ||         // Find the next interface
+                       curIntf != index) &&
                        sectLen != 0 &&
                        (nextSect + sectLen) < descLength &&
                        (nextSect + sectLen) < TotalLength)
@@ -559,8 +558,8 @@ namespace UsbDescriptors
                     // Seeded with the endpoint type so the loop runs at least once.
                     sectType = (byte)UsbDescriptorType.USB_DESC_ENDPOINT;
                     // Collects endpoint sections that follow the interface, up to its declared
-                    // count. The walk stops at the first section of any other type.
-                    while (sectType == (byte)UsbDescriptorType.USB_DESC_ENDPOINT && 
+                    // count. Other sections are skipped; the walk stops at the next interface.
+                    while (sectType != (byte)UsbDescriptorType.USB_DESC_INTERFACE && 
                         endpIx < intfDesc.NumberOfEndpoints &&
                         sectLen != 0 &&
                         (nextSect + sectLen) < descLength &&
