@@ -333,10 +333,11 @@ namespace XgDriverIf
             // Cleared at the start of each send; CancelSend on another thread sets it to stop the
             // loops below.
             cancelInProgress = false;
+            xferId = 0;
 
             if (IsOpen && usbPipeOut != null)
             {
-                while (bytesLeft > 0 && !cancelInProgress && writeErr == 0)
+                while (bytesLeft > 0 && !cancelInProgress && writeErr == 0 && err == 0)
                 {
                     curXferId++;
 
@@ -444,8 +445,15 @@ namespace XgDriverIf
         /// <param name="obj">Not used</param>
         public void WriteComplete(object obj)
         {
-            // Each completed write adds one count, waking a SendData waiting to requeue or finish.
-            writeRsrc.Release();
+            // Each completed write adds one count, up to the maximum, waking a SendData waiting to
+            // requeue or finish.
+            try
+            {
+                writeRsrc.Release();
+            }
+            catch (SemaphoreFullException)
+            {
+            }
         }
 
         /// <summary>
