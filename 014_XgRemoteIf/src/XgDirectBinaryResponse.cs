@@ -56,8 +56,11 @@ namespace XgRemoteIf
                     }
 
 				}
-				// If the response was invalid, valid still becomes success with no data copied,
-				// because rCode only changes when a length check fails.
+				else
+				{
+					rCode = response.Valid;
+				}
+				// If the response was invalid, valid carries its error code and no data is copied.
 				valid = rCode;
 				init = true;
 			}
