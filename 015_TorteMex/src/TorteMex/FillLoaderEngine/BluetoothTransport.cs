@@ -41,10 +41,10 @@ namespace TorteMex.FillLoaderEngine
         /// </summary>
         private Timer m_incomingIdleTimer = null;
         /// <summary>
-        /// Stays 0 until the bit rate is changed through ChangeCommParam. With 0, the idle timer
-        /// fires once, right after each read burst, instead of waiting out a gap.
+        /// Starts at the idle gap for DEFAULT_BAUD_RATE and is recomputed when the bit rate is
+        /// changed through ChangeCommParam.
         /// </summary>
-        private int m_incomingTimerDuration = 0;
+        private int m_incomingTimerDuration = (int)(460800 / (double)DEFAULT_BAUD_RATE);
         private bool m_incomingTimerRunning = false;
         private Timer m_connectionTimer = null;
         /// <summary>
@@ -112,7 +112,11 @@ namespace TorteMex.FillLoaderEngine
         {    
             // Add an asynchronous connection timeout method that needs to be
             // cancelled to stop it from running.
-            m_connectionTimer = new Timer(new TimerCallback(this.InternalConnectionTimeout), null, DEFAULT_WRITETIMEOUT, Timeout.Infinite);
+            Timer previousConnectionTimer = Interlocked.Exchange(ref m_connectionTimer, new Timer(new TimerCallback(this.InternalConnectionTimeout), null, DEFAULT_WRITETIMEOUT, Timeout.Infinite));
+            if (previousConnectionTimer != null)
+            {
+                previousConnectionTimer.Dispose();
+            }
 
             // The connection timer starts before the open attempt, so a failed open still ends in
             // InternalConnectionTimeout after DEFAULT_WRITETIMEOUT ms unless data arrives first.
@@ -387,15 +391,22 @@ namespace TorteMex.FillLoaderEngine
         protected virtual void OnSerialPortDataReceived()
         {
             // make sure to cancel the connection timeout as we've obviously got a connection!
-            if (m_connectionTimer != null)
+            Timer connectionTimer = Interlocked.Exchange(ref m_connectionTimer, null);
+            if (connectionTimer != null)
             {
                 // The first received data cancels the pending connection timeout.
-                m_connectionTimer.Dispose();
-                m_connectionTimer = null;
+                connectionTimer.Dispose();
             }
             
             // cancel the idle timer, which doesn't run except when there is data ready
-            m_incomingIdleTimer.Change(Timeout.Infinite, m_incomingTimerDuration);
+            lock (m_serialPortLockObject)
+            {
+                if (m_incomingIdleTimer == null)
+                {
+                    return;
+                }
+                m_incomingIdleTimer.Change(Timeout.Infinite, m_incomingTimerDuration);
+            }
             // The idle timer stays stopped during the read and restarts after it, so the quiet gap
             // is measured from the last byte read.
             m_incomingTimerRunning = false;
@@ -439,7 +450,14 @@ namespace TorteMex.FillLoaderEngine
             }
 
             // restart the idle timer, as we're in the middle of receiving data.
-            m_incomingIdleTimer.Change(m_incomingTimerDuration, m_incomingTimerDuration);
+            lock (m_serialPortLockObject)
+            {
+                if (m_incomingIdleTimer == null)
+                {
+                    return;
+                }
+                m_incomingIdleTimer.Change(m_incomingTimerDuration, m_incomingTimerDuration);
+            }
             // If no further data arrives within m_incomingTimerDuration ms, the elapsed handler
             // delivers the buffer. Later periodic ticks find an empty buffer and do nothing.
             m_incomingTimerRunning = true;
@@ -610,7 +628,11 @@ namespace TorteMex.FillLoaderEngine
             string errorMsg = "BluetoothTransport Connection Timeout occured -- unable to connect to device at " + m_serialPort.PortName;
 
             // shut down the connection timer
-            m_connectionTimer.Dispose();
+            Timer connectionTimer = Interlocked.Exchange(ref m_connectionTimer, null);
+            if (connectionTimer != null)
+            {
+                connectionTimer.Dispose();
+            }
 
             // call the fatality delegate
             if (m_asyncCaller.FatalityDelegate != null)
