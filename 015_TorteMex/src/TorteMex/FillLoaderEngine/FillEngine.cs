@@ -261,8 +261,8 @@ namespace TorteMex.FillLoaderEngine
         {
             // Every response is tested in order. A match of type Information is recorded but the
             // loop keeps going, so a later non-Information match replaces it. The result reflects
-            // only the last response tested, so an Information match followed by a non-matching
-            // entry returns false.
+            // only the last response tested, so an Information (progress) match followed by a
+            // non-matching entry returns false and the request keeps waiting for its final reply.
             bool rxdResponse = false;
 
             foreach (RequestResponse possibleResponse in currentRequest.Responses)
@@ -521,17 +521,16 @@ namespace TorteMex.FillLoaderEngine
         #region Public Engine Client State Machine Methods
         public void ReportCommsLost()
         {
-            // The guard only covers assigning the response; the report below still dereferences
-            // currentRequest.
+            // With no current request (the link drops before the first one) there is no result
+            // to report.
             if(currentRequest != null)
             {
                 RequestResponse responseToUse = new RequestResponse(-1, 
                     string.Empty, ResponseType.CommsLost, "");
 
                 currentRequest.RXdResponse = responseToUse;
+                statusClient.RequestResult_A(currentRequest.RXdResponse, string.Empty);
             }
-
-            statusClient.RequestResult_A(currentRequest.RXdResponse, string.Empty);            
         }
 
         public void ReportAdvance()
