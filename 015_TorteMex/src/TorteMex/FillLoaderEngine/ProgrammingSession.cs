@@ -145,8 +145,9 @@ namespace TorteMex.FillLoaderEngine
 
             if (!isDefaultInList)
             {
-                // In this path the default engine's StatusClient is not set by the loop above.
+                // In this path the default engine's StatusClient is not set by the loop above, so it is set here.
                 allFillEngines.Add(defaultFillEngine, false);
+                defaultFillEngine.StatusClient = this;
             }
 
             currentFillEngine = defaultFillEngine;
@@ -413,15 +414,18 @@ namespace TorteMex.FillLoaderEngine
                     connectMessage = "Connecting to Radio...";
                 }
             }
+            if (isInitialized)
+            {
+                // Only the engine named by currentFillEngine is marked initialized, so
+                // InitNextEngine must have already chosen it.
+                // set the initialized flag
+                this.allFillEngines[this.currentFillEngine] = true;
+            }
             if ((statusDisplay != null))
             {
                 if (isInitialized)
                 {
-                    // Only the engine named by currentFillEngine is marked initialized, so
-                    // InitNextEngine must have already chosen it.
                     statusDisplay.AtomicProgress(connectMessage, 100, 100);
-                    // set the initialized flag
-                    this.allFillEngines[this.currentFillEngine] = true;
                 }
                 else
                 {
@@ -435,8 +439,8 @@ namespace TorteMex.FillLoaderEngine
         /// </summary>
         public void InitNextEngine()
         {
-            // Every uninitialized engine found here gets Initialize_A, because the stop flag is
-            // never set inside the loop. The last such engine becomes currentFillEngine.
+            // Only the first uninitialized engine found here gets Initialize_A and becomes
+            // currentFillEngine.
             Dictionary<IFillEngine, bool>.KeyCollection.Enumerator iter = allFillEngines.Keys.GetEnumerator();
 
             bool initialized = false;
@@ -446,6 +450,7 @@ namespace TorteMex.FillLoaderEngine
                 {
                     currentFillEngine = iter.Current;
                     currentFillEngine.Initialize_A(this.statusDisplay);
+                    initialized = true;
                 }
             }
 
@@ -462,7 +467,7 @@ namespace TorteMex.FillLoaderEngine
 
         public void UninitNextEngine()
         {
-            // Every engine still marked initialized gets Shutdown_A, and the last one becomes
+            // Only the first engine still marked initialized gets Shutdown_A and becomes
             // currentFillEngine.
             Dictionary<IFillEngine, bool>.KeyCollection.Enumerator iter = allFillEngines.Keys.GetEnumerator();
 
@@ -473,6 +478,7 @@ namespace TorteMex.FillLoaderEngine
                 {
                     currentFillEngine = iter.Current;
                     currentFillEngine.Shutdown_A();
+                    shuttedDown = true;
                 }
             }
         }
