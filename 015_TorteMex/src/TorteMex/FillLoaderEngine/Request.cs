@@ -113,6 +113,7 @@ namespace TorteMex.FillLoaderEngine
             id = other.id;
             sendTimeout = other.sendTimeout;
             receiveTimeout = other.receiveTimeout;
+            numRetries = other.numRetries;
             commandText = other.commandText;
             engineOverride = other.engineOverride;
             // Only the two lists are new; the RequestPrecondition and RequestResponse objects in
