@@ -177,8 +177,8 @@ namespace TorteMex.FillLoaderEngine
             {
                 // Stops on a zero-length entry, which would otherwise loop forever, and before
                 // running past either the buffer or wTotalLength.
-                while ((tmpDescType != (byte)USBDescriptorType.USB_DESC_INTERFACE) &&
-                        (interfaceIdx != index) &&
+                while (!((tmpDescType == (byte)USBDescriptorType.USB_DESC_INTERFACE) &&
+                        (interfaceIdx == index)) &&
                         (tmpDescLen != 0) &&
                         ((tmpOfst + tmpDescLen) < descLength) &&
                         ((tmpOfst + tmpDescLen) < TotalLength)) // try to keep it in a safe zone...
@@ -189,7 +189,8 @@ namespace TorteMex.FillLoaderEngine
                     if (tmpDescType == (byte)USBDescriptorType.USB_DESC_INTERFACE)
                         interfaceIdx += 1;
                 }
-                if ((interfaceIdx == index) && (tmpDescType == (byte)USBDescriptorType.USB_DESC_INTERFACE))
+                if ((interfaceIdx == index) && (tmpDescType == (byte)USBDescriptorType.USB_DESC_INTERFACE) &&
+                    ((tmpOfst + tmpDescLen) <= descLength))
                 {
                     newDesc = new byte[tmpDescLen];
                     Array.Copy(descriptor, tmpOfst, newDesc, 0x00, tmpDescLen);
@@ -206,7 +207,8 @@ namespace TorteMex.FillLoaderEngine
                         tmpOfst += tmpDescLen;
                         tmpDescLen = ExtractByte(tmpOfst);
                         tmpDescType = ExtractByte(tmpOfst + 1);
-                        if (tmpDescType == (byte)USBDescriptorType.USB_DESC_ENDPOINT)
+                        if ((tmpDescType == (byte)USBDescriptorType.USB_DESC_ENDPOINT) &&
+                            ((tmpOfst + tmpDescLen) <= descLength))
                         {
                             newDesc = new byte[tmpDescLen];
                             Array.Copy(descriptor, tmpOfst, newDesc, 0x00, tmpDescLen);
