@@ -165,9 +165,8 @@ namespace TorteMex.FillLoaderEngine
             readThread.Name = "USB Read Thread";
             readThread.Start(this);
 
-            // writeErr is only set by WriteStatusAvailable, so here it holds the status of an
-            // earlier transfer; a nonzero value makes this open fail and releases both pipes,
-            // while the reader thread started above keeps running.
+            // writeErr holds the status of the last transfer; a nonzero value makes this open
+            // fail and releases both pipes, while the reader thread started above keeps running.
             if (writeErr != 0)
             {
                 if (m_statusClient != null)
@@ -267,6 +266,8 @@ namespace TorteMex.FillLoaderEngine
             // Each queued write starts uncancelled; a CancelSend from an earlier write does not
             // carry over.
             this.cancelInProgress = false;
+            this.writeErr = 0;
+            this.xferId = 0;
 
             if (this.usbPipeOut != null)
             {
