@@ -167,10 +167,10 @@ namespace TorteMex.FillLoaderEngine
                                         // return status for request
                                         if (m_statusClient != null)
                                         {
-                                            // A finished acquire marks the channel as owned, so
+                                            // A successful acquire marks the channel as owned, so
                                             // Shutdown later sends a release instead of closing
                                             // outright.
-                                            if (transaction.MsgType == XgRemoteMsgType.ACQUIRE_CH)
+                                            if (transaction.MsgType == XgRemoteMsgType.ACQUIRE_CH && err == XgRemoteError.SUCCESS)
                                             {
                                                 m_acquireSucceeded = true;
                                                 m_statusClient.ProtocolReady_A();
@@ -180,7 +180,7 @@ namespace TorteMex.FillLoaderEngine
                                                 // we expect the transport to Close the connection...
                                                 m_fillTransport.Close_A();
                                             }
-                                            else if (transaction.MsgType == XgRemoteMsgType.GETINFO_CMD)
+                                            else if (transaction.MsgType == XgRemoteMsgType.GETINFO_CMD && err == XgRemoteError.SUCCESS)
                                             {
                                                 // Get-info reports success, then hands the info
                                                 // fields to the client joined by ';' as ASCII, e.g.
