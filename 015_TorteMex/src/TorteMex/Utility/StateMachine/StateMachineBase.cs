@@ -88,6 +88,8 @@ namespace TorteMex.Utility.StateMachine
             // is re-entrant, an action on the same thread that calls SyncStateInput runs nested
             // inside this call.
             m_stateExecuteMutex.WaitOne();
+            try
+            {
 
             Transition tNext = null;
             int id = inputID;
@@ -134,7 +136,11 @@ namespace TorteMex.Utility.StateMachine
                 id = -1;
             } while (m_currentState != lastState); //as long as we continue to transition between states, we remain processing input -- i.e. new events are added to the queue, this prevents looping because of invalid transitions.
 
-            m_stateExecuteMutex.ReleaseMutex();
+            }
+            finally
+            {
+                m_stateExecuteMutex.ReleaseMutex();
+            }
         }
 
         private bool Run
@@ -149,7 +155,14 @@ namespace TorteMex.Utility.StateMachine
             StateBase.SM_StateInputDelegate d = (StateBase.SM_StateInputDelegate)ar.AsyncState;
             // EndInvoke finishes the asynchronous call and releases its resources; an exception
             // thrown by QueueStateInput would be raised again here.
-            d.EndInvoke(ar);
+            try
+            {
+                d.EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine(string.Format("StateMachine: queueing input failed: {0}", ex));
+            }
         }
 
         //The actual state machine thread that drives the events only if new inputs are ready.
@@ -158,7 +171,16 @@ namespace TorteMex.Utility.StateMachine
             try
             {
                 //send the start event, enter your entry actions
-                ExecuteStateInput(-1, null);
+                try
+                {
+                    ExecuteStateInput(-1, null);
+                }
+                catch (ThreadAbortException) { throw; }
+                catch (ObjectDisposedException) { throw; }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine(string.Format("{0}: entry input failed: {1}", m_shortName, ex));
+                }
 
                 while (Run)
                 {
@@ -185,8 +207,20 @@ namespace TorteMex.Utility.StateMachine
                         count = m_inputQueue.Count;
                         // The transition runs while the queue mutex is held, so threads trying to
                         // queue input wait until the action has finished.
-                        ExecuteStateInput(step.ID, step.DataObject);
-                        m_queueMutex.ReleaseMutex();
+                        try
+                        {
+                            ExecuteStateInput(step.ID, step.DataObject);
+                        }
+                        catch (ThreadAbortException) { throw; }
+                        catch (ObjectDisposedException) { throw; }
+                        catch (Exception ex)
+                        {
+                            System.Diagnostics.Trace.WriteLine(string.Format("{0}: input {1} failed: {2}", m_shortName, step.ID, ex));
+                        }
+                        finally
+                        {
+                            m_queueMutex.ReleaseMutex();
+                        }
                     }
                 }
             }
