@@ -207,9 +207,24 @@ namespace TorteMex.Utility.Threading
 
                         queueMutex.ReleaseMutex();
                         // Invoked outside the mutex so a delegate may call AddInvocation without
-                        // deadlocking; an exception from it ends the worker thread, and later
-                        // invocations are queued but never run.
-                        curDel(curInput);
+                        // deadlocking; an exception from it is reported and the worker moves on
+                        // to the next invocation.
+                        try
+                        {
+                            curDel(curInput);
+                        }
+                        catch (System.Threading.ThreadAbortException)
+                        {
+                            throw;
+                        }
+                        catch (Exception delEx)
+                        {
+                            FatalityDel fatal = fatalityDelegate;
+                            if (fatal != null)
+                            {
+                                fatal(delEx.Message, delEx.StackTrace);
+                            }
+                        }
                     }
                 }
             }
