@@ -257,7 +257,12 @@ namespace TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms
             // then back to one dot. The timer fires on a thread-pool thread, so the list box is
             // updated through Invoke.
             m_status = m_status + '.';
-            this.Invoke(this.d_UIUpdateStatus);
+            try
+            {
+                this.Invoke(this.d_UIUpdateStatus);
+            }
+            catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }
 
         private void KillTimer()
