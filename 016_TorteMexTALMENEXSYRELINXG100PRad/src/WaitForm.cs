@@ -40,8 +40,8 @@ namespace TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms
 
             // With the default 100 ms tick and a 0 to 100 bar, a 5000 ms wait gives 50 updates and
             // a step of 2.
-            int numUpdates = waitTimeInMS / updateTimer.Interval;
-            this.marquee.Step = (int)Math.Round((double)this.marquee.Maximum / numUpdates);
+            int numUpdates = Math.Max(1, waitTimeInMS / updateTimer.Interval);
+            this.marquee.Step = Math.Max(1, (int)Math.Round((double)this.marquee.Maximum / numUpdates));
 		}
 
 		#region Methods
