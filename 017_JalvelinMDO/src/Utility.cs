@@ -100,6 +100,7 @@ namespace Jalvelin.MDO
                 {
                     sw.Close();
                 }
+                throw;
             }
         }
     }
