@@ -1311,6 +1311,11 @@ namespace Jalvelin.MUI
          */
         private void lbxScanListNames_DoubleClick(object sender, EventArgs e)
         {
+            if (IsReferredScanSystemUneditable())
+            {
+                return;
+            }
+
             cntxScanList.Show(Control.MousePosition);
         }
 
