@@ -556,17 +556,21 @@ namespace Jalvelin.MUI
 
             // validknobIndex is one more than the number of knob slots UpdateKnobNumberList last
             // counted as in use, so slots 0 to validknobIndex - 2 are in use. For a knob beyond
-            // the next free slot, the entry at the selected index is removed and the pair is
-            // written to slot validknobIndex - 1 instead. Example: validknobIndex 4 means three
-            // knobs are in use; choosing knob 7 (index 6) gives 6 - 3 = 3 >= 1, so the pair goes
-            // to index 3 and shows as knob 4.
+            // the next free slot, the entry at the selected index is blanked, so the list keeps
+            // its length, and the pair is written to slot validknobIndex - 1 instead. Example:
+            // validknobIndex 4 means three knobs are in use; choosing knob 7 (index 6) gives
+            // 6 - 3 = 3 >= 1, so the pair goes to index 3 and shows as knob 4.
             try
             {
                 //After deleting knob reset and add valid knob to end of list.
                 if (this.lbxKnobNumber.SelectedIndex - (validknobIndex - 1) >= 1)
                 {
                     currentknobindex = (validknobIndex - 1);
+                    Jalvelin.MDO.MultipleMixedSystemZoneData.SystemChannelGroupData blankGroup = new Jalvelin.MDO.MultipleMixedSystemZoneData.SystemChannelGroupData();
+                    blankGroup.systemName = "";
+                    blankGroup.channelGroupName = "";
                     m_mixedSystemZoneData.m_zonesList.ElementAt(this.lbxZoneNames.SelectedIndex).m_systemGroupIndexList.RemoveAt(this.lbxKnobNumber.SelectedIndex);
+                    m_mixedSystemZoneData.m_zonesList.ElementAt(this.lbxZoneNames.SelectedIndex).m_systemGroupIndexList.Insert(this.lbxKnobNumber.SelectedIndex, blankGroup);
                 }
                 // Update the Channel names arraylist
                 m_mixedSystemZoneData.m_zonesList.ElementAt(this.lbxZoneNames.SelectedIndex).m_systemGroupIndexList.RemoveAt(currentknobindex);
