@@ -167,7 +167,7 @@ namespace Jalvelin.MUI
                     edataListBox.Items.Insert(selID, eDataName);
                 }
                 eDataConfigData.eData eData = new eDataConfigData.eData();
-                eData.eDataConfigName = NDFrm.EDataConfigName.ToString();
+                eData.eDataConfigName = eDataName;
                 eData.mnpVal = DEFAULT_MNP;
                 eData.gatewayVal = DEFAULT_IP_ADDR;
                 eData.udpVal = DEFAULT_UDP_PORT;
@@ -185,7 +185,7 @@ namespace Jalvelin.MUI
                 if (edataListBox.Items.Count == 1) {
                     this.EnableAllControls(true, false);
                 }
-                int index = edataListBox.Items.IndexOf(NDFrm.EDataConfigName);
+                int index = edataListBox.Items.IndexOf(eDataName);
                 edataListBox.SetSelected(index, true);
                 this.initEDataConfigIndex(index);
             }         
@@ -946,7 +946,7 @@ namespace Jalvelin.MUI
                         edataListBox.SelectedItem = m_eDataSel;
                         this.EnableAllControls(true, false);
                     }
-                    else
+                    else if (edataListBox.Items.Count > 0)
                     {
                         edataListBox.SelectedIndex = 0;
                     }
