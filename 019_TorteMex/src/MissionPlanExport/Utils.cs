@@ -100,7 +100,7 @@ namespace MissionPlanExport
                 }
                 file = temp;
             }
-            if (file.LastIndexOf('.') == -1)
+            if (file != null && file.LastIndexOf('.') == -1)
             {
                file.Insert(file.Length - 1, ".xml");
             }

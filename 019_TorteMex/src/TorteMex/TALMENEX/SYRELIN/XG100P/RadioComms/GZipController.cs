@@ -218,10 +218,15 @@ namespace TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms
 			if( !commandProcess.WaitForExit( s_timeout ) )
 			{
 				commandProcess.Kill();
+				throw new IOException( "The compression utility did not complete within the timeout period." );
 			}
 
 			// Read the exit code of the compression process.
 			int exitCode = commandProcess.ExitCode;
+			if( exitCode != 0 )
+			{
+				throw new IOException( "The compression utility failed with exit code " + exitCode + "." );
+			}
 		}
 		#endregion // Public methods
 	}
