@@ -95,6 +95,7 @@ namespace RadioIOManagedWrapper
 				{
 					cclass.CloseConn(crc);
 					cclass.delete(crc);
+					this.crc = null;
 				}
 			}
 		}
