@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using Microsoft.Win32;
 using System.Diagnostics;
-using System.Threading;
 using System.Security.AccessControl;
 
 namespace SecurityDevice
@@ -134,16 +133,18 @@ namespace SecurityDevice
             // Start the process.
             try
             {
-                // The process is not waited on. Install returns after the fixed five-second sleep,
-                // whether setup has finished or not, and its exit code is never checked.
-                Process.Start(PInfo);
-                // Hang on here for a while (5 secs)
-                Thread.Sleep(5000);
+                // The process is waited on, and a non-zero exit code is reported as a failure.
+                using (Process setup = Process.Start(PInfo))
+                {
+                    setup.WaitForExit();
+                    if (setup.ExitCode != 0)
+                        throw new InstallException("GemPlus driver installation failed.");
+                }
             }
             catch(SystemException)
             {                           
-                // Only start failures reach this handler, such as a missing setup.exe. A setup
-                // that starts and then fails goes unnoticed here.
+                // Start failures, such as a missing setup.exe, and a failing exit code both reach
+                // this handler.
                 throw new InstallException("GemPlus driver installation failed.");
             }
         }
