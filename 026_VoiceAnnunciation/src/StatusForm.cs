@@ -431,7 +431,18 @@ namespace VoiceAnnunciation
             // change when something else calls UpdateStatus.
             if (m_engine != null)
             {
-                Invoke(d_UIUpdateStatus);
+                try
+                {
+                    Invoke(d_UIUpdateStatus);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The form was closed during this tick - nothing left to update
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form's handle is gone - nothing left to update
+                }
             }
         }
 
