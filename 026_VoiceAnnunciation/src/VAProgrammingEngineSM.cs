@@ -125,9 +125,9 @@ namespace VoiceAnnunciation
 
             // A second abort while aborting returns to idle without reporting or cleanup.
             state_VA_ABORTING.AddTransition(new Transition((int)VA_StateInput.VA_ABORT, "ABORTING__ABORT", null, null, state_VA_IDLE, null, null));
-            // Completion after an abort uses the success list with no guard, so an aborted run is
-            // reported as a success.
-            state_VA_ABORTING.AddTransition(new Transition((int)VA_StateInput.VA_COMMUNICATION_COMPLETE, "ABORTING__COMMUNICATION_COMPLETE", null, al_VA_ReportSuccessAndAnyInfo, state_VA_IDLE, null, null));
+            // Completion after an abort uses the failure list with no guard, so an aborted run is
+            // reported as a failure.
+            state_VA_ABORTING.AddTransition(new Transition((int)VA_StateInput.VA_COMMUNICATION_COMPLETE, "ABORTING__COMMUNICATION_COMPLETE", null, al_VA_ReportFailure, state_VA_IDLE, null, null));
             state_VA_ABORTING.AddTransition(new Transition((int)VA_StateInput.VA_FATAL_ERROR, "ABORTING__FATAL_ERROR", null, al_VA_ReportFailure, state_VA_IDLE, null, null));
 
 
