@@ -50,8 +50,8 @@ namespace VoiceAnnunciation
         /// </summary>
         int iConfigFileIndexCount = 0;
         /// <summary>
-        /// Row position last clicked in the grid. Replace writes to the list entry at this
-        /// position.
+        /// Row position last clicked in the grid. Replace sets it to the ticked row it renames and
+        /// writes to the list entry at this position.
         /// </summary>
         int m_nSelectedIndx;
         const string MSGBOX_CG_WINDOW_NAME = "Voice Annunciation Configuration";
@@ -839,7 +839,7 @@ namespace VoiceAnnunciation
                         if (strExt.ToUpper() == ".WAV")
                         {
                             FileInfo fi = new FileInfo(dlg.FileName);
-                            if ((ValidateWaveFile(dlg.FileName) == false) || (fi.Length==0))
+                            if ((ValidateWaveFile(dlg.FileName) == false) || (fi.Length==0) || (fi.Length > MAX_WAV_SIZE))
                             {
                                 MessageBox.Show("Invalid WAV file format!", MSGBOX_CG_WINDOW_NAME, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 return;
@@ -870,8 +870,8 @@ namespace VoiceAnnunciation
                             {
                                 File.Delete(m_tempConfigFilePath + @"\" + strDestinationFileName.ToUpper() + ".WAV");
                             }
-                            // The grid row renamed is the first ticked one, while the list entry
-                            // renamed is the one at m_nSelectedIndx.
+                            // The grid row and the list entry renamed are both the first ticked
+                            // one.
                             if (File.Exists(strILBCFile))
                             {
                                 if (this.m_ListVoiceData.Count > 0)
@@ -881,6 +881,7 @@ namespace VoiceAnnunciation
                                         if (Convert.ToBoolean(dgGenerateMapAudioView.Rows[strIlbcCount].Cells[this.chkBxSelect.Name].Value))
                                         {
                                             dgGenerateMapAudioView.Rows[strIlbcCount].Cells[3].Value = Path.GetFileNameWithoutExtension(strILBCFile);
+                                            m_nSelectedIndx = strIlbcCount;
                                             break;
                                         }
                                     }
@@ -922,6 +923,7 @@ namespace VoiceAnnunciation
                                     if (Convert.ToBoolean(dgGenerateMapAudioView.Rows[ilbcCount].Cells[this.chkBxSelect.Name].Value))
                                     {
                                         dgGenerateMapAudioView.Rows[ilbcCount].Cells[3].Value = Path.GetFileNameWithoutExtension(strSrcFile);
+                                        m_nSelectedIndx = ilbcCount;
                                         break;
                                     }
                                 }
@@ -1298,6 +1300,12 @@ namespace VoiceAnnunciation
                             // Recorded so later saves can restore the clips from this file.
                             strPreviousConfigFile = m_strConfigFile;
 
+                            if (Directory.Exists(m_tempConfigFilePath))
+                            {
+                                Directory.Delete(m_tempConfigFilePath, true);
+                                m_tempConfigFilePath = "";
+                            }
+
                             LoadConfigData();
                             tbConfigName.Text = System.IO.Path.GetFileNameWithoutExtension(strFilePath);
 
@@ -1445,6 +1453,16 @@ namespace VoiceAnnunciation
                     string strFilePath = "";
                     strFilePath = strPath + @"\" + strFileName;
 
+                    if (!Directory.Exists(m_tempConfigFilePath))
+                    {
+                        m_tempConfigFilePath = CommonUtils.CreateTempFolder();
+                    }
+
+                    if ((m_ListVoiceData.Count > 0) && (!string.IsNullOrEmpty(strPreviousConfigFile)))
+                    {
+                        CreateAudioFilesFromConfigFile(strPreviousConfigFile, m_ListVoiceData);
+                    }
+
                     GenerateConfigFile(strFilePath);
                     tbConfigName.Text = Path.GetFileNameWithoutExtension(strFilePath);
                     GC.Collect();
@@ -1482,7 +1500,7 @@ namespace VoiceAnnunciation
 
         /// <summary>
         /// The grid selects whole rows and allows only one selection, so only the clicked row has
-        /// its select cell selected. Replace updates the list entry at this position.
+        /// its select cell selected. Replace moves it to the ticked row before using it.
         /// </summary>
         private void dgGenerateMapAudioView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -1614,6 +1632,7 @@ namespace VoiceAnnunciation
             if (false == bFlag)
             {
                 e.Cancel = true;
+                return;
             }
 
             // Warns only when the grid is empty and a config name is set.
