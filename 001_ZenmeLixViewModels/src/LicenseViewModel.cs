@@ -1860,6 +1860,10 @@ namespace ZenmeLix.ViewModels
                             this.SetError("NewSecurityKeyReenterValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
                         }
                     }
+                    else
+                    {
+                        this.SetError("NewSecurityKeyReenterValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
+                    }
                 }
                 this.RaisePropertyChanged("NewSecurityKeyReenterValue");
                 this.RaisePropertyChanged("SecurityKeysAddButtonToolTip");
