@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using Jalvelin.TORLELIN;
@@ -152,6 +153,32 @@ public class LicensingTests
         Assert.True(copy.AccessPolicyAssignments.Values.Single().IsReadOnly);
     }
 
+    // Equal policies go to the dongle once; each assignment and every security key reads back.
+    [Fact]
+    public void EqualPoliciesAreWrittenOnce()
+    {
+        var pairs = new[] { new WacnSystemIdPair(0xBEE00, 0x3A1), new WacnSystemIdPair(0xBEE00, 0x3A2) };
+        License license = MasterLicense("D3", pairs);
+        IAccessPolicy policy = RangePolicy(10, 20);
+        policy.Name = "P";
+        license.AccessPolicyAssignments[pairs[0]] = policy;
+        license.AccessPolicyAssignments[pairs[1]] = (IAccessPolicy)policy.Clone();
+        foreach (string name in new[] { "k1", "k2", "k3" })
+        {
+            license.SecurityKeys.Add(new SecurityKey(name, 7));
+        }
+        byte[] xml = Write(license.WriteDongleSettings);
+
+        License copy = MasterLicense("D3", pairs);
+        using (var reader = new XmlTextReader(new MemoryStream(xml)))
+        {
+            copy.ReadDongleSettings(reader);
+        }
+        Assert.Single(Regex.Matches(Encoding.UTF8.GetString(xml), "<RestrictedAccessPolicy "));
+        Assert.All(copy.AccessPolicyAssignments.Values, p => Assert.Equal("10-20", string.Join(",", p.UnitIds.Select(r => r.Min + "-" + r.Max))));
+        Assert.Equal(new[] { "k1", "k2", "k3" }, copy.SecurityKeys.Select(k => k.Name));
+    }
+
     [Theory]
     [InlineData("secret", 0, true, false)]
     [InlineData("wrong", 0, false, false)]
@@ -257,11 +284,14 @@ public class LicensingTests
         return policy;
     }
 
-    private static License MasterLicense(string id, WacnSystemIdPair pair)
+    private static License MasterLicense(string id, params WacnSystemIdPair[] pairs)
     {
         License license = new License();
         license.Id = id;
-        license.WacnSystemIdPairs.Add(pair);
+        foreach (WacnSystemIdPair pair in pairs)
+        {
+            license.WacnSystemIdPairs.Add(pair);
+        }
         license.LicenseType = LicenseType.Master;
         return license;
     }

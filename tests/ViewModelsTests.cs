@@ -93,6 +93,21 @@ public class ViewModelsTests
         Assert.True(vm.HasChanges);
     }
 
+    // A security key is added only with a name and the same number from 1 to 65535 entered twice.
+    [Theory]
+    [InlineData("Key", "12", "12", true)]
+    [InlineData("", "12", "12", false)]
+    [InlineData("Key", "twelve", "twelve", false)]
+    [InlineData("Key", "12", "twelve", false)]
+    public void SecurityKeyAddNeedsNameAndNumber(string name, string value, string reentered, bool canAdd)
+    {
+        LicenseViewModel vm = ViewModelOf(DongleLicense(LicenseType.Master, false, true));
+        vm.NewSecurityKeyName = name;
+        vm.NewSecurityKeyValue = value;
+        vm.NewSecurityKeyReenterValue = reentered;
+        Assert.Equal(canAdd, vm.SecurityKeyAddCommand.CanExecute(null));
+    }
+
     // Job 2: the dongle password dialog checks a new password in enter (set) and configure mode.
     [Theory]
     [InlineData("short", "", "Password", "Invalid password", false)]
@@ -204,6 +219,7 @@ public class ViewModelsTests
     [InlineData("", "The access policy name must be 1 to 32 characters long.")]
     [InlineData("123456789012345678901234567890123", "The access policy name must be 1 to 32 characters long.")]
     [InlineData("Taken", "An access policy with this name already exists.")]
+    [InlineData("Fleet\\East", "The access policy name contains characters that a file name cannot contain.")]
     [InlineData("Free", "")]
     public void AccessPolicyNameIsChecked(string name, string error)
     {
@@ -212,6 +228,26 @@ public class ViewModelsTests
         vm.Name = name;
         Assert.Equal(error, vm["Name"]);
         Assert.Equal(error == "" ? "" : "The access policy has errors.", vm["DisplayName"]);
+    }
+
+    // Cancel puts back the stored policy and tells the view about every field it shows.
+    [Fact]
+    public void AccessPolicyCancelRefreshesTheView()
+    {
+        IAccessPolicy stored = AccessPolicyFactory.CreateRestricted();
+        stored.Name = "Fleet";
+        var vm = new AccessPolicyViewModel(stored, AccessPolicyViewModelSource.Custom);
+        vm.Name = "Other";
+        vm.Privilege = AccessPolicyPrivilege.Edit;
+        vm.IsUnitIdEditOverrideAllowed = false;
+        var changed = new HashSet<string>();
+        vm.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+        Assert.True(vm.CanCancel);
+        vm.Cancel();
+        Assert.Equal("Fleet", vm.Name);
+        Assert.Equal(AccessPolicyPrivilege.CreateAndEdit, vm.Privilege);
+        Assert.True(vm.IsUnitIdEditOverrideAllowed);
+        Assert.Superset(new HashSet<string> { "Name", "Privilege", "IsUnitIdEditOverrideAllowed", "IsUnitIdRestrictionsEntryEnabled" }, changed);
     }
 
     [Theory]
