@@ -112,7 +112,8 @@ namespace CodeLoaderDll
         {
             try
             {
-                m_serPort.DiscardInBuffer();
+                if (m_serPort.IsOpen)
+                    m_serPort.DiscardInBuffer();
                 m_serPort.BaudRate = baudRate;
             }
             catch (System.IO.IOException)
@@ -256,7 +257,9 @@ namespace CodeLoaderDll
                     }
                 }
 
-                byte[] tmpByteData = ASCIIEncoding.ASCII.GetBytes(receivedData.ToString().Substring(0, 2));
+                string received;
+                lock (receivedDataLock) { received = receivedData.ToString(); }
+                byte[] tmpByteData = ASCIIEncoding.ASCII.GetBytes(received.Substring(0, 2));
                 retVal = (tmpByteData[1] == 0x06);
             }
             catch (Exception)
@@ -319,7 +322,7 @@ namespace CodeLoaderDll
                             break;
                     }
                 }
-                tmpData = receivedData.ToString();
+                lock (receivedDataLock) { tmpData = receivedData.ToString(); }
             }
             catch (Exception)
             {
