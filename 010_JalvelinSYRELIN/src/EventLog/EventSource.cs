@@ -74,9 +74,8 @@ namespace Jalvelin.SYRELIN.EventLog
         #region Constructors
 
         /// <summary>
-        /// Obtains the current user's SID, then opens the source on machineName. machineName must
-        /// not be null, because CompareTo is called on it. Any failure is rethrown as
-        /// ApplicationException.
+        /// Obtains the current user's SID, then opens the source on machineName ("." or null for
+        /// this machine). Any failure is rethrown as ApplicationException.
         /// </summary>
         internal EventSource(string source, 
                              string machineName, 
@@ -149,7 +148,7 @@ namespace Jalvelin.SYRELIN.EventLog
 
             // For a remote target, a second registry view of this machine is kept. The message
             // file paths point at local files, and WriteProperty mirrors values to both views.
-            if (machineName.CompareTo(".") != 0)
+            if (machineName != null && machineName.CompareTo(".") != 0)
             {
                 localRegistry_ = new EventLogRegistry(this, ".");
             }
