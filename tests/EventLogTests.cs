@@ -55,6 +55,14 @@ public class EventLogTests
         Assert.Contains("Result \t\t\t : Not Completed", record);
     }
 
+    // The title is written as it is, braces included.
+    [Fact]
+    public void TitleWithBracesIsWrittenAsItIs()
+    {
+        var data = new SYRELINLogData { Title = "Loaded code {R02B01}" };
+        Assert.Contains("] Loaded code {R02B01}" + Environment.NewLine, data.PrepareSYRELINFormat());
+    }
+
     // The N/A placeholder is dropped; one parameter stays on the label's line, more go on numbered lines.
     [Theory]
     [InlineData(new string[0], " : N/A\r\n")]
