@@ -195,10 +195,10 @@ namespace TorteMex.FillLoaderEngine
                     newDesc = new byte[tmpDescLen];
                     Array.Copy(descriptor, tmpOfst, newDesc, 0x00, tmpDescLen);
                     ifd = new USBInterfaceDescriptor(newDesc, tmpDescLen);
-                    // Seeded so the endpoint loop runs at least once. Then it stops at the first
-                    // descriptor that is not an endpoint.
+                    // Seeded so the endpoint loop runs at least once. Other descriptors are
+                    // skipped; it stops at the next interface descriptor.
                     tmpDescType = (byte)USBDescriptorType.USB_DESC_ENDPOINT;
-                    while ((tmpDescType == (byte)USBDescriptorType.USB_DESC_ENDPOINT) && 
+                    while ((tmpDescType != (byte)USBDescriptorType.USB_DESC_INTERFACE) && 
                         (epIdx < ifd.NumberOfEndpoints) &&
                             (tmpDescLen != 0) &&
                             ((tmpOfst + tmpDescLen) < descLength) &&
