@@ -271,7 +271,7 @@ namespace TorteMex.FillLoaderEngine
 
             if (this.usbPipeOut != null)
             {
-                while (remaining > 0 && !this.cancelInProgress && this.writeErr == 0)
+                while (remaining > 0 && !this.cancelInProgress && this.writeErr == 0 && usbRetVal == 0)
                 {
                     id++;
                     length = remaining;
@@ -343,8 +343,7 @@ namespace TorteMex.FillLoaderEngine
                     }
 
                     // The position advances only on success; after any failure the outer loop
-                    // condition ends the write because writeErr or usbRetVal stays nonzero or the
-                    // loop retries the same chunk.
+                    // condition ends the write because writeErr or usbRetVal stays nonzero.
                     if (this.writeErr == 0 && usbRetVal == 0)
                     {
                         remaining -= length;
