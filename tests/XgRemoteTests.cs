@@ -100,6 +100,26 @@ public class XgRemoteTests
     }
 
     [Fact]
+    public void LoopbackPortReopensAfterClose()
+    {
+        var factory = new XgLoopbackPortFactory();
+        XgPort port = factory.Ports.Cast<XgPort>().Single();
+        XgPortDriver driver = null;
+        Assert.Equal(XgDriverError.XGDEV_SUCCESS, factory.Open(port, ref driver));
+        driver.Close();
+        // The same driver opens the port again.
+        Assert.Equal(XgDriverError.XGDEV_SUCCESS, driver.Open(port));
+        try
+        {
+            StandardExchange(new Link(driver));
+        }
+        finally
+        {
+            driver.Close();
+        }
+    }
+
+    [Fact]
     public void LoopbackRefusesCommandsBeforeAcquireAndASecondAcquire()
     {
         var factory = new XgLoopbackPortFactory();
@@ -210,7 +230,9 @@ public class XgRemoteTests
         XgResponse rx = new XgResponse();
         readonly List<byte> packet = new List<byte>();
 
-        public LoopbackUsbDevice(string serial) { this.serial = serial; }
+        readonly byte[] config;
+
+        public LoopbackUsbDevice(string serial, byte[] config = null) { this.serial = serial; this.config = config; }
 
         public string DevicePathName { get { return @"\\?\usb#vid_1234&pid_5678#" + serial; } }
 
@@ -221,7 +243,7 @@ public class XgRemoteTests
                 case _USBIOCOM_DESCRIPTOR_TYPE.USB_DeviceDescriptorType:
                     return new byte[] { 18, 1, 0, 2, 0, 0, 0, 64, 0x34, 0x12, 0x78, 0x56, 0, 1, 0, 1, 2, 1 };
                 case _USBIOCOM_DESCRIPTOR_TYPE.USB_ConfigurationDescriptorType:
-                    return index != 0 ? null : new byte[] {
+                    return index != 0 ? null : config ?? new byte[] {
                         9, 2, 32, 0, 1, 1, 0, 0x80, 50,
                         9, 4, 0, 0, 2, 0xff, 0xff, 0xff, 0,
                         7, 5, 0x81, 2, 0, 2, 0,
@@ -284,6 +306,45 @@ public class XgRemoteTests
             UsbioDevices.Detach(dev);
         }
         Assert.DoesNotContain(factory.Ports.Cast<XgUsbPort>(), p => p.Serial == serial);
+    }
+
+    [Fact]
+    public void UsbDeviceWhoseVendorInterfaceIsTheSecondOpens()
+    {
+        // Interface 0 is not the XG one; interface 1 is, with a class-specific descriptor before
+        // its endpoints. Both the driver (013) and the fill transport (015) find it.
+        byte[] config = {
+            9, 2, 53, 0, 2, 1, 0, 0x80, 50,
+            9, 4, 0, 0, 1, 3, 0, 0, 0,
+            7, 5, 0x83, 3, 8, 0, 10,
+            9, 4, 1, 0, 2, 0xff, 0xff, 0xff, 0,
+            5, 0x24, 0, 1, 0,
+            7, 5, 0x81, 2, 0, 2, 0,
+            7, 5, 0x02, 2, 0, 2, 0 };
+        var factory = new XgUsbPortFactory();
+        string serial = "XGT" + Environment.TickCount % 100000;
+        var dev = new LoopbackUsbDevice(serial, config);
+        UsbioDevices.Attach(XgUsbPort.XG_USB_GUID, dev);
+        XgPortDriver driver = null;
+        try
+        {
+            XgUsbPort port = factory.Ports.Cast<XgUsbPort>().Single(p => p.Serial == serial);
+            Assert.Equal(XgDriverError.XGDEV_SUCCESS, factory.Open(port, ref driver));
+            Assert.Equal(OK, new Link(driver).Run(new XgAcquireCmd(1)));
+            driver.Close();
+            driver = null;
+
+            var transport = new TorteMex.FillLoaderEngine.USBTransport(port.Index);
+            Assert.Equal(dev.DevicePathName, transport.DeviceId);
+            Assert.True(transport.Configure());
+            transport.Unconfigure();
+            transport.Dispose();
+        }
+        finally
+        {
+            if (driver != null) driver.Close();
+            UsbioDevices.Detach(dev);
+        }
     }
 
     // ---- job 4: message building and parsing ----
@@ -376,6 +437,7 @@ public class XgRemoteTests
         var info = new XgGetInfoCmd();
         Assert.Equal(fault, info.ProcessResponse(r));
         Assert.Empty(info.Info);
+        Assert.Equal(fault, new XgDirectBinaryResponse(r).Valid);
     }
 
     [Fact]
