@@ -82,6 +82,10 @@ namespace XgRemoteIf
 						valid = XgRemoteError.XGREM_ERR_SUCCESS;
 					}
 				}
+				else
+				{
+					valid = response.Valid;
+				}
 
 				if (valid == XgRemoteError.XGREM_ERR_SUCCESS)
 				{
