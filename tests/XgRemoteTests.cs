@@ -438,6 +438,7 @@ public class XgRemoteTests
         Assert.Equal(fault, info.ProcessResponse(r));
         Assert.Empty(info.Info);
         Assert.Equal(fault, new XgDirectBinaryResponse(r).Valid);
+        Assert.Equal(fault, new XgAsciiOutput(r).Valid);
     }
 
     [Fact]
