@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using MissionPlanExport;
 using TorteMex.FillLoaderEngine;
 using TorteMex.TALMENEX.SYRELIN.XG100P.RadioComms;
+using TorteMex.Utility.Threading;
 using USBIOCOMLib;
 using XgRadio;
 using Xunit;
@@ -274,5 +277,31 @@ public class FillEngineTests : IDisposable
         Assert.False(transport.Configure());
         transport.Unconfigure();
         transport.Dispose();
+    }
+
+    // A queued call that throws is reported, and the calls queued after it still run.
+    [Fact]
+    public void QueuedCallsRunAfterOneFails()
+    {
+        string reported = null;
+        var ran = new ManualResetEvent(false);
+        var caller = new AsyncCaller("test", (msg, stack) => reported = msg);
+        caller.AddInvocation(a => { throw new InvalidOperationException("failed call"); }, new AsyncInput());
+        caller.AddInvocation(a => ran.Set(), new AsyncInput());
+        Assert.True(ran.WaitOne(5000), "later call never ran");
+        Assert.Equal("failed call", reported);
+        caller.Dispose();
+    }
+
+    // The status form's dot timer ticks on a pool thread; a tick that comes as the form closes
+    // must not throw there (unhandled, that ends the process).
+    [Fact]
+    public void StatusFormDotTickAfterCloseIsHarmless()
+    {
+        var form = new StatusForm(new XGProgrammingEngine());
+        form.Show();
+        Application.DoEvents();
+        form.Close();
+        typeof(StatusForm).GetMethod("LocalTimeout", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null });
     }
 }
