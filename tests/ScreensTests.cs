@@ -259,6 +259,11 @@ public class ScreensTests
         using (CustomScan form = OpenCustomScan(data, uses, trunked))
         {
             Assert.False(Get<GroupBox>(form, "grbxchannelsettings").Enabled);
+
+            // A double-click opens no rename/move/new menu on the locked list either.
+            Call(form, "lbxScanListNames_DoubleClick", null, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.False(Get<ContextMenuStrip>(form, "cntxScanList").Visible);
         }
     }
 
@@ -368,6 +373,33 @@ public class ScreensTests
     }
 
 
+    [Fact]
+    public void AKnobPastTheNextFreeOneMovesUpAndTheZoneKeepsItsKnobSlots()
+    {
+        var data = new MultipleMixedSystemZoneData();
+        using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
+        {
+            ListBox knobs = Get<ListBox>(form, "lbxKnobNumber");
+            Run(form, "btnNewZone_Click", Name<NewZone>("ZONE2"));
+            knobs.SelectedIndex = 0;
+            Get<ComboBox>(form, "cbxSystems").SelectedItem = "CONV1";
+            Get<ComboBox>(form, "cbxChannelGroup").SelectedItem = "CH1";
+
+            // Knob 5 while only knob 1 is in use: the pair goes to knob 2, the zone keeps 48 slots.
+            knobs.SelectedIndex = 4;
+            Get<ComboBox>(form, "cbxSystems").SelectedItem = "CONV1";
+            Get<ComboBox>(form, "cbxChannelGroup").SelectedItem = "CH2";
+            List<MultipleMixedSystemZoneData.SystemChannelGroupData> slots = data.m_zonesList[1].m_systemGroupIndexList;
+            Assert.Equal(48, slots.Count);
+            Assert.Equal(new[] { "CONV1/CH1", "CONV1/CH2", "/" }, slots.Take(3).Select(g => g.systemName + "/" + g.channelGroupName));
+
+            // Inserting a knob before knob 1 then works on all 48 slots.
+            knobs.SelectedIndex = 0;
+            Run(form, "insertToolStripMenuItem_Click");
+            Assert.Equal(new[] { "/", "CONV1/CH1", "CONV1/CH2" }, slots.Take(3).Select(g => g.systemName + "/" + g.channelGroupName));
+        }
+    }
+
     // ---------------------------------------------------------------- Job 3: eData configurations
 
     // Answers Mono's file dialog: the file name box gets the full path, then Open or Save.
@@ -449,9 +481,15 @@ public class ScreensTests
     {
         string bad = Path.Combine(Path.GetTempPath(), "screens-bad.edt");
         File.WriteAllText(bad, "not an eData file");
+        string empty = Path.Combine(Path.GetTempPath(), "screens-empty.edt");
+        new eDataConfigData.Serializer().SerializeObject(empty, new eDataConfigData.ObjectToSerialize { EDATAS = new List<eDataConfigData.eData>() });
         var data = new eDataConfigData();
         using (eDataConfig form = OpenEData(data))
         {
+            // A file without configurations imported into the empty list leaves it empty.
+            Run(form, "eDataImport_Click", FileDialog(empty));
+            Assert.Empty(data.m_eDataList);
+
             Answer(() => Call(form, "btnewInsertMenu_Click", new Button(), EventArgs.Empty), Name<NewEDataConfig>("ALPHA"));
 
             var answers = new ModalAnswers(Message());
