@@ -286,6 +286,139 @@ public class VoiceTests
         Assert.Equal(new[] { "1:GOODBYE" }, opened);
     }
 
+    static Func<bool> NameConfig(string name)
+    {
+        return () =>
+        {
+            ConfigName dialog = Application.OpenForms.OfType<ConfigName>().FirstOrDefault(f => f.Visible);
+            if (dialog == null)
+            {
+                return false;
+            }
+            ((TextBox)Field(dialog, "tbName")).Text = name;
+            ((Button)Field(dialog, "btnOK")).PerformClick();
+            return true;
+        };
+    }
+
+    // Waits until the grid shows these rows, i.e. the action started by the previous step is done.
+    static Func<bool> Shows(Driver d, params string[] rows)
+    {
+        return () => Rows(d.Form).SequenceEqual(rows);
+    }
+
+    // Waits until no message box is open, so the next click or the final close does not run
+    // inside the box's modal loop.
+    static bool NoMessageBox()
+    {
+        return !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+    }
+
+    static string Payload(string vac, string clip)
+    {
+        string line = File.ReadAllLines(vac).First(l => l.StartsWith(clip + "="));
+        return line.Substring(line.IndexOf("[ILBC_START]") + 12).Replace("[ILBC_END]", "");
+    }
+
+    // The clips are kept through Save As after Save, a close cancelled at the save prompt, and
+    // opening a saved file after declining to save a clip of the same name.
+    [Fact]
+    public void ClipDataSurvivesSaveAsACancelledCloseAndOpeningAfterDecliningToSave()
+    {
+        string audioDir = NewAudioDataDir();
+        string clips = Path.Combine(Path.GetTempPath(), "va-clips-" + Guid.NewGuid().ToString("N"));
+        string other = Path.Combine(clips, "other");
+        Directory.CreateDirectory(other);
+        Wav(Path.Combine(clips, "HELLO.wav"), 4000);
+        Wav(Path.Combine(clips, "GOODBYE.wav"), 3000);
+        Wav(Path.Combine(clips, "THIRD.wav"), 2000);
+        Wav(Path.Combine(other, "HELLO.wav"), 1000);
+        string route1 = Path.Combine(audioDir, "ROUTE1.VAC"), route2 = Path.Combine(audioDir, "ROUTE2.VAC");
+
+        var d = new Driver();
+        string hello = null, savedAs = null, third = null;
+        d.Click("newToolStripMenuItem")
+            .Step(NameConfig("route1"))
+            .ClickButton("btnAddMoreFiles")
+            .Pick(Path.Combine(clips, "HELLO.wav"), Path.Combine(clips, "GOODBYE.wav"))
+            .Step(Shows(d, "1:HELLO", "2:GOODBYE"))
+            .ClickButton("btnSave")
+            .Answer(DialogResult.OK)
+            .Step(NoMessageBox)
+            .Step(() => { hello = Payload(route1, "HELLO.ILBC"); return true; })
+            .Click("saveAsToolStripMenuItem")
+            .Pick(route2)
+            .Answer(DialogResult.OK)
+            .Step(NoMessageBox)
+            .Step(() => { savedAs = Payload(route2, "GOODBYE.ILBC"); return true; })
+            .Step(Tick(d, 0, true))
+            .ClickButton("btnReplaceSelected")
+            .Pick(Path.Combine(clips, "THIRD.wav"))
+            .Step(Shows(d, "1:THIRD", "2:GOODBYE"))
+            .Do(() => d.Form.Close())
+            .Answer(DialogResult.Cancel)
+            .Step(NoMessageBox)
+            .ClickButton("btnSave")
+            .Answer(DialogResult.OK)
+            .Step(NoMessageBox)
+            .Step(() => { third = Payload(route2, "THIRD.ILBC"); return true; })
+            .ClickButton("btnAddMoreFiles")
+            .Pick(Path.Combine(other, "HELLO.wav"))
+            .Step(Shows(d, "1:THIRD", "2:GOODBYE", "3:HELLO"))
+            .Click("openToolStripMenuItem")
+            .Answer(DialogResult.No)
+            .Pick(route1)
+            .Step(Shows(d, "1:HELLO", "2:GOODBYE"))
+            .ClickButton("btnSave")
+            .Answer(DialogResult.OK)
+            .Step(NoMessageBox);
+        d.Run(new VoiceAnnunciationConfiguration());
+
+        Assert.NotEqual("", hello);
+        Assert.Equal(Payload(route1, "GOODBYE.ILBC"), savedAs);
+        Assert.NotEqual("", third);
+        Assert.Equal(hello, Payload(route1, "HELLO.ILBC"));
+    }
+
+    // Replace works on the ticked row even when another row was clicked last, and refuses a WAV
+    // over the size that Add accepts.
+    [Fact]
+    public void ReplaceRenamesTheTickedClipAndRefusesAnOversizedWav()
+    {
+        string audioDir = NewAudioDataDir();
+        string clips = Path.Combine(Path.GetTempPath(), "va-clips-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(clips);
+        Wav(Path.Combine(clips, "HELLO.wav"), 4000);
+        Wav(Path.Combine(clips, "GOODBYE.wav"), 3000);
+        Wav(Path.Combine(clips, "THIRD.wav"), 2000);
+        Wav(Path.Combine(clips, "BIG.wav"), 32000);
+
+        var d = new Driver();
+        string[] replaced = null;
+        d.Click("newToolStripMenuItem")
+            .Step(NameConfig("route3"))
+            .ClickButton("btnAddMoreFiles")
+            .Pick(Path.Combine(clips, "HELLO.wav"), Path.Combine(clips, "GOODBYE.wav"))
+            .Step(Shows(d, "1:HELLO", "2:GOODBYE"))
+            .Step(Tick(d, 1, true))
+            .Step(() => { Call(d.Form, "dgGenerateMapAudioView_CellClick", Grid(d.Form), new DataGridViewCellEventArgs(3, 0)); return true; })
+            .ClickButton("btnReplaceSelected")
+            .Pick(Path.Combine(clips, "BIG.wav"))
+            .Answer(DialogResult.OK)
+            .Step(NoMessageBox)
+            .ClickButton("btnReplaceSelected")
+            .Pick(Path.Combine(clips, "THIRD.wav"))
+            .Step(() => { replaced = Rows(d.Form); return !replaced.Contains("2:GOODBYE"); })
+            .ClickButton("btnSave")
+            .Answer(DialogResult.OK)
+            .Step(NoMessageBox);
+        d.Run(new VoiceAnnunciationConfiguration());
+
+        Assert.Equal("Invalid WAV file format!", d.Messages[0]);
+        Assert.Equal(new[] { "1:HELLO", "2:THIRD" }, replaced);
+        Assert.Contains("[AUDIOFILES_START]\r\n1=HELLO.ILBC\r\n2=THIRD.ILBC\r\n[AUDIOFILES_END]", File.ReadAllText(Path.Combine(audioDir, "ROUTE3.VAC")));
+    }
+
     static string EventLogFile()
     {
         string dir = Environment.GetEnvironmentVariable("ADVAPI32_EVENTLOG_DIR");
