@@ -176,6 +176,11 @@ public class VoiceTests
             {
                 try
                 {
+                    // A Close sent while the last message box is still closing runs in its modal loop.
+                    while (!(bool)form.Invoke(new Func<bool>(NoMessageBox)) && DateTime.Now < end)
+                    {
+                        Thread.Sleep(50);
+                    }
                     form.BeginInvoke(new Action(form.Close));
                 }
                 catch (InvalidOperationException)
