@@ -165,9 +165,8 @@ namespace TorteMex.FillLoaderEngine
             readThread.Name = "USB Read Thread";
             readThread.Start(this);
 
-            // writeErr is only set by WriteStatusAvailable, so here it holds the status of an
-            // earlier transfer; a nonzero value makes this open fail and releases both pipes,
-            // while the reader thread started above keeps running.
+            // writeErr holds the status of the last transfer; a nonzero value makes this open
+            // fail and releases both pipes, while the reader thread started above keeps running.
             if (writeErr != 0)
             {
                 if (m_statusClient != null)
@@ -267,10 +266,12 @@ namespace TorteMex.FillLoaderEngine
             // Each queued write starts uncancelled; a CancelSend from an earlier write does not
             // carry over.
             this.cancelInProgress = false;
+            this.writeErr = 0;
+            this.xferId = 0;
 
             if (this.usbPipeOut != null)
             {
-                while (remaining > 0 && !this.cancelInProgress && this.writeErr == 0)
+                while (remaining > 0 && !this.cancelInProgress && this.writeErr == 0 && usbRetVal == 0)
                 {
                     id++;
                     length = remaining;
@@ -342,8 +343,7 @@ namespace TorteMex.FillLoaderEngine
                     }
 
                     // The position advances only on success; after any failure the outer loop
-                    // condition ends the write because writeErr or usbRetVal stays nonzero or the
-                    // loop retries the same chunk.
+                    // condition ends the write because writeErr or usbRetVal stays nonzero.
                     if (this.writeErr == 0 && usbRetVal == 0)
                     {
                         remaining -= length;
