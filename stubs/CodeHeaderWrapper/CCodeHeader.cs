@@ -1,5 +1,5 @@
 // Stands in for the native C++ CCodeHeader that 004's ManagedCodeHeader wraps
-// (004_CodeHeaderWrapper/src/CodeHeaderWrapper/CodeHeaderWrapper.cs and .2.cs): a struct that lives in
+// (004_CodeHeaderWrapper/src/CodeHeaderWrapper/CodeHeaderWrapper.cs and CodeHeaderWrapper.HeaderReading.cs): a struct that lives in
 // unmanaged memory, with the members the wrapper calls. The native header layout is not in the
 // repository; this stand-in fixes it as follows (little-endian), and hdr holds the first 32 bytes as
 // they are in the file:
