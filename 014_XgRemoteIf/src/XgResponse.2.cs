@@ -5,7 +5,7 @@ namespace XgRemoteIf
 {
 	/// <summary>
 	/// Receiving half of XgResponse: collects one packet from the bytes as they arrive and checks
-	/// its header and payload (layout in XgTransfer.2.cs).
+	/// its header and payload (layout in XgTransfer.PacketBuilding.cs).
 	/// </summary>
 	public partial class XgResponse
 	{
