@@ -39,7 +39,7 @@ public class FillEngineTests : IDisposable
         return doc;
     }
 
-    // Job 6: export (XSLT, gzip through fc.exe, SHA-1 prefix) and import give the plan back,
+    // Export (XSLT, gzip through fc.exe, SHA-1 prefix) and import give the plan back,
     // without the status elements the export transform drops.
     [Fact]
     public void MissionPlanExportImportRoundTrip()
@@ -134,7 +134,7 @@ public class FillEngineTests : IDisposable
         return new MissionPlanProgramInfo(doc, name, false);
     }
 
-    // Job 1: radio information, plan list and active plan through the GetInfo script.
+    // Radio information, plan list and active plan through the GetInfo script.
     [Fact]
     public void GetRadioInformation()
     {
@@ -149,7 +149,7 @@ public class FillEngineTests : IDisposable
         }
     }
 
-    // Job 2: plans are transformed, gzipped by fc.exe, SHA-1 prefixed and installed; extracted
+    // Plans are transformed, gzipped by fc.exe, SHA-1 prefixed and installed; extracted
     // back they equal the plans sent.
     [Fact]
     public void SendAndExtractMissionPlans()
@@ -168,7 +168,7 @@ public class FillEngineTests : IDisposable
         }
     }
 
-    // Job 3: activate, remove, revert to the default fill.
+    // Activate, remove, revert to the default fill.
     [Fact]
     public void ActivateRemoveAndRevertToDefaultFill()
     {
@@ -203,7 +203,7 @@ public class FillEngineTests : IDisposable
         }
     }
 
-    // Job 4: firmware larger than one 65520-byte packet reaches the radio whole and is installed.
+    // Firmware larger than one 65520-byte packet reaches the radio whole and is installed.
     [Fact]
     public void SendFirmware()
     {
@@ -221,7 +221,7 @@ public class FillEngineTests : IDisposable
         }
     }
 
-    // Job 5: a radio that refuses the command.
+    // A radio that refuses the command.
     [Fact]
     public void RefusedActivationReportsFailure()
     {
@@ -231,7 +231,7 @@ public class FillEngineTests : IDisposable
         }
     }
 
-    // Job 5: a radio that stops answering after the acquire ends in the failure report once the
+    // A radio that stops answering after the acquire ends in the failure report once the
     // request times out.
     [Fact]
     public void RadioThatStopsAnsweringReportsFailure()
@@ -247,7 +247,7 @@ public class FillEngineTests : IDisposable
         }
     }
 
-    // Job 5: Abort ends the session after the request in flight, skipping the rest of the
+    // Abort ends the session after the request in flight, skipping the rest of the
     // script; the action reports failure and the engine takes the next action.
     [Fact]
     public void AbortStopsSession()

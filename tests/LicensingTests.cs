@@ -16,7 +16,7 @@ using Xunit;
 /// </summary>
 public class LicensingTests
 {
-    // Job 1: every query through the client component answers "no licence" without throwing.
+    // Every query through the client component answers "no licence" without throwing.
     [Fact]
     public void ClientComponentAnswersNoLicence()
     {
@@ -35,7 +35,7 @@ public class LicensingTests
         Assert.False(client.DecrementLoadCode("12345"));
     }
 
-    // Job 2: the licence information dialog lists no licences.
+    // The licence information dialog lists no licences.
     [Fact]
     public void LicenseInfoDialogListsNoLicences()
     {
@@ -50,7 +50,7 @@ public class LicensingTests
         }
     }
 
-    // Job 3: without a licence every system's override stays read-only and keeps its value.
+    // Without a licence every system's override stays read-only and keeps its value.
     [Fact]
     public void OverrideDialogKeepsUnlicensedOverrides()
     {
@@ -69,7 +69,7 @@ public class LicensingTests
         }
     }
 
-    // Job 4: a restricted policy with merged ranges survives SaveToFile/LoadFromFile.
+    // A restricted policy with merged ranges survives SaveToFile/LoadFromFile.
     [Fact]
     public void RestrictedPolicyRoundTripsThroughFile()
     {
@@ -124,7 +124,7 @@ public class LicensingTests
         Assert.Equal(merges, merged != null);
     }
 
-    // Job 5: the dongle settings of a licence are written as XML and read back into a new one.
+    // The dongle settings of a licence are written as XML and read back into a new one.
     [Fact]
     public void DongleSettingsRoundTripThroughXml()
     {
@@ -210,7 +210,7 @@ public class LicensingTests
         Assert.Equal(compatible, distribution.IsCompatibleMasterAvailable(new ILicense[] { master }));
     }
 
-    // Job 6: the PC licence operations reach the Desaware stand-in and report its refusal.
+    // The PC licence operations reach the Desaware stand-in and report its refusal.
     [Fact]
     public void PCLicenceOperationsReportRefusal()
     {

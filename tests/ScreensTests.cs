@@ -166,7 +166,7 @@ public class ScreensTests
         };
     }
 
-    // ---------------------------------------------------------------- Job 1: custom scan lists
+    // ---------------------------------------------------------------- custom scan lists
 
     static CustomScanData ScanData()
     {
@@ -267,7 +267,7 @@ public class ScreensTests
         }
     }
 
-    // ---------------------------------------------------------------- Job 2: mixed-system zones
+    // ---------------------------------------------------------------- mixed-system zones
 
     static MultipleMixedSystemZone OpenZones(MultipleMixedSystemZoneData data, string vacFile)
     {
@@ -400,7 +400,7 @@ public class ScreensTests
         }
     }
 
-    // ---------------------------------------------------------------- Job 3: eData configurations
+    // ---------------------------------------------------------------- eData configurations
 
     // Answers Mono's file dialog: the file name box gets the full path, then Open or Save.
     static Func<Form, bool> FileDialog(string path)
@@ -510,7 +510,7 @@ public class ScreensTests
         }
     }
 
-    // ---------------------------------------------------------------- Job 4: OMAP type B calibration
+    // ---------------------------------------------------------------- OMAP type B calibration
 
     static OMAPCalTypeB OpenCal(short radioType)
     {

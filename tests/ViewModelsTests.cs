@@ -14,7 +14,7 @@ using ZenmeLix.ViewModels;
 
 /// <summary>
 /// Licence-manager view models (001) and the smart-card key store (023). WPF does not run here:
-/// the tests take the view-model paths that load no WPF type (gaps/viewmodels.md section 4).
+/// the tests take the view-model paths that load no WPF type.
 /// Licences are built by the tests from dongle-settings XML; the dongle stand-in reports no dongle
 /// and the Desaware stand-in refuses every licence.
 /// </summary>
@@ -24,7 +24,7 @@ public class ViewModelsTests
     private const string Dynamic = "<DynamicDongleSettings version=\"1.2\"><Expiration enabled=\"False\" expiration=\"\" /><Password enabled=\"{0}\" passwordHash=\"\" incorrectAttempts=\"3\" /><OperationalCounters><LoadCode enabled=\"True\" limit=\"25\" /><WritePersonality enabled=\"False\" limit=\"0\" /></OperationalCounters><SecurityKeysPasswords><Administrator adminHash=\"\" incorrectAdminAttempts=\"4\" /><User userHash=\"\" incorrectUserAttempts=\"0\" /></SecurityKeysPasswords></DynamicDongleSettings>";
     private const string GoodPassword = "Abcdefg1";
 
-    // Job 1: edit a licence read from dongle-settings XML.
+    // Edit a licence read from dongle-settings XML.
     [Fact]
     public void LicenseViewModelEditsLicence()
     {
@@ -108,7 +108,7 @@ public class ViewModelsTests
         Assert.Equal(canAdd, vm.SecurityKeyAddCommand.CanExecute(null));
     }
 
-    // Job 2: the dongle password dialog checks a new password in enter (set) and configure mode.
+    // The dongle password dialog checks a new password in enter (set) and configure mode.
     [Theory]
     [InlineData("short", "", "Password", "Invalid password", false)]
     [InlineData(GoodPassword, "Abcdefg2", "ConfirmPassword", "The passwords entered do not match", false)]
@@ -140,7 +140,7 @@ public class ViewModelsTests
         Assert.Equal(" 4 / 10", new PasswordViewModel(license, PasswordViewModelMode.EnterSecurityKeyAdminDialog).IncorrectPasswordAttempts);
     }
 
-    // Job 2: security-key passwords in create mode.
+    // Security-key passwords in create mode.
     [Fact]
     public void SecurityKeysPasswordsAreCreated()
     {
@@ -165,7 +165,7 @@ public class ViewModelsTests
         Assert.False(vm.CreateSecurityKeysPasswords.CanExecute(null));
     }
 
-    // Job 3: the access-policy editor over files in a folder.
+    // The access-policy editor over files in a folder.
     [Fact]
     public void AccessPolicyEditorSavesLoadsAndDeletesFiles()
     {
@@ -281,7 +281,7 @@ public class ViewModelsTests
         Assert.True(vm.TalkGroupIdAddCommand.CanExecute(null));
     }
 
-    // Job 4: the licence report; only dongle licences get the battery, password and notes lines.
+    // The licence report; only dongle licences get the battery, password and notes lines.
     [Theory]
     [InlineData(LicenseType.Master, true)]
     [InlineData(LicenseType.PC, false)]
@@ -301,7 +301,7 @@ public class ViewModelsTests
         Assert.True(report.PrintReportCommand.CanExecute(null));
     }
 
-    // Job 5: install and update reach LicenseManager; the licence stand-in refuses.
+    // Install and update reach LicenseManager; the licence stand-in refuses.
     [Fact]
     public void InstallAndActivateAreRefused()
     {
@@ -337,7 +337,7 @@ public class ViewModelsTests
         }
     }
 
-    // Job 5: batch write and update reach LicenseManager; with no dongle each entry fails.
+    // Batch write and update reach LicenseManager; with no dongle each entry fails.
     [Fact]
     public void BatchWriteAndUpdateFailWithoutDongle()
     {
@@ -364,7 +364,7 @@ public class ViewModelsTests
         Assert.False(dongle.EraseSecurityKeys());
     }
 
-    // Job 6: with no reader service (pcsc-lite answers SCARD_E_NO_SERVICE) SmartCard fails in its own
+    // With no reader service (pcsc-lite answers SCARD_E_NO_SERVICE) SmartCard fails in its own
     // error path, which SecurityDeviceViewModel catches and reports as "No valid security device was found."
     [Fact]
     public void SmartCardFindsNoDevice()

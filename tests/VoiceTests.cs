@@ -221,7 +221,7 @@ public class VoiceTests
         };
     }
 
-    // Job 1: new config, WAV and iLBC prompts added (a too-large WAV and a non-WAV refused),
+    // New config, WAV and iLBC prompts added (a too-large WAV and a non-WAV refused),
     // one replaced, one deleted, saved as .VAC and opened again.
     [Fact]
     public void AudioConfigurationIsEditedSavedAndOpenedAgain()
@@ -466,7 +466,7 @@ public class VoiceTests
         return new[] { row.Cells[2].Value, row.Cells[3].Value, row.Cells[4].Value }.Select(v => Convert.ToString(v)).ToArray();
     }
 
-    // Job 2: the USB radio (behind the USBIO stand-in) and the OMAP radio on the serial port are
+    // The USB radio (behind the USBIO stand-in) and the OMAP radio on the serial port are
     // found and their details shown.
     [Fact]
     public void UsbAndOmapRadiosAreFoundWithTheirDetails()
@@ -569,7 +569,7 @@ public class VoiceTests
         return () => { ((TabControl)Field(d.Form, "ProgramAudio")).SelectedIndex = index; return true; };
     }
 
-    // Job 3 on the OMAP radio: prompts and config map programmed into its flash folder, extracted
+    // On the OMAP radio: prompts and config map programmed into its flash folder, extracted
     // back into the audio data folder, one deleted, the flash formatted; each action audited.
     [Fact]
     public void OmapPromptsAreProgrammedExtractedDeletedAndFormatted()
@@ -653,7 +653,7 @@ public class VoiceTests
         return !Application.OpenForms.OfType<StatusForm>().Any(f => f.Visible);
     }
 
-    // Job 3 on the USB radio: prompts and config map programmed through the VA engine, extracted
+    // On the USB radio: prompts and config map programmed through the VA engine, extracted
     // back into the audio data folder and one deleted; each action audited.
     [Fact]
     public void UsbPromptsAreProgrammedExtractedAndDeleted()

@@ -78,7 +78,7 @@ public class XgRemoteTests
         Assert.Equal(OK, link.Run(new XgReleaseCmd()));
     }
 
-    // ---- job 1: loopback port ----
+    // ---- loopback port ----
 
     [Fact]
     public void LoopbackPortAnswersTheExchange()
@@ -143,7 +143,7 @@ public class XgRemoteTests
         }
     }
 
-    // ---- job 2: serial port over a pseudo-terminal pair ----
+    // ---- serial port over a pseudo-terminal pair ----
 
     [DllImport("libc", SetLastError = true)] static extern int posix_openpt(int flags);
     [DllImport("libc", SetLastError = true)] static extern int grantpt(int fd);
@@ -220,7 +220,7 @@ public class XgRemoteTests
         }
     }
 
-    // ---- job 3: USB port through the USBIO driver stand-in ----
+    // ---- USB port through the USBIO driver stand-in ----
 
     /// <summary>A USB device with one vendor interface (IN 0x81, OUT 0x02) that answers with the loopback logic.</summary>
     class LoopbackUsbDevice : IUsbioDevice
@@ -347,7 +347,7 @@ public class XgRemoteTests
         }
     }
 
-    // ---- job 4: message building and parsing ----
+    // ---- message building and parsing ----
 
     static XgResponse Parse(byte[] bytes)
     {
