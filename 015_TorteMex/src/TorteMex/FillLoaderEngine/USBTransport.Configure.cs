@@ -28,12 +28,12 @@ namespace TorteMex.FillLoaderEngine
             for (int endpIx = 0; usbRetVal == 0 && endpIx < m_ifcDesc.NumberOfEndpoints; endpIx++)
             {
                 byte addr = m_ifcDesc.GetEndpoint(endpIx).Address;
-                if ((addr & 0x80) != 0 && !inBound)
+                if ((addr & USBEndpointDescriptor.ADDR_IN_MSK) != 0 && !inBound)
                 {
                     usbPipeIn.Bind(addr, out usbRetVal);
                     inBound = true;
                 }
-                else if ((addr & 0x80) == 0 && !outBound)
+                else if ((addr & USBEndpointDescriptor.ADDR_IN_MSK) == 0 && !outBound)
                 {
                     usbPipeOut.Bind(addr, out usbRetVal);
                     outBound = true;
