@@ -190,7 +190,7 @@ namespace XgRemoteIf {
             try {
               // File data is written at offset 12 of the command buffer, directly after the
               // header, and the stream position is then moved forward by the same length.
-              file.Read( cmdData.GetBuffer(), 12, datalen );
+              file.Read( cmdData.GetBuffer(), HEADER_SIZE, datalen );
               cmdData.Position += datalen;   // update offset forward file data length
               payloadBytes += datalen;
               bytesTx += datalen;
