@@ -337,7 +337,7 @@ namespace XgRemoteIf
                             rCode = XgRemoteError.XGREM_ERR_INVALID_SIZE;
                             this.seqId = 0;
                         }
-                        else if ((rCode == XgRemoteError.XGREM_ERR_NEXT_CMD) && (hexVal > 65520))
+                        else if ((rCode == XgRemoteError.XGREM_ERR_NEXT_CMD) && (hexVal > XgResponse.MAX_PAYLOAD))
                         {
                             this.seqId = this.seqId + 1;
                         }
@@ -390,7 +390,7 @@ namespace XgRemoteIf
 					rCode = XgRemoteError.XGREM_ERR_NEXT_CMD;
 					// Once 65520 bytes or fewer are left, the next request is the last one (seqId
 					// 0); for example, with 100000 bytes and 40000 received, 60000 are left.
-					if(fileSize-bytesRx <= 65520)
+					if(fileSize-bytesRx <= XgResponse.MAX_PAYLOAD)
 					{
 						seqId = 0;
 					}

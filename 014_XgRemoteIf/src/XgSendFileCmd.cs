@@ -173,8 +173,8 @@ namespace XgRemoteIf {
           // Each packet carries at most 65520 bytes of file data; a larger remainder bumps the
           // sequence id, and the final chunk is always sent with sequence id 0, which marks end of
           // file.
-          if (datalen > 65520) {
-            datalen = 65520;
+          if (datalen > XgResponse.MAX_PAYLOAD) {
+            datalen = XgResponse.MAX_PAYLOAD;
             seqId++;
           }
           else {
