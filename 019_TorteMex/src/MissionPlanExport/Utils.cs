@@ -237,7 +237,7 @@ namespace MissionPlanExport
                     fsOut = new FileStream(tempFileSig, FileMode.Create,
                         FileAccess.Write, FileShare.Read | FileShare.Inheritable);
                     byte[] signFile = SignedFile.ToArray();
-                    fsOut.Write(signFile, 0, (int)signFile.Length);
+                    fsOut.Write(signFile, 0, signFile.Length);
                 }
                 catch (Exception)
                 {
