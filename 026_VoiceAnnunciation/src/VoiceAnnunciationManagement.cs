@@ -1850,20 +1850,20 @@ namespace VoiceAnnunciation
                       m_evtLogger.LoggerData.RadioConnectionStatus = "Success";
                       btnDownloadAudioFiles.Enabled = false;
                       this.Cursor = Cursors.WaitCursor;
-                      string abc = "";
+                      string audioFilePath = "";
                       foreach (string plan in m_plansToExtract)
                       {
-                          abc = strAudioDataDirPath + "\\";
+                          audioFilePath = strAudioDataDirPath + "\\";
                           if (plan.ToUpper().Contains(".VAC"))
                          {
-                             abc = abc + plan;
+                             audioFilePath = audioFilePath + plan;
                          }
                           else
                          {
-                            abc = abc + plan + ".ILBC";
+                            audioFilePath = audioFilePath + plan + ".ILBC";
                          }
                           
-                          if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_READ, abc))
+                          if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_READ, audioFilePath))
                           {
                               MessageBox.Show("Failed to Extract Audio File(s) " + plan.ToString(), MSGBOX_MG_WINDOW_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
@@ -1923,22 +1923,22 @@ namespace VoiceAnnunciation
                       m_evtLogger.LoggerData.RadioConnectionStatus = "Success";
                       UpdateOMAPRadioDetails(omapRadioCmds.GetRadioDetails());
 
-                      string abc = "";
+                      string audioFilePath = "";
                       System.Windows.Forms.DialogResult selection = DialogResult.Yes;
                       foreach (string plan in m_plansToExtract)
                       {
-                          abc = strAudioDataDirPath + "\\";
+                          audioFilePath = strAudioDataDirPath + "\\";
                           if (plan.ToUpper().Contains(".VAC"))
                           {
-                              abc = abc + plan;
+                              audioFilePath = audioFilePath + plan;
                           }
                           else
                           {
-                              abc = abc + plan + ".ILBC";
+                              audioFilePath = audioFilePath + plan + ".ILBC";
                           }
-                          string fileName = GetFileNameForOMAP(abc);
+                          string fileName = GetFileNameForOMAP(audioFilePath);
                          
-                          if (File.Exists(abc))
+                          if (File.Exists(audioFilePath))
                           {
                               if ((selection.Equals(DialogResult.Yes)) || (selection.Equals(DialogResult.No)))
                               {
@@ -1959,7 +1959,7 @@ namespace VoiceAnnunciation
                           string strExtract = "Extracting " + fileName;
                           m_OMAP_Progress.ProgressBarForOMAP(strExtract);
 
-                          if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_READ, abc))
+                          if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_READ, audioFilePath))
                           {
                               m_statusForm.MessageText = "Failed to Extract Audio File(s)" + plan.ToString();
                               m_statusForm.ShowDialog(this);
@@ -2852,23 +2852,23 @@ namespace VoiceAnnunciation
                   if (PortNum == (int)RadioIOManagedWrapper.RadioState.Success)
                   {
                       m_evtLogger.LoggerData.RadioConnectionStatus = "Success";
-                      string abc = string.Empty;
+                      string audioFileName = string.Empty;
                       foreach (string plan in m_plansToDelete)
                       {
-                          abc = string.Empty;
+                          audioFileName = string.Empty;
                           if (plan.ToUpper().Contains(".VAC"))
                           {
-                              abc = plan;
+                              audioFileName = plan;
                           }
                           else
                           {
-                              abc = plan + ".ILBC";
+                              audioFileName = plan + ".ILBC";
                           }
 
-                          string strRemoving = "Removing " + abc;
+                          string strRemoving = "Removing " + audioFileName;
                           m_OMAP_Progress.ProgressBarForOMAP(strRemoving);
 
-                          if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_REMOVE_FILE, abc))
+                          if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_REMOVE_FILE, audioFileName))
                           {
                               m_statusForm.MessageText = "Failed to Remove Audio File" + plan.ToString();
                               m_statusForm.ShowDialog(this);
