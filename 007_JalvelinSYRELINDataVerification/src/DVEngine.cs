@@ -53,22 +53,22 @@ namespace Jalvelin.SYRELIN.Data.Verification
 
         public static bool VerifyNameorLongName(char c)
         {
-            bool isControl = true;
+            bool isVerified = true;
             // Spaces between the symbols make the space character itself allowed as well.
             string symbols = " - ( ) < > / \\ + _ = @ * . ";
 
             //if the symbols dont contain the characters entered in the tb return false
             if (!symbols.Contains(c) && !Char.IsLetterOrDigit(c) && c!=8 && !Char.IsControl(c))
                 {
-                    isControl = false;
+                    isVerified = false;
                 }
-            return isControl;
+            return isVerified;
             }
 
 
         public static bool VerifyNameorLongName(string longName)
             {
-                bool isControl = true;
+                bool isVerified = true;
 
                 // An empty string passes because the loop never runs; the first bad character
                 // stops the scan.
@@ -77,31 +77,31 @@ namespace Jalvelin.SYRELIN.Data.Verification
                     char c = longName[i];
                     if (!VerifyNameorLongName(c))
                     {
-                        isControl = false;
+                        isVerified = false;
                         break;
                     }
                 }
 
-                return isControl;
+                return isVerified;
             }
 
 
 
         public static bool VerifyNumeric(char c)
         {
-            bool isControl = true;
+            bool isVerified = true;
             // Char.IsDigit also accepts Unicode decimal digits from other scripts, not just 0 to
             // 9.
             if (!Char.IsDigit(c))
             {
-                isControl = false;
+                isVerified = false;
             }
-            return isControl;
+            return isVerified;
         }
 
         public static bool VerfiyNumeric(string text)
         {
-            bool isControl = true;
+            bool isVerified = true;
 
             // An empty string counts as numeric, so pasting empty clipboard text is let through.
             for (int i = 0; i < text.Length; i++)
@@ -109,12 +109,12 @@ namespace Jalvelin.SYRELIN.Data.Verification
                 char c = text[i];
                 if (!VerifyNumeric(c))
                 {
-                    isControl = false;
+                    isVerified = false;
                     break;
                 }
             }
 
-            return isControl;
+            return isVerified;
         }
 
 
