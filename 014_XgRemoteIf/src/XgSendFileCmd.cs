@@ -173,8 +173,8 @@ namespace XgRemoteIf {
           // Each packet carries at most 65520 bytes of file data; a larger remainder bumps the
           // sequence id, and the final chunk is always sent with sequence id 0, which marks end of
           // file.
-          if (datalen > 65520) {
-            datalen = 65520;
+          if (datalen > XgResponse.MAX_PAYLOAD) {
+            datalen = XgResponse.MAX_PAYLOAD;
             seqId++;
           }
           else {
@@ -190,7 +190,7 @@ namespace XgRemoteIf {
             try {
               // File data is written at offset 12 of the command buffer, directly after the
               // header, and the stream position is then moved forward by the same length.
-              file.Read( cmdData.GetBuffer(), 12, datalen );
+              file.Read( cmdData.GetBuffer(), HEADER_SIZE, datalen );
               cmdData.Position += datalen;   // update offset forward file data length
               payloadBytes += datalen;
               bytesTx += datalen;
