@@ -41,10 +41,10 @@ namespace TorteMex.FillLoaderEngine
         /// </summary>
         private Timer m_incomingIdleTimer = null;
         /// <summary>
-        /// Starts at the idle gap for DEFAULT_BAUD_RATE and is recomputed when the bit rate is
-        /// changed through ChangeCommParam.
+        /// Set by CalculateTimeoutFactors: by the constructor for DEFAULT_BAUD_RATE, and again when
+        /// the bit rate is changed through ChangeCommParam.
         /// </summary>
-        private int m_incomingTimerDuration = (int)(460800 / (double)DEFAULT_BAUD_RATE);
+        private int m_incomingTimerDuration = 0;
         private bool m_incomingTimerRunning = false;
         private Timer m_connectionTimer = null;
         /// <summary>
@@ -99,6 +99,7 @@ namespace TorteMex.FillLoaderEngine
             // SerialPort rejects a WriteBufferSize change while the port is open, so it is set
             // here. Write also uses this size as its chunk length.
             m_serialPort.WriteBufferSize = 4096;
+            CalculateTimeoutFactors();
         }
         #endregion
 
