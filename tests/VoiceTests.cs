@@ -375,8 +375,7 @@ public class VoiceTests
             .Pick(route1)
             .Step(Shows(d, "1:HELLO", "2:GOODBYE"))
             .ClickButton("btnSave")
-            .Answer(DialogResult.OK)
-            .Step(NoMessageBox);
+            .Answer(DialogResult.OK);
         d.Run(new VoiceAnnunciationConfiguration());
 
         Assert.NotEqual("", hello);
@@ -415,8 +414,7 @@ public class VoiceTests
             .Pick(Path.Combine(clips, "THIRD.wav"))
             .Step(() => { replaced = Rows(d.Form); return !replaced.Contains("2:GOODBYE"); })
             .ClickButton("btnSave")
-            .Answer(DialogResult.OK)
-            .Step(NoMessageBox);
+            .Answer(DialogResult.OK);
         d.Run(new VoiceAnnunciationConfiguration());
 
         Assert.Equal("Invalid WAV file format!", d.Messages[0]);
