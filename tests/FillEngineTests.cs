@@ -53,6 +53,12 @@ public class FillEngineTests : IDisposable
         Assert.Equal("NORTH", domain);
         Assert.Equal("<missionPlan><syrelinInfo domain=\"NORTH\" /><channel id=\"1\" name=\"ONE\" /></missionPlan>",
             back.DocumentElement.OuterXml);
+
+        // A name outside ASCII comes back as it was.
+        XmlDocument accented = Plan();
+        accented.DocumentElement.SetAttribute("name", "Caf\u00e9 Z\u00fcrich");
+        file = Utils.PersToSHAXML(accented, "gamma", true, true, dir);
+        Assert.Equal("Caf\u00e9 Z\u00fcrich", Utils.TransFormSHAXML(file, ref domain, true, true).DocumentElement.GetAttribute("name"));
     }
 
     [Fact]

@@ -167,7 +167,7 @@ namespace MissionPlanExport
             {
                 tempFile = directorypath + planName + ".xml";
 
-                sw = new StreamWriter(tempFile, false, Encoding.ASCII);
+                sw = new StreamWriter(tempFile, false, new UTF8Encoding(false));
                 sw.Write(inputdata);
             }
             catch (Exception)
