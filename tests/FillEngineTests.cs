@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -72,6 +73,20 @@ public class FillEngineTests : IDisposable
         string domain = null;
         Assert.Null(Utils.TransFormSHAXML(file, ref domain, true, true));
         Assert.False(File.Exists(file));
+    }
+
+    // A status longer than a line is shown wrapped, one line an item.
+    [Fact]
+    public void ExportStatusWrapsLongMessage()
+    {
+        using (var form = new MissionPlanExportImport.MissionExportImportStatusForm())
+        {
+            form.MessageText = "Exporting North sector mission plan for the winter exercise with all of its channels";
+            var list = (ListBox)typeof(MissionPlanExportImport.MissionExportImportStatusForm)
+                .GetField("m_listBoxStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.Equal(new object[] { "Exporting North sector mission plan for the winter exercise", "with all of its channels" },
+                list.Items.Cast<object>());
+        }
     }
 
     /// <summary>

@@ -61,9 +61,9 @@ namespace MissionPlanExportImport
 					m_status = m_status.Substring(0, 100);
 				}
 
-				UpdateStatus();
 			    m_listBoxStatus.Items.Clear();
                 m_listBoxStatus.Items.Add(m_status);
+				UpdateStatus();
             }
 		}
 
