@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -53,6 +54,12 @@ public class FillEngineTests : IDisposable
         Assert.Equal("NORTH", domain);
         Assert.Equal("<missionPlan><syrelinInfo domain=\"NORTH\" /><channel id=\"1\" name=\"ONE\" /></missionPlan>",
             back.DocumentElement.OuterXml);
+
+        // A name outside ASCII comes back as it was.
+        XmlDocument accented = Plan();
+        accented.DocumentElement.SetAttribute("name", "Caf\u00e9 Z\u00fcrich");
+        file = Utils.PersToSHAXML(accented, "gamma", true, true, dir);
+        Assert.Equal("Caf\u00e9 Z\u00fcrich", Utils.TransFormSHAXML(file, ref domain, true, true).DocumentElement.GetAttribute("name"));
     }
 
     [Fact]
@@ -66,6 +73,20 @@ public class FillEngineTests : IDisposable
         string domain = null;
         Assert.Null(Utils.TransFormSHAXML(file, ref domain, true, true));
         Assert.False(File.Exists(file));
+    }
+
+    // A status longer than a line is shown wrapped, one line an item.
+    [Fact]
+    public void ExportStatusWrapsLongMessage()
+    {
+        using (var form = new MissionPlanExportImport.MissionExportImportStatusForm())
+        {
+            form.MessageText = "Exporting North sector mission plan for the winter exercise with all of its channels";
+            var list = (ListBox)typeof(MissionPlanExportImport.MissionExportImportStatusForm)
+                .GetField("m_listBoxStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.Equal(new object[] { "Exporting North sector mission plan for the winter exercise", "with all of its channels" },
+                list.Items.Cast<object>());
+        }
     }
 
     /// <summary>
