@@ -374,6 +374,27 @@ public class ViewModelsTests
         card.Close();
     }
 
+    // Signed in as administrator (set here, as AuthenticateUser does with a card), a wrong old
+    // password is refused before the card is used, and it stays wrong for the next try.
+    [Theory]
+    [InlineData(false)]
+    public void SmartCardChangePasswordKeepsPasswordOnWrongOldOne(bool ex)
+    {
+        var card = new SmartCard();
+        typeof(SmartCard).GetField("AdminAuthenticated", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(card, true);
+        typeof(SmartCard).GetField("strAdminPwd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(card, "Admin1  ");
+        for (int i = 0; i < 2; i++)
+        {
+            var e = Assert.Throws<SecurityObjectException>(() =>
+            {
+                if (ex) card.ChangePasswordEX("New1", "Wrong1", true);
+                else card.ChangePassword("New1", "Wrong1", true);
+            });
+            Assert.Equal(30008u, e.Error);
+        }
+        card.Close();
+    }
+
     private static bool DoWork(InstallUpdateLicenseViewModel vm, out string status)
     {
         // What DoWork runs on its worker thread; its completion handler shows a WPF message box,
