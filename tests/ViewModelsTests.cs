@@ -378,6 +378,7 @@ public class ViewModelsTests
     // password is refused before the card is used, and it stays wrong for the next try.
     [Theory]
     [InlineData(false)]
+    [InlineData(true)]
     public void SmartCardChangePasswordKeepsPasswordOnWrongOldOne(bool ex)
     {
         var card = new SmartCard();

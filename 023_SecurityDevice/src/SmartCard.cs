@@ -571,13 +571,16 @@ namespace SecurityDevice
 			}
 			catch(SecurityDeviceException)
 			{
-				//The password specified as the old password was not
-				//the correct one (probably)...put back the old one so the
+				//If the password was already changed, the old one was checked
+				//as the correct one...put it back so the
 				//device doesn't become useless.
-				if (admin == true)
-					strAdminPwd = hashOldPassword;
-				else
-					strUserPwd = hashOldPassword;
+				if (bChgAdmin == true)
+				{
+					if (admin == true)
+						strAdminPwd = hashOldPassword;
+					else
+						strUserPwd = hashOldPassword;
+				}
 				
 				if(bDataValid)
 				{
