@@ -1957,16 +1957,16 @@ namespace SecurityDevice
 				}
 				wrapper_.hScwSetFileLength(byAclHandle, 0);
 				
-				// write in the first 'i' characters
+				// write in the first 'i + 1' characters (indices 0 to i)
 				byte off = 0;
-				returnValue = wrapper_.hScwWriteFile(byAclHandle, byData, i, ref off);
+				returnValue = wrapper_.hScwWriteFile(byAclHandle, byData, (byte)(i + 1), ref off);
 				wrapper_.hScwCloseFile(byAclHandle);
 				if (Failed(returnValue))
 				{
 					throw new SmartCardException("Error" , null, (uint)returnValue);
 				}
 				// check number of characters written for fault
-				if (off != i)
+				if (off != i + 1)
 				{
 					throw new SecurityObjectException("Error" , null, 30030u);
 				}
