@@ -284,7 +284,7 @@ namespace XgDriverIf
                 // Make sure the auxPipe hasn't been closed as a result of its message.
                 while ((dataAvail > 0) && (auxPipe.IsOpen))
                 {
-                    newData = new Byte[auxPipe.BytesToRead];
+                    newData = new Byte[dataAvail];
                     auxPipe.Read(newData, 0, dataAvail);
                     DataPassthrough(newData, dataAvail);
                     // Make sure the auxPipe hasn't been closed as a result of its message.
