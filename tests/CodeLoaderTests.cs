@@ -250,6 +250,21 @@ public class CodeLoaderTests
         }
     }
 
+    // A 12-byte command without its own line ending goes out with the CR the radio answers on.
+    [Fact]
+    public void SendByteCommand_AddsCarriageReturn()
+    {
+        using (var radio = new Radio())
+        {
+            var port = new EvtSerialPortHandler(radio.Port);
+            byte[] cmd = new byte[13];
+            Encoding.ASCII.GetBytes("STATUS?     ").CopyTo(cmd, 0);
+            port.SendCommand(cmd, false);
+            Assert.True(port.WaitForKnownReturnString("STATUS=READY;DEVICE=100", 5));
+            port.ClosePort();
+        }
+    }
+
     [Fact]
     public void ReadVer_ShowsVersionsTheRadioReports()
     {

@@ -152,8 +152,8 @@ namespace CodeLoaderDll
         }
         /// <summary>
         /// When haveOwnCrLf is true, only the first 11 bytes are sent. Otherwise cmd[12] is set to
-        /// CR, but only bytes 0 to 11 are written, so the CR is never sent. cmd must hold at least
-        /// 13 bytes, or the IndexOutOfRangeException is swallowed and nothing is sent.
+        /// CR and bytes 0 to 12 are written. cmd must hold at least 13 bytes, or the
+        /// IndexOutOfRangeException is swallowed and nothing is sent.
         /// </summary>
         public void SendCommand(byte[] cmd, bool haveOwnCrLf)
         {
@@ -171,7 +171,7 @@ namespace CodeLoaderDll
                 else
                 {
                     cmd[12] = 0x0D;
-                    m_serPort.Write(cmd, 0, 12);		// send command with CR
+                    m_serPort.Write(cmd, 0, 13);		// send command with CR
                 }
                 System.Threading.Thread.Sleep(TimeToWaitForResponseInSec);	//wait for response
             }
