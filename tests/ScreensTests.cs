@@ -294,6 +294,7 @@ public class ScreensTests
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
+            data = Get<MultipleMixedSystemZoneData>(form, "m_mixedSystemZoneData");
             ListBox zones = Get<ListBox>(form, "lbxZoneNames");
             ListBox knobs = Get<ListBox>(form, "lbxKnobNumber");
 
@@ -350,6 +351,7 @@ public class ScreensTests
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
+            data = Get<MultipleMixedSystemZoneData>(form, "m_mixedSystemZoneData");
             ModalAnswers dup = Run(form, "btnNewZone_Click", Name<NewZone>("ZONE1"), Message());
             Assert.Contains("already have a Zone", dup.Messages.Single());
 
@@ -379,6 +381,7 @@ public class ScreensTests
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
+            data = Get<MultipleMixedSystemZoneData>(form, "m_mixedSystemZoneData");
             ListBox knobs = Get<ListBox>(form, "lbxKnobNumber");
             Run(form, "btnNewZone_Click", Name<NewZone>("ZONE2"));
             knobs.SelectedIndex = 0;
@@ -397,6 +400,21 @@ public class ScreensTests
             knobs.SelectedIndex = 0;
             Run(form, "insertToolStripMenuItem_Click");
             Assert.Equal(new[] { "/", "CONV1/CH1", "CONV1/CH2" }, slots.Take(3).Select(g => g.systemName + "/" + g.channelGroupName));
+        }
+    }
+
+    [Fact]
+    public void ZoneEditsLeaveTheCallersDataAsItWasOnCancel()
+    {
+        var data = new MultipleMixedSystemZoneData();
+        using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
+        {
+            Run(form, "btnNewZone_Click", Name<NewZone>("ZONE2"));
+            Get<ListBox>(form, "lbxZoneNames").SelectedIndex = 0;
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameZone>("ZONE A"));
+            Run(form, "btnCancel_Click");
+            Assert.Same(data, form.Data);
+            Assert.Equal(new[] { "ZONE1" }, data.m_zonesList.Select(z => z.zoneName));
         }
     }
 

@@ -69,7 +69,7 @@ namespace Jalvelin.MUI
         {
             InitializeComponent();
             m_originalMixedSystemZoneData = mszData;
-            m_mixedSystemZoneData = mszData;
+            m_mixedSystemZoneData = CopyZoneData(mszData);
             m_systemChanGrpInfo = systemChanGrpInfo;
 
             // Populate the list box
@@ -90,7 +90,7 @@ namespace Jalvelin.MUI
         {
             InitializeComponent();
             m_originalMixedSystemZoneData = mszData;
-            m_mixedSystemZoneData = mszData;
+            m_mixedSystemZoneData = CopyZoneData(mszData);
             m_systemChanGrpInfo = systemChanGrpInfo;
 
             // Populate the list box
@@ -141,6 +141,23 @@ namespace Jalvelin.MUI
                 this.tbxLongName.Enabled = false;
                 this.lblLongName.Enabled = false;
             }
+        }
+
+        /// <summary>
+        /// The copy the dialog edits, so that the caller's data stays as it was unless OK commits
+        /// the copy.
+        /// </summary>
+        private static Jalvelin.MDO.MultipleMixedSystemZoneData CopyZoneData(Jalvelin.MDO.MultipleMixedSystemZoneData mszData)
+        {
+            Jalvelin.MDO.MultipleMixedSystemZoneData copy = new Jalvelin.MDO.MultipleMixedSystemZoneData();
+            foreach (Jalvelin.MDO.MultipleMixedSystemZoneData.ZonesData zone in mszData.m_zonesList)
+            {
+                copy.AddZoneInformation(zone.zoneName, zone.zoneLongName, zone.audioFileName, zone.audioFileIndex);
+                copy.m_zonesList.Last().m_systemGroupIndexList.AddRange(zone.m_systemGroupIndexList);
+            }
+            copy.ZoneCount = mszData.ZoneCount;
+            copy.PlatformData = (XmlDocument)mszData.PlatformData.Clone();
+            return copy;
         }
 
         #endregion
@@ -799,6 +816,11 @@ namespace Jalvelin.MUI
                 // Sort the knobs. If there is any knob without a system and chan/group,
                 // those knobs will be moved to the end of the list.
                 SortKnobItemsList(m_mixedSystemZoneData.ZoneCount);
+            }
+            else
+            {
+                // With every zone deleted, the empty working data is committed all the same.
+                m_originalMixedSystemZoneData = m_mixedSystemZoneData;
             }
 
             // Validation failures return above without closing.
