@@ -207,6 +207,13 @@ public class ScreensTests
             Assert.Equal("SCAN C", form.SysCustScanListMap["CONV1"]);
             Assert.Equal("SCAN C", data.activeCustomScanlist);
 
+            // Renaming SCAN B leaves SCAN C the default list.
+            lists.SelectedIndex = 1;
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan d"));
+            Assert.Equal("SCAN D", data.m_scanList[1].ListName);
+            Assert.Equal("SCAN C", data.activeCustomScanlist);
+            lists.SelectedIndex = 0;
+
             // Add a channel at row 3, then move it up above CH2.
             channels.SelectedIndex = 2;
             Get<ComboBox>(form, "cbxsystem").SelectedItem = "CONV1";
@@ -226,7 +233,7 @@ public class ScreensTests
             Run(form, "btntabularview_Click", On<TabCustomScan>(t => { rows = Get<DataGridView>(t, "dgvChannels").Rows.Count; t.Close(); }));
             Assert.Equal(3, rows);
 
-            // Delete SCAN B (not referred to by any system).
+            // Delete SCAN D (not referred to by any system).
             lists.SelectedIndex = 1;
             Run(form, "deleteToolStripMenuItem1_Click");
             Assert.Equal(new[] { "SCAN C" }, data.m_scanList.Select(l => l.ListName));

@@ -1600,12 +1600,14 @@ namespace Jalvelin.MUI
                 string sOldScanListName = lbxScanListNames.Items[index] as string;
                 lbxScanListNames.Items.RemoveAt(index);
                 lbxScanListNames.Items.Insert(index, renamecustomscan.ScanName);
+                int activeIndex = cbxActivateCustomScan.SelectedIndex;
                 // Index + 1 again skips the empty first entry.
                 cbxActivateCustomScan.Items.RemoveAt(index + 1);
                 cbxActivateCustomScan.Items.Insert(index + 1, renamecustomscan.ScanName);
 
-                // Renaming also makes the renamed list the active default list.
-                cbxActivateCustomScan.SelectedIndex = index + 1;
+                // A list that was the active default stays so; with none, the renamed list becomes
+                // the active default list.
+                cbxActivateCustomScan.SelectedIndex = activeIndex > 0 ? activeIndex : index + 1;
                 m_customScanData.activeCustomScanlist = cbxActivateCustomScan.SelectedItem.ToString();
                 // Systems that referred to the old name now refer to the new one.
                 this.ReplaceValue<string, string>(m_sysCustScanListMap, sOldScanListName, renamecustomscan.ScanName.ToString());
