@@ -257,6 +257,21 @@ public class ScreensTests
     }
 
     [Fact]
+    public void TheDefaultScanListCanBeRenamedAndDeleted()
+    {
+        CustomScanData data = ScanData();
+        data.activeCustomScanlist = "SCAN A";
+        using (CustomScan form = OpenCustomScan(data, new Dictionary<string, string>(), new Dictionary<string, Network>()))
+        {
+            data = Get<CustomScanData>(form, "m_customScanData");
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan b"));
+            Assert.Equal("SCAN B", data.activeCustomScanlist);
+            Run(form, "deleteToolStripMenuItem1_Click");
+            Assert.Empty(data.m_scanList);
+        }
+    }
+
+    [Fact]
     public void ScanListOfATrunkedSystemIsReadOnlyWithoutALicence()
     {
         // The licence manager stand-ins know no WACN/system pair, so the list stays locked.

@@ -1798,8 +1798,10 @@ namespace Jalvelin.MUI
 
         private void cbxActivateCustomScan_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The empty first entry stores an empty name, which OK treats as no list chosen.
-            m_customScanData.activeCustomScanlist = cbxActivateCustomScan.SelectedItem.ToString();
+            // The empty first entry stores an empty name, which OK treats as no list chosen. So
+            // does no selection, which Mono reports here when rename or delete removes the chosen
+            // list from the combo.
+            m_customScanData.activeCustomScanlist = Convert.ToString(cbxActivateCustomScan.SelectedItem);
         }
 
         /**
