@@ -193,6 +193,7 @@ public class ScreensTests
         var uses = new Dictionary<string, string> { { "CONV1", "SCAN A" } };
         using (CustomScan form = OpenCustomScan(data, uses, new Dictionary<string, Network>()))
         {
+            data = Get<CustomScanData>(form, "m_customScanData");
             ListBox lists = Get<ListBox>(form, "lbxScanListNames");
             ListBox channels = Get<ListBox>(form, "lbxChannelNumber");
 
@@ -247,6 +248,7 @@ public class ScreensTests
         var uses = new Dictionary<string, string> { { "CONV1", "SCAN A" } };
         using (CustomScan form = OpenCustomScan(data, uses, new Dictionary<string, Network>()))
         {
+            data = Get<CustomScanData>(form, "m_customScanData");
             ModalAnswers dup = Run(form, "btnnewlist_Click", Name<NewCustomScan>("Scan A"), Message());
             Assert.Contains("already have a Custom Scan", dup.Messages.Single());
 
@@ -268,6 +270,20 @@ public class ScreensTests
             Assert.Equal("SCAN B", data.activeCustomScanlist);
             Run(form, "deleteToolStripMenuItem1_Click");
             Assert.Empty(data.m_scanList);
+        }
+    }
+
+    [Fact]
+    public void ScanListEditsLeaveTheCallersDataAsItWasOnCancel()
+    {
+        CustomScanData data = ScanData();
+        using (CustomScan form = OpenCustomScan(data, new Dictionary<string, string>(), new Dictionary<string, Network>()))
+        {
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan b"));
+            Run(form, "btncancel_Click");
+            Assert.Same(data, form.Data);
+            Assert.Equal("SCAN A", data.m_scanList.Single().ListName);
+            Assert.Equal("", data.activeCustomScanlist);
         }
     }
 

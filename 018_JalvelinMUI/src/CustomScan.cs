@@ -154,9 +154,9 @@ namespace Jalvelin.MUI
 
             // Assign the custom scan data received to the form's custom scan data member
             m_originalCustomScanData = csData;
-            // Both fields hold csData itself, not a copy, so edits in the dialog change the
-            // caller's object as they are made. Data returns that same object.
-            m_customScanData = csData;
+            // The dialog edits a copy, so the caller's object stays as it was unless OK commits
+            // the copy. Data returns csData until then.
+            m_customScanData = CopyCustomScanData(csData);
             // Held by reference; this dictionary is only read by the dialog.
             m_systemChanGrpInfo = systemChanGrpInfo;
 
@@ -203,6 +203,32 @@ namespace Jalvelin.MUI
             hlpPrvdrcustomscan.HelpNamespace = helpFilePath;
         }
 
+        /// <summary>
+        /// The copy of csData that the dialog edits: its lists with their channels and priority
+        /// channels, and the options.
+        /// </summary>
+        private static CustomScanData CopyCustomScanData(CustomScanData csData)
+        {
+            CustomScanData copy = new CustomScanData();
+            foreach (CustomScanData.ListData list in csData.m_scanList)
+            {
+                CustomScanData.ListData listCopy = new CustomScanData.ListData();
+                listCopy.ListName = list.ListName;
+                listCopy.p1SystemName = list.p1SystemName;
+                listCopy.p1channelGroupName = list.p1channelGroupName;
+                listCopy.p2SystemName = list.p2SystemName;
+                listCopy.p2channelGroupName = list.p2channelGroupName;
+                listCopy.m_systemGroupIndexList.AddRange(list.m_systemGroupIndexList);
+                copy.m_scanList.Add(listCopy);
+            }
+            copy.activateCustomScan = csData.activateCustomScan;
+            copy.disableCustomScanBackward = csData.disableCustomScanBackward;
+            copy.activeCustomScanlist = csData.activeCustomScanlist;
+            copy.disableTrunkedGroups = csData.disableTrunkedGroups;
+            copy.p1Programming = csData.p1Programming;
+            return copy;
+        }
+
 
         /**
          * This method returns custom scan data to the form
@@ -213,7 +239,7 @@ namespace Jalvelin.MUI
         {
             get
             {
-                // Same object as m_customScanData and as the csData passed to the constructor.
+                // The csData passed to the constructor, or the edited copy once OK has committed it.
                 return m_originalCustomScanData;
             }
         }
@@ -830,8 +856,6 @@ namespace Jalvelin.MUI
                 m_customScanData.disableTrunkedGroups = false;
             }
 
-            m_originalCustomScanData = m_customScanData;
-
             bool bAllowedDataFound = false;
 
             // OK uses the same bounds as maxChannelGroupCount: 100 on Unity portables, 50
@@ -859,6 +883,7 @@ namespace Jalvelin.MUI
             // The dialog closes with DialogResult.OK only when no list is over its limit.
             if( bAllowedDataFound == false )
             {
+                m_originalCustomScanData = m_customScanData;
                 DialogResult = DialogResult.OK;
                 this.Close();
             }
