@@ -193,6 +193,7 @@ public class ScreensTests
         var uses = new Dictionary<string, string> { { "CONV1", "SCAN A" } };
         using (CustomScan form = OpenCustomScan(data, uses, new Dictionary<string, Network>()))
         {
+            data = Get<CustomScanData>(form, "m_customScanData");
             ListBox lists = Get<ListBox>(form, "lbxScanListNames");
             ListBox channels = Get<ListBox>(form, "lbxChannelNumber");
 
@@ -206,6 +207,13 @@ public class ScreensTests
             Assert.Equal("SCAN C", data.m_scanList[0].ListName);
             Assert.Equal("SCAN C", form.SysCustScanListMap["CONV1"]);
             Assert.Equal("SCAN C", data.activeCustomScanlist);
+
+            // Renaming SCAN B leaves SCAN C the default list.
+            lists.SelectedIndex = 1;
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan d"));
+            Assert.Equal("SCAN D", data.m_scanList[1].ListName);
+            Assert.Equal("SCAN C", data.activeCustomScanlist);
+            lists.SelectedIndex = 0;
 
             // Add a channel at row 3, then move it up above CH2.
             channels.SelectedIndex = 2;
@@ -226,7 +234,7 @@ public class ScreensTests
             Run(form, "btntabularview_Click", On<TabCustomScan>(t => { rows = Get<DataGridView>(t, "dgvChannels").Rows.Count; t.Close(); }));
             Assert.Equal(3, rows);
 
-            // Delete SCAN B (not referred to by any system).
+            // Delete SCAN D (not referred to by any system).
             lists.SelectedIndex = 1;
             Run(form, "deleteToolStripMenuItem1_Click");
             Assert.Equal(new[] { "SCAN C" }, data.m_scanList.Select(l => l.ListName));
@@ -240,12 +248,42 @@ public class ScreensTests
         var uses = new Dictionary<string, string> { { "CONV1", "SCAN A" } };
         using (CustomScan form = OpenCustomScan(data, uses, new Dictionary<string, Network>()))
         {
+            data = Get<CustomScanData>(form, "m_customScanData");
             ModalAnswers dup = Run(form, "btnnewlist_Click", Name<NewCustomScan>("Scan A"), Message());
             Assert.Contains("already have a Custom Scan", dup.Messages.Single());
 
             ModalAnswers inUse = Run(form, "deleteToolStripMenuItem1_Click", Message());
             Assert.Contains("must be deleted first", inUse.Messages.Single());
             Assert.Single(data.m_scanList);
+        }
+    }
+
+    [Fact]
+    public void TheDefaultScanListCanBeRenamedAndDeleted()
+    {
+        CustomScanData data = ScanData();
+        data.activeCustomScanlist = "SCAN A";
+        using (CustomScan form = OpenCustomScan(data, new Dictionary<string, string>(), new Dictionary<string, Network>()))
+        {
+            data = Get<CustomScanData>(form, "m_customScanData");
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan b"));
+            Assert.Equal("SCAN B", data.activeCustomScanlist);
+            Run(form, "deleteToolStripMenuItem1_Click");
+            Assert.Empty(data.m_scanList);
+        }
+    }
+
+    [Fact]
+    public void ScanListEditsLeaveTheCallersDataAsItWasOnCancel()
+    {
+        CustomScanData data = ScanData();
+        using (CustomScan form = OpenCustomScan(data, new Dictionary<string, string>(), new Dictionary<string, Network>()))
+        {
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameCustomScan>("scan b"));
+            Run(form, "btncancel_Click");
+            Assert.Same(data, form.Data);
+            Assert.Equal("SCAN A", data.m_scanList.Single().ListName);
+            Assert.Equal("", data.activeCustomScanlist);
         }
     }
 
@@ -294,6 +332,7 @@ public class ScreensTests
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
+            data = Get<MultipleMixedSystemZoneData>(form, "m_mixedSystemZoneData");
             ListBox zones = Get<ListBox>(form, "lbxZoneNames");
             ListBox knobs = Get<ListBox>(form, "lbxKnobNumber");
 
@@ -350,6 +389,7 @@ public class ScreensTests
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
+            data = Get<MultipleMixedSystemZoneData>(form, "m_mixedSystemZoneData");
             ModalAnswers dup = Run(form, "btnNewZone_Click", Name<NewZone>("ZONE1"), Message());
             Assert.Contains("already have a Zone", dup.Messages.Single());
 
@@ -379,6 +419,7 @@ public class ScreensTests
         var data = new MultipleMixedSystemZoneData();
         using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
         {
+            data = Get<MultipleMixedSystemZoneData>(form, "m_mixedSystemZoneData");
             ListBox knobs = Get<ListBox>(form, "lbxKnobNumber");
             Run(form, "btnNewZone_Click", Name<NewZone>("ZONE2"));
             knobs.SelectedIndex = 0;
@@ -397,6 +438,21 @@ public class ScreensTests
             knobs.SelectedIndex = 0;
             Run(form, "insertToolStripMenuItem_Click");
             Assert.Equal(new[] { "/", "CONV1/CH1", "CONV1/CH2" }, slots.Take(3).Select(g => g.systemName + "/" + g.channelGroupName));
+        }
+    }
+
+    [Fact]
+    public void ZoneEditsLeaveTheCallersDataAsItWasOnCancel()
+    {
+        var data = new MultipleMixedSystemZoneData();
+        using (MultipleMixedSystemZone form = OpenZones(data, WriteVac()))
+        {
+            Run(form, "btnNewZone_Click", Name<NewZone>("ZONE2"));
+            Get<ListBox>(form, "lbxZoneNames").SelectedIndex = 0;
+            Run(form, "renameToolStripMenuItem_Click", Name<RenameZone>("ZONE A"));
+            Run(form, "btnCancel_Click");
+            Assert.Same(data, form.Data);
+            Assert.Equal(new[] { "ZONE1" }, data.m_zonesList.Select(z => z.zoneName));
         }
     }
 
