@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using TorteMex.FillLoaderEngine;
 using VoiceAnnunciation;
 using VoiceAnnunciationUtilities;
 using XgRadio;
@@ -513,6 +514,31 @@ public class VoiceTests
         finally
         {
             radio.Detach();
+        }
+    }
+
+    // A control head's reply of the extended layout with fewer than 16 fields is read (without
+    // the radio's versions) instead of throwing.
+    [Fact]
+    public void ShortControlHeadReplyIsRead()
+    {
+        var engine = new VAProgrammingEngine();
+        try
+        {
+            engine.PrepareGetInfoScript();
+            var script = (FillScript)Field(engine, "m_currentScript");
+            string[] replies = { "SERIAL=CH1;SW_VERSION=12099-8200;SW_BUILD=1;BUILD_DATE=2026-01-01;FPGA=CH01;CAN=C1;NAME=XG100M;SW_VERSION=R01.00.00",
+                "INSTALL VOICE_FILES LISTFILES COMPLETE", "INSTALL VOICE_FILES LISTFLSZ 5000END-OF-SIZE" };
+            for (int i = 0; i < replies.Length; i++)
+            {
+                script.GetRequestByID(i + 1).RXdResponse = new RequestResponse(-1, "", ResponseType.Success, "") { ResponseText = replies[i] };
+            }
+            engine.ReportAnyGatheredInfo();
+            Assert.Equal(5000u, engine.AvailableFlashSizeToProgram);
+        }
+        finally
+        {
+            engine.Dispose();
         }
     }
 

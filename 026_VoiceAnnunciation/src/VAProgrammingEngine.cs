@@ -770,10 +770,9 @@ namespace VoiceAnnunciation
                                 chInformation.ChBuildDate = chInfo[3].Substring(chInfo[3].IndexOf('=') + 1);
                                 chInformation.ChCanVersion = chInfo[5].Substring(chInfo[5].IndexOf('=') + 1);
 
-                                // The extended fields are read only when there are more than 6
-                                // entries, and field 15 is then read too, so such a reply is
-                                // expected to have at least 16 fields.
-                                if(chInfo.Length > 6)
+                                // The extended fields, up to field 15, are read only when the
+                                // reply holds all 16 of them; a shorter one keeps the defaults.
+                                if(chInfo.Length > 15)
                                 {
                                     strVAMVer = chInfo[6].Substring(chInfo[6].IndexOf('=') + 1);
                                     if (strVAMVer == "NONE")
