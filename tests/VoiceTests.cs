@@ -740,6 +740,38 @@ public class VoiceTests
         }
     }
 
+    // A prompt that cannot be written back into the audio data folder (a folder holds its name)
+    // fails the extraction instead of being reported as extracted.
+    [Fact]
+    public void UsbExtractionThatCannotWriteAPromptFails()
+    {
+        string audioDir = NewAudioDataDir();
+        Directory.CreateDirectory(Path.Combine(audioDir, "HELLO.ILBC"));
+        string usbDir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(usbDir, "voice"));
+        File.WriteAllText(Path.Combine(usbDir, "voice", "HELLO.ILBC"), "#!iLBC20\nHELLO");
+        XgRadioDevice radio = XgRadioDevice.Attach(usbDir, false);
+        try
+        {
+            var d = new Driver();
+            d.Step(() => Devices(d.Form).Rows.Count == 2 && Devices(d.Form).Rows[1].Cells[3].Value != null && Idle(d))
+                .Step(() => { Select(Devices(d.Form), 1); return true; })
+                .Step(Tab(d, 1))
+                .Step(() => ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows.Count == 1 && Idle(d))
+                .Step(TickAll(d, "dgManageAudioFileGridView", "chkBoxSelect"))
+                .ClickButton("btnDownloadAudioFiles")
+                .AnswerStatus()
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { "Action failed." }, d.Messages);
+        }
+        finally
+        {
+            radio.Detach();
+        }
+    }
+
     // A .VAC whose clip list no longer matches its CRC is refused on open, and one with a
     // matching CRC is loaded.
     [Theory]

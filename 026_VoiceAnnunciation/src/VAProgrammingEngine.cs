@@ -722,7 +722,8 @@ namespace VoiceAnnunciation
         {
             if (ActionCompleted != null)
             {
-                ActionCompleted(this, m_actionType, ActionResult.Success);
+                // A file that ReportAnyGatheredInfo could not extract makes it a failure.
+                ActionCompleted(this, m_actionType, WasCommunicationSuccessful() ? ActionResult.Success : ActionResult.Failure);
 
                 if (EventNotification != null)
                     EventNotification(this, m_lastSessionInfo);
@@ -896,8 +897,9 @@ namespace VoiceAnnunciation
                                     isFileCorrupt = true;
                             }
 
-                            // A hash mismatch jumps to the empty catch below, so no output file is
-                            // written for that entry. The loop then goes on to the next file.
+                            // A hash mismatch jumps to the catch below, so no output file is
+                            // written for that entry and the action fails. The loop then goes on
+                            // to the next file.
                             if (isFileCorrupt)
                                 throw new Exception("File corrupt");
 
@@ -908,6 +910,8 @@ namespace VoiceAnnunciation
                         }
                         catch (Exception)
                         {
+                            // ReportSuccess, which follows, then reports the action as failed.
+                            m_lastSessionResult = ProgSessionCompleteResult.Failed;
                         }
                         finally
                         {

@@ -115,8 +115,9 @@ namespace VoiceAnnunciation
             // idle.
             state_VA_IDLE.AddTransition(new Transition((int)VA_StateInput.VA_FATAL_ERROR, "IDLE__FATAL_ERROR", null, al_VA_ReportFailure, state_VA_IDLE, null, null));
 
-            // The guard picks the branch: if it returns true, success and gathered info are
-            // reported, otherwise failure is reported; both branches return to idle.
+            // The guard picks the branch: if it returns true, success (failure when a gathered
+            // file cannot be extracted) and gathered info are reported, otherwise failure is
+            // reported; both branches return to idle.
             state_VA_COMMUNICATING_WITH_RADIO.AddTransition(new Transition((int)VA_StateInput.VA_COMMUNICATION_COMPLETE, "COMMUNICATING_WITH_RADIO__COMMUNICATION_COMPLETE", m_stateMachineHost.WasCommunicationSuccessful, al_VA_ReportSuccessAndAnyInfo, state_VA_IDLE, al_VA_ReportFailure, state_VA_IDLE));
             // Abort goes to an aborting state instead of idle, so the later completion or error
             // input still finds a transition to handle it.
