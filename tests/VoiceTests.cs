@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using TorteMex.FillLoaderEngine;
 using VoiceAnnunciation;
 using VoiceAnnunciationUtilities;
 using XgRadio;
@@ -516,6 +517,31 @@ public class VoiceTests
         }
     }
 
+    // A control head's reply of the extended layout with fewer than 16 fields is read (without
+    // the radio's versions) instead of throwing.
+    [Fact]
+    public void ShortControlHeadReplyIsRead()
+    {
+        var engine = new VAProgrammingEngine();
+        try
+        {
+            engine.PrepareGetInfoScript();
+            var script = (FillScript)Field(engine, "m_currentScript");
+            string[] replies = { "SERIAL=CH1;SW_VERSION=12099-8200;SW_BUILD=1;BUILD_DATE=2026-01-01;FPGA=CH01;CAN=C1;NAME=XG100M;SW_VERSION=R01.00.00",
+                "INSTALL VOICE_FILES LISTFILES COMPLETE", "INSTALL VOICE_FILES LISTFLSZ 5000END-OF-SIZE" };
+            for (int i = 0; i < replies.Length; i++)
+            {
+                script.GetRequestByID(i + 1).RXdResponse = new RequestResponse(-1, "", ResponseType.Success, "") { ResponseText = replies[i] };
+            }
+            engine.ReportAnyGatheredInfo();
+            Assert.Equal(5000u, engine.AvailableFlashSizeToProgram);
+        }
+        finally
+        {
+            engine.Dispose();
+        }
+    }
+
     // A .VAC as the configuration form saves it, with one ILBC payload per clip.
     static string NewVac(string dir, string name, params string[] clips)
     {
@@ -707,6 +733,38 @@ public class VoiceTests
             {
                 Assert.Contains(title, audit);
             }
+        }
+        finally
+        {
+            radio.Detach();
+        }
+    }
+
+    // A prompt that cannot be written back into the audio data folder (a folder holds its name)
+    // fails the extraction instead of being reported as extracted.
+    [Fact]
+    public void UsbExtractionThatCannotWriteAPromptFails()
+    {
+        string audioDir = NewAudioDataDir();
+        Directory.CreateDirectory(Path.Combine(audioDir, "HELLO.ILBC"));
+        string usbDir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(usbDir, "voice"));
+        File.WriteAllText(Path.Combine(usbDir, "voice", "HELLO.ILBC"), "#!iLBC20\nHELLO");
+        XgRadioDevice radio = XgRadioDevice.Attach(usbDir, false);
+        try
+        {
+            var d = new Driver();
+            d.Step(() => Devices(d.Form).Rows.Count == 2 && Devices(d.Form).Rows[1].Cells[3].Value != null && Idle(d))
+                .Step(() => { Select(Devices(d.Form), 1); return true; })
+                .Step(Tab(d, 1))
+                .Step(() => ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows.Count == 1 && Idle(d))
+                .Step(TickAll(d, "dgManageAudioFileGridView", "chkBoxSelect"))
+                .ClickButton("btnDownloadAudioFiles")
+                .AnswerStatus()
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { "Action failed." }, d.Messages);
         }
         finally
         {

@@ -722,7 +722,8 @@ namespace VoiceAnnunciation
         {
             if (ActionCompleted != null)
             {
-                ActionCompleted(this, m_actionType, ActionResult.Success);
+                // A file that ReportAnyGatheredInfo could not extract makes it a failure.
+                ActionCompleted(this, m_actionType, WasCommunicationSuccessful() ? ActionResult.Success : ActionResult.Failure);
 
                 if (EventNotification != null)
                     EventNotification(this, m_lastSessionInfo);
@@ -770,10 +771,9 @@ namespace VoiceAnnunciation
                                 chInformation.ChBuildDate = chInfo[3].Substring(chInfo[3].IndexOf('=') + 1);
                                 chInformation.ChCanVersion = chInfo[5].Substring(chInfo[5].IndexOf('=') + 1);
 
-                                // The extended fields are read only when there are more than 6
-                                // entries, and field 15 is then read too, so such a reply is
-                                // expected to have at least 16 fields.
-                                if(chInfo.Length > 6)
+                                // The extended fields, up to field 15, are read only when the
+                                // reply holds all 16 of them; a shorter one keeps the defaults.
+                                if(chInfo.Length > 15)
                                 {
                                     strVAMVer = chInfo[6].Substring(chInfo[6].IndexOf('=') + 1);
                                     if (strVAMVer == "NONE")
@@ -897,8 +897,9 @@ namespace VoiceAnnunciation
                                     isFileCorrupt = true;
                             }
 
-                            // A hash mismatch jumps to the empty catch below, so no output file is
-                            // written for that entry. The loop then goes on to the next file.
+                            // A hash mismatch jumps to the catch below, so no output file is
+                            // written for that entry and the action fails. The loop then goes on
+                            // to the next file.
                             if (isFileCorrupt)
                                 throw new Exception("File corrupt");
 
@@ -909,6 +910,8 @@ namespace VoiceAnnunciation
                         }
                         catch (Exception)
                         {
+                            // ReportSuccess, which follows, then reports the action as failed.
+                            m_lastSessionResult = ProgSessionCompleteResult.Failed;
                         }
                         finally
                         {
