@@ -637,6 +637,47 @@ public class VoiceTests
         }
     }
 
+    // An OMAP radio whose free flash is too small for the prompts gets the config map only,
+    // and the user is told the prompts were not programmed, not that they were installed.
+    [Fact]
+    public void OmapProgramWithTooSmallAFlashIsNotReportedAsInstalled()
+    {
+        NewAudioDataDir();
+        string flash = NewOmapRadio();
+        string vac = NewVac(Path.GetTempPath(), "SMALL" + new Random().Next(1000, 9999), "HELLO", "BYE");
+        Environment.SetEnvironmentVariable("OMAP_RADIO_FLASH", "100");
+        try
+        {
+            var d = new Driver();
+            d.Step(() => Devices(d.Form).Rows.Count == 1)
+                .Step(() => { Select(Devices(d.Form), 0); return true; })
+                .ClickButton("btnBrowseConfig")
+                .Pick(vac)
+                .Step(TickAll(d, "DiscoveredAudioListGrid", "ProgramChkBoxSelect"))
+                .ClickButton("btnProgram")
+                .Step(() =>
+                {
+                    StatusForm box = Application.OpenForms.OfType<StatusForm>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (box == null)
+                    {
+                        return false;
+                    }
+                    d.Messages.Add((string)Field(box, "m_status"));
+                    ((Button)Field(box, "m_buttonOkay")).PerformClick();
+                    return d.Messages.Last().StartsWith("Flash size is FULL!");
+                })
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { Path.GetFileName(vac) }, Files(flash));
+            Assert.Equal(new[] { "Flash size is FULL!  Following Audio File(s) are not programmed.\n  HELLO.ILBC  BYE.ILBC" }, d.Messages);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("OMAP_RADIO_FLASH", null);
+        }
+    }
+
     static string AuditSince(string log, long start)
     {
         using (var fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

@@ -2198,6 +2198,7 @@ namespace VoiceAnnunciation
                   // prompt of non-zero size is queued.
                   m_availbleFlashSizeToProgram = 0;
                   bool isPgmModeExited = false;
+                  bool isWriteFailed = false;
 
                   if (m_ListVoiceData.Count > 0)
                   {
@@ -2230,11 +2231,12 @@ namespace VoiceAnnunciation
                                   m_OMAP_Progress.ProgressBarForOMAP(strInstalling);
                                   if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_WRITE, plan))
                                   {
+                                      isWriteFailed = true;
                                       UpdateOMAPStatus(OMAPActionResult.Failure);
                                       m_statusForm.MessageText = "Failed to Write Audio File(s)" + plan.ToString();
                                       m_statusForm.ShowDialog(this);
                                   }
-                                  else
+                                  else if (!isWriteFailed)
                                   {
                                       UpdateOMAPStatus(OMAPActionResult.Success);
                                   }
@@ -2268,15 +2270,26 @@ namespace VoiceAnnunciation
                           // What is left in the list is the .VAC file that was already on the
                           // radio, and it is removed after the new files are written.
                           DeleteAudioFilesOMAP(1);
+                          // The removal marks the row with its own result, so a failed write is
+                          // marked again.
+                          if (isWriteFailed)
+                          {
+                              UpdateOMAPStatus(OMAPActionResult.Failure);
+                          }
                       }
                       if (!isPgmModeExited)
                       {
                           OMAPGetAudioFileList("Updating...");
                       }
 
-                      m_statusForm.MessageText = "Installed Audio File(s) sucessfully.";
-                      m_statusForm.Informational = true;
-                      m_statusForm.ShowDialog(this);
+                      // Success is told only when the radio takes voice prompts and every
+                      // selected file was written.
+                      if (!isPgmModeExited && !isWriteFailed && !m_bFlashSizeisFull)
+                      {
+                          m_statusForm.MessageText = "Installed Audio File(s) sucessfully.";
+                          m_statusForm.Informational = true;
+                          m_statusForm.ShowDialog(this);
+                      }
                       this.Cursor = Cursors.Default;
                   }
 
@@ -2313,6 +2326,7 @@ namespace VoiceAnnunciation
                   break;
                   case OMAPActionResult.Failure:
                       dgr.Cells[SuccessColumn.Index].Value = m_iconFail;
+                      m_evtLogger.LoggerData.Result = "Not Completed";
                   break;
               }
 
