@@ -678,6 +678,53 @@ public class VoiceTests
         }
     }
 
+    // Answers the status forms that come up, keeping their texts, until done holds.
+    static Func<bool> AnswerStatusUntil(Driver d, Func<bool> done)
+    {
+        return () =>
+        {
+            StatusForm box = Application.OpenForms.OfType<StatusForm>().FirstOrDefault(f => f.Visible && f.Modal);
+            if (box == null)
+            {
+                return done();
+            }
+            d.Messages.Add((string)Field(box, "m_status"));
+            ((Button)Field(box, "m_buttonOkay")).PerformClick();
+            return false;
+        };
+    }
+
+    // A prompt listed on the OMAP radio that is gone from its flash fails to extract: the
+    // failure is shown and neither the screen, the row's mark nor the audit tells success.
+    [Fact]
+    public void OmapFailedExtractionIsNotReportedAsSuccess()
+    {
+        NewAudioDataDir();
+        string log = EventLogFile();
+        string flash = NewOmapRadio("HELLO.ILBC", "BYE.ILBC", "CFG.VAC");
+        long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
+
+        var d = new Driver();
+        Form progress = null;
+        object extractMark = null;
+        d.Step(() => Devices(d.Form).Rows.Count == 1)
+            .Step(() => { Select(Devices(d.Form), 0); progress = (Form)Field(d.Form, "m_OMAP_Progress"); return true; })
+            .Step(Tab(d, 1))
+            .ClickButton("btnOMAPDiscoveredFiles")
+            .Step(() => ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows.Count == 2 && !progress.Visible)
+            .Step(() => { File.Delete(Path.Combine(flash, "BYE.ILBC")); return TickAll(d, "dgManageAudioFileGridView", "chkBoxSelect")(); })
+            .ClickButton("btnDownloadAudioFiles")
+            .Step(AnswerStatusUntil(d, () => d.Messages.Count > 0 && !progress.Visible))
+            .Step(() => { extractMark = Devices(d.Form).Rows[0].Cells["SuccessColumn"].Value; return true; })
+            .ClickButton("buttonClose");
+        d.Run(new VoiceAnnunciationManagement(), 120000);
+
+        Assert.Equal(new[] { "Failed to Extract Audio File(s)BYE" }, d.Messages);
+        Assert.Same(Field(d.Form, "m_iconFail"), extractMark);
+        string audit = AuditSince(log, logStart);
+        Assert.Contains(": Not Completed", audit.Substring(audit.IndexOf("Extracted Audio file(s) from radio.")));
+    }
+
     static string AuditSince(string log, long start)
     {
         using (var fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

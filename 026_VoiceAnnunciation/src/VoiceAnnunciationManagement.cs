@@ -1851,6 +1851,7 @@ namespace VoiceAnnunciation
                       btnDownloadAudioFiles.Enabled = false;
                       this.Cursor = Cursors.WaitCursor;
                       string audioFilePath = "";
+                      bool isExtractFailed = false;
                       foreach (string plan in m_plansToExtract)
                       {
                           audioFilePath = strAudioDataDirPath + "\\";
@@ -1867,18 +1868,22 @@ namespace VoiceAnnunciation
                           {
                               MessageBox.Show("Failed to Extract Audio File(s) " + plan.ToString(), MSGBOX_MG_WINDOW_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
+                              isExtractFailed = true;
                           }
                       }
 
                       // The success message is skipped when extraction is part of saving the
-                      // config.
-                      if (!m_bIsDownloadClicked)
+                      // config, and the success message and mark when a file failed.
+                      if (!m_bIsDownloadClicked && !isExtractFailed)
                       {
                          string informationalText = "Audio File(s) successfully extracted at\n" + strAudioDataDirPath;
                          MessageBox.Show(informationalText, MSGBOX_MG_WINDOW_NAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                       }
+                      if (!isExtractFailed)
+                      {
                         UpdateOMAPStatus(OMAPActionResult.Success);
                         m_evtLogger.LoggerData.Result = "Completed";
+                      }
                   }
                   else
                   {
@@ -1907,6 +1912,7 @@ namespace VoiceAnnunciation
                   btnExtractSaveConfig.Enabled = false;
                   btnDeleteAudioFile.Enabled = false;
                   bool isPgmModeExited = false;
+                  bool isExtractFailed = false;
                   ReplaceAudioFilesConfirmDialog replAudioDialog = new ReplaceAudioFilesConfirmDialog(MSGBOX_MG_WINDOW_NAME, strAudioDataDirPath);
                   Cursor = Cursors.WaitCursor;
 
@@ -1964,15 +1970,20 @@ namespace VoiceAnnunciation
                               m_statusForm.MessageText = "Failed to Extract Audio File(s)" + plan.ToString();
                               m_statusForm.ShowDialog(this);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
+                              isExtractFailed = true;
                           }
                           
                       }
 
-                      if(!m_bIsDownloadClicked)
+                      // The success message and mark are given only when every file was extracted.
+                      if(!m_bIsDownloadClicked && !isExtractFailed)
                       {
                          isPgmModeExited = true;
                       }
-                      UpdateOMAPStatus(OMAPActionResult.Success);
+                      if (!isExtractFailed)
+                      {
+                          UpdateOMAPStatus(OMAPActionResult.Success);
+                      }
                   }
                   else
                   {
