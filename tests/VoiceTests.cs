@@ -694,10 +694,11 @@ public class VoiceTests
         };
     }
 
-    // A prompt listed on the OMAP radio that is gone from its flash fails to extract: the
-    // failure is shown and neither the screen, the row's mark nor the audit tells success.
+    // A prompt listed on the OMAP radio that is gone from its flash fails to extract and to be
+    // removed: each failure is shown and neither the screen, the row's mark nor the audit tells
+    // success.
     [Fact]
-    public void OmapFailedExtractionIsNotReportedAsSuccess()
+    public void OmapFailedExtractionAndRemovalAreNotReportedAsSuccess()
     {
         NewAudioDataDir();
         string log = EventLogFile();
@@ -706,7 +707,7 @@ public class VoiceTests
 
         var d = new Driver();
         Form progress = null;
-        object extractMark = null;
+        object extractMark = null, removeMark = null;
         d.Step(() => Devices(d.Form).Rows.Count == 1)
             .Step(() => { Select(Devices(d.Form), 0); progress = (Form)Field(d.Form, "m_OMAP_Progress"); return true; })
             .Step(Tab(d, 1))
@@ -716,13 +717,27 @@ public class VoiceTests
             .ClickButton("btnDownloadAudioFiles")
             .Step(AnswerStatusUntil(d, () => d.Messages.Count > 0 && !progress.Visible))
             .Step(() => { extractMark = Devices(d.Form).Rows[0].Cells["SuccessColumn"].Value; return true; })
+            .Step(() =>
+            {
+                foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows)
+                {
+                    row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
+                }
+                return true;
+            })
+            .ClickButton("btnDeleteAudioFile")
+            .Answer(DialogResult.Yes)
+            .Step(AnswerStatusUntil(d, () => d.Messages.Count > 2 && !progress.Visible))
+            .Step(() => { removeMark = Devices(d.Form).Rows[0].Cells["SuccessColumn"].Value; return true; })
             .ClickButton("buttonClose");
         d.Run(new VoiceAnnunciationManagement(), 120000);
 
-        Assert.Equal(new[] { "Failed to Extract Audio File(s)BYE" }, d.Messages);
+        Assert.Equal(new[] { "Failed to Extract Audio File(s)BYE", "Do you want to delete the selected audio file(s) ?", "Failed to Remove Audio FileBYE" }, d.Messages);
         Assert.Same(Field(d.Form, "m_iconFail"), extractMark);
-        string audit = AuditSince(log, logStart);
-        Assert.Contains(": Not Completed", audit.Substring(audit.IndexOf("Extracted Audio file(s) from radio.")));
+        Assert.Same(Field(d.Form, "m_iconFail"), removeMark);
+        string[] records = AuditSince(log, logStart).Split(new[] { "--- source=" }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.Contains(": Not Completed", records.Single(r => r.Contains("Extracted Audio file(s) from radio.")));
+        Assert.Contains(": Not Completed", records.Single(r => r.Contains("Removed Audio file(s) from radio.")));
     }
 
     static string AuditSince(string log, long start)

@@ -2878,6 +2878,7 @@ namespace VoiceAnnunciation
                   {
                       m_evtLogger.LoggerData.RadioConnectionStatus = "Success";
                       string audioFileName = string.Empty;
+                      bool isRemoveFailed = false;
                       foreach (string plan in m_plansToDelete)
                       {
                           audioFileName = string.Empty;
@@ -2898,9 +2899,12 @@ namespace VoiceAnnunciation
                               m_statusForm.MessageText = "Failed to Remove Audio File" + plan.ToString();
                               m_statusForm.ShowDialog(this);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
+                              isRemoveFailed = true;
                           }
-
-                          UpdateOMAPStatus(OMAPActionResult.Success);
+                          else if (!isRemoveFailed)
+                          {
+                              UpdateOMAPStatus(OMAPActionResult.Success);
+                          }
                       }
 
                       ProcessProgrammingDone(m_OMAP_Progress);
