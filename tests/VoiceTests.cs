@@ -817,6 +817,59 @@ public class VoiceTests
         }
     }
 
+    // With two USB radios, deleting a prompt from the one in the first row shows that radio's
+    // remaining file after its config is read again, not the file of the radio in the last row.
+    [Fact]
+    public void UsbDeleteShowsTheFilesOfTheRadioOperatedOn()
+    {
+        NewAudioDataDir();
+        var dirs = new Dictionary<string, string>();
+        var radios = new List<XgRadioDevice>();
+        foreach (string prompt in new[] { "ALPHA", "BRAVO" })
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "voice"));
+            File.WriteAllBytes(Path.Combine(dir, "voice", prompt + ".ILBC"), new byte[100]);
+            File.WriteAllBytes(Path.Combine(dir, "voice", "BYE.ILBC"), new byte[100]);
+            File.WriteAllBytes(Path.Combine(dir, "voice", "CFG.VAC"), new byte[20].Concat(Encoding.ASCII.GetBytes("1#ALPHA.ILBC;2#BRAVO.ILBC;")).ToArray());
+            dirs[Path.GetFileName(dir).ToUpperInvariant()] = prompt;
+            radios.Add(XgRadioDevice.Attach(dir, false));
+        }
+        try
+        {
+            var d = new Driver();
+            Func<DataGridView> manage = () => (DataGridView)Field(d.Form, "dgManageAudioFileGridView");
+            Func<bool> found = () => Devices(d.Form).Rows.Cast<DataGridViewRow>().Count(r => r.Cells[3].Value != null) == 2 && Idle(d);
+            string first = null;
+            string[] shown = null;
+            d.Step(found)
+                .Step(Tab(d, 1))
+                .Step(found)
+                .Step(() => { Select(Devices(d.Form), 1); first = dirs[(string)Devices(d.Form).Rows[1].Cells[3].Value]; return manage().Rows.Count == 2; })
+                .Step(() =>
+                {
+                    foreach (DataGridViewRow row in manage().Rows)
+                    {
+                        row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
+                    }
+                    return true;
+                })
+                .ClickButton("btnDeleteAudioFile")
+                .Answer(DialogResult.Yes)
+                // Files are marked as in the config only when they are shown after a config read.
+                .Step(() => Idle(d) && manage().Rows.Cast<DataGridViewRow>().Any(r => Convert.ToString(r.Cells["HiddenConfigStatus"].Value) == "YES"))
+                .Step(() => { shown = manage().Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["AudioFilesColumn"].Value)).ToArray(); return true; })
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { first }, shown);
+        }
+        finally
+        {
+            radios.ForEach(r => r.Detach());
+        }
+    }
+
     // A .VAC whose clip list no longer matches its CRC is refused on open, and one with a
     // matching CRC is loaded.
     [Theory]

@@ -2424,9 +2424,10 @@ namespace VoiceAnnunciation
 
                               for (int iDGVRowIndex = 0; iDGVRowIndex < DevicesDataGrid.Rows.Count; iDGVRowIndex++)
                               {
-                                  // After this loop radioNameId holds the serial number shown in
-                                  // the last grid row, and that row's files are displayed.
-                                  radioNameId = (string)DevicesDataGrid.Rows[iDGVRowIndex].Cells[3].Value;
+                                  // radioNameId stays the serial number of the radio operated on,
+                                  // and that radio's files are displayed.
+                                  if ((string)DevicesDataGrid.Rows[iDGVRowIndex].Cells[3].Value == pe.RadioOnWhichToOperate)
+                                      radioNameId = (string)DevicesDataGrid.Rows[iDGVRowIndex].Cells[3].Value;
                               }
 
                               RadioDetails currentRadio = m_allRadios[radioNameId];
