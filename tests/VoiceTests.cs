@@ -663,6 +663,109 @@ public class VoiceTests
         }
     }
 
+    // An OMAP radio whose free flash is too small for the prompts gets the config map only,
+    // and the user is told the prompts were not programmed, not that they were installed.
+    [Fact]
+    public void OmapProgramWithTooSmallAFlashIsNotReportedAsInstalled()
+    {
+        NewAudioDataDir();
+        string flash = NewOmapRadio();
+        string vac = NewVac(Path.GetTempPath(), "SMALL" + new Random().Next(1000, 9999), "HELLO", "BYE");
+        Environment.SetEnvironmentVariable("OMAP_RADIO_FLASH", "100");
+        try
+        {
+            var d = new Driver();
+            d.Step(() => Devices(d.Form).Rows.Count == 1)
+                .Step(() => { Select(Devices(d.Form), 0); return true; })
+                .ClickButton("btnBrowseConfig")
+                .Pick(vac)
+                .Step(TickAll(d, "DiscoveredAudioListGrid", "ProgramChkBoxSelect"))
+                .ClickButton("btnProgram")
+                .Step(() =>
+                {
+                    StatusForm box = Application.OpenForms.OfType<StatusForm>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (box == null)
+                    {
+                        return false;
+                    }
+                    d.Messages.Add((string)Field(box, "m_status"));
+                    ((Button)Field(box, "m_buttonOkay")).PerformClick();
+                    return d.Messages.Last().StartsWith("Flash size is FULL!");
+                })
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { Path.GetFileName(vac) }, Files(flash));
+            Assert.Equal(new[] { "Flash size is FULL!  Following Audio File(s) are not programmed.\n  HELLO.ILBC  BYE.ILBC" }, d.Messages);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("OMAP_RADIO_FLASH", null);
+        }
+    }
+
+    // Answers the status forms that come up, keeping their texts, until done holds.
+    static Func<bool> AnswerStatusUntil(Driver d, Func<bool> done)
+    {
+        return () =>
+        {
+            StatusForm box = Application.OpenForms.OfType<StatusForm>().FirstOrDefault(f => f.Visible && f.Modal);
+            if (box == null)
+            {
+                return done();
+            }
+            d.Messages.Add((string)Field(box, "m_status"));
+            ((Button)Field(box, "m_buttonOkay")).PerformClick();
+            return false;
+        };
+    }
+
+    // A prompt listed on the OMAP radio that is gone from its flash fails to extract and to be
+    // removed: each failure is shown and neither the screen, the row's mark nor the audit tells
+    // success.
+    [Fact]
+    public void OmapFailedExtractionAndRemovalAreNotReportedAsSuccess()
+    {
+        NewAudioDataDir();
+        string log = EventLogFile();
+        string flash = NewOmapRadio("HELLO.ILBC", "BYE.ILBC", "CFG.VAC");
+        long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
+
+        var d = new Driver();
+        Form progress = null;
+        object extractMark = null, removeMark = null;
+        d.Step(() => Devices(d.Form).Rows.Count == 1)
+            .Step(() => { Select(Devices(d.Form), 0); progress = (Form)Field(d.Form, "m_OMAP_Progress"); return true; })
+            .Step(Tab(d, 1))
+            .ClickButton("btnOMAPDiscoveredFiles")
+            .Step(() => ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows.Count == 2 && !progress.Visible)
+            .Step(() => { File.Delete(Path.Combine(flash, "BYE.ILBC")); return TickAll(d, "dgManageAudioFileGridView", "chkBoxSelect")(); })
+            .ClickButton("btnDownloadAudioFiles")
+            .Step(AnswerStatusUntil(d, () => d.Messages.Count > 0 && !progress.Visible))
+            .Step(() => { extractMark = Devices(d.Form).Rows[0].Cells["SuccessColumn"].Value; return true; })
+            .Step(() =>
+            {
+                foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows)
+                {
+                    row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
+                }
+                return true;
+            })
+            .ClickButton("btnDeleteAudioFile")
+            .Answer(DialogResult.Yes)
+            .Step(AnswerStatusUntil(d, () => d.Messages.Count > 2 && !progress.Visible))
+            .Step(() => { removeMark = Devices(d.Form).Rows[0].Cells["SuccessColumn"].Value; return true; })
+            .ClickButton("buttonClose");
+        d.Run(new VoiceAnnunciationManagement(), 120000);
+
+        Assert.Equal(new[] { "Failed to Extract Audio File(s)BYE", "Do you want to delete the selected audio file(s) ?", "Failed to Remove Audio FileBYE" }, d.Messages);
+        Assert.Same(Field(d.Form, "m_iconFail"), extractMark);
+        Assert.Same(Field(d.Form, "m_iconFail"), removeMark);
+        string[] records = AuditSince(log, logStart).Split(new[] { "--- source=" }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.Contains(": Not Completed", records.Single(r => r.Contains("Extracted Audio file(s) from radio.")));
+        Assert.Contains(": Not Completed", records.Single(r => r.Contains("Removed Audio file(s) from radio.")));
+    }
+
     static string AuditSince(string log, long start)
     {
         using (var fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
@@ -769,6 +872,59 @@ public class VoiceTests
         finally
         {
             radio.Detach();
+        }
+    }
+
+    // With two USB radios, deleting a prompt from the one in the first row shows that radio's
+    // remaining file after its config is read again, not the file of the radio in the last row.
+    [Fact]
+    public void UsbDeleteShowsTheFilesOfTheRadioOperatedOn()
+    {
+        NewAudioDataDir();
+        var dirs = new Dictionary<string, string>();
+        var radios = new List<XgRadioDevice>();
+        foreach (string prompt in new[] { "ALPHA", "BRAVO" })
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "va-usb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "voice"));
+            File.WriteAllBytes(Path.Combine(dir, "voice", prompt + ".ILBC"), new byte[100]);
+            File.WriteAllBytes(Path.Combine(dir, "voice", "BYE.ILBC"), new byte[100]);
+            File.WriteAllBytes(Path.Combine(dir, "voice", "CFG.VAC"), new byte[20].Concat(Encoding.ASCII.GetBytes("1#ALPHA.ILBC;2#BRAVO.ILBC;")).ToArray());
+            dirs[Path.GetFileName(dir).ToUpperInvariant()] = prompt;
+            radios.Add(XgRadioDevice.Attach(dir, false));
+        }
+        try
+        {
+            var d = new Driver();
+            Func<DataGridView> manage = () => (DataGridView)Field(d.Form, "dgManageAudioFileGridView");
+            Func<bool> found = () => Devices(d.Form).Rows.Cast<DataGridViewRow>().Count(r => r.Cells[3].Value != null) == 2 && Idle(d);
+            string first = null;
+            string[] shown = null;
+            d.Step(found)
+                .Step(Tab(d, 1))
+                .Step(found)
+                .Step(() => { Select(Devices(d.Form), 1); first = dirs[(string)Devices(d.Form).Rows[1].Cells[3].Value]; return manage().Rows.Count == 2; })
+                .Step(() =>
+                {
+                    foreach (DataGridViewRow row in manage().Rows)
+                    {
+                        row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
+                    }
+                    return true;
+                })
+                .ClickButton("btnDeleteAudioFile")
+                .Answer(DialogResult.Yes)
+                // Files are marked as in the config only when they are shown after a config read.
+                .Step(() => Idle(d) && manage().Rows.Cast<DataGridViewRow>().Any(r => Convert.ToString(r.Cells["HiddenConfigStatus"].Value) == "YES"))
+                .Step(() => { shown = manage().Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["AudioFilesColumn"].Value)).ToArray(); return true; })
+                .ClickButton("buttonClose");
+            d.Run(new VoiceAnnunciationManagement(), 120000);
+
+            Assert.Equal(new[] { first }, shown);
+        }
+        finally
+        {
+            radios.ForEach(r => r.Detach());
         }
     }
 

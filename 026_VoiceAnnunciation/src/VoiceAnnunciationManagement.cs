@@ -1851,6 +1851,7 @@ namespace VoiceAnnunciation
                       btnDownloadAudioFiles.Enabled = false;
                       this.Cursor = Cursors.WaitCursor;
                       string audioFilePath = "";
+                      bool isExtractFailed = false;
                       foreach (string plan in m_plansToExtract)
                       {
                           audioFilePath = strAudioDataDirPath + "\\";
@@ -1867,18 +1868,22 @@ namespace VoiceAnnunciation
                           {
                               MessageBox.Show("Failed to Extract Audio File(s) " + plan.ToString(), MSGBOX_MG_WINDOW_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
+                              isExtractFailed = true;
                           }
                       }
 
                       // The success message is skipped when extraction is part of saving the
-                      // config.
-                      if (!m_bIsDownloadClicked)
+                      // config, and the success message and mark when a file failed.
+                      if (!m_bIsDownloadClicked && !isExtractFailed)
                       {
                          string informationalText = "Audio File(s) successfully extracted at\n" + strAudioDataDirPath;
                          MessageBox.Show(informationalText, MSGBOX_MG_WINDOW_NAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                       }
+                      if (!isExtractFailed)
+                      {
                         UpdateOMAPStatus(OMAPActionResult.Success);
                         m_evtLogger.LoggerData.Result = "Completed";
+                      }
                   }
                   else
                   {
@@ -1907,6 +1912,7 @@ namespace VoiceAnnunciation
                   btnExtractSaveConfig.Enabled = false;
                   btnDeleteAudioFile.Enabled = false;
                   bool isPgmModeExited = false;
+                  bool isExtractFailed = false;
                   ReplaceAudioFilesConfirmDialog replAudioDialog = new ReplaceAudioFilesConfirmDialog(MSGBOX_MG_WINDOW_NAME, strAudioDataDirPath);
                   Cursor = Cursors.WaitCursor;
 
@@ -1964,15 +1970,20 @@ namespace VoiceAnnunciation
                               m_statusForm.MessageText = "Failed to Extract Audio File(s)" + plan.ToString();
                               m_statusForm.ShowDialog(this);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
+                              isExtractFailed = true;
                           }
                           
                       }
 
-                      if(!m_bIsDownloadClicked)
+                      // The success message and mark are given only when every file was extracted.
+                      if(!m_bIsDownloadClicked && !isExtractFailed)
                       {
                          isPgmModeExited = true;
                       }
-                      UpdateOMAPStatus(OMAPActionResult.Success);
+                      if (!isExtractFailed)
+                      {
+                          UpdateOMAPStatus(OMAPActionResult.Success);
+                      }
                   }
                   else
                   {
@@ -2198,6 +2209,7 @@ namespace VoiceAnnunciation
                   // prompt of non-zero size is queued.
                   m_availbleFlashSizeToProgram = 0;
                   bool isPgmModeExited = false;
+                  bool isWriteFailed = false;
 
                   if (m_ListVoiceData.Count > 0)
                   {
@@ -2230,11 +2242,12 @@ namespace VoiceAnnunciation
                                   m_OMAP_Progress.ProgressBarForOMAP(strInstalling);
                                   if (!omapRadioCmds.ProcessCommand(CommandModes.CODE_WRITE, plan))
                                   {
+                                      isWriteFailed = true;
                                       UpdateOMAPStatus(OMAPActionResult.Failure);
                                       m_statusForm.MessageText = "Failed to Write Audio File(s)" + plan.ToString();
                                       m_statusForm.ShowDialog(this);
                                   }
-                                  else
+                                  else if (!isWriteFailed)
                                   {
                                       UpdateOMAPStatus(OMAPActionResult.Success);
                                   }
@@ -2268,15 +2281,26 @@ namespace VoiceAnnunciation
                           // What is left in the list is the .VAC file that was already on the
                           // radio, and it is removed after the new files are written.
                           DeleteAudioFilesOMAP(1);
+                          // The removal marks the row with its own result, so a failed write is
+                          // marked again.
+                          if (isWriteFailed)
+                          {
+                              UpdateOMAPStatus(OMAPActionResult.Failure);
+                          }
                       }
                       if (!isPgmModeExited)
                       {
                           OMAPGetAudioFileList("Updating...");
                       }
 
-                      m_statusForm.MessageText = "Installed Audio File(s) sucessfully.";
-                      m_statusForm.Informational = true;
-                      m_statusForm.ShowDialog(this);
+                      // Success is told only when the radio takes voice prompts and every
+                      // selected file was written.
+                      if (!isPgmModeExited && !isWriteFailed && !m_bFlashSizeisFull)
+                      {
+                          m_statusForm.MessageText = "Installed Audio File(s) sucessfully.";
+                          m_statusForm.Informational = true;
+                          m_statusForm.ShowDialog(this);
+                      }
                       this.Cursor = Cursors.Default;
                   }
 
@@ -2313,6 +2337,7 @@ namespace VoiceAnnunciation
                   break;
                   case OMAPActionResult.Failure:
                       dgr.Cells[SuccessColumn.Index].Value = m_iconFail;
+                      m_evtLogger.LoggerData.Result = "Not Completed";
                   break;
               }
 
@@ -2399,9 +2424,10 @@ namespace VoiceAnnunciation
 
                               for (int iDGVRowIndex = 0; iDGVRowIndex < DevicesDataGrid.Rows.Count; iDGVRowIndex++)
                               {
-                                  // After this loop radioNameId holds the serial number shown in
-                                  // the last grid row, and that row's files are displayed.
-                                  radioNameId = (string)DevicesDataGrid.Rows[iDGVRowIndex].Cells[3].Value;
+                                  // radioNameId stays the serial number of the radio operated on,
+                                  // and that radio's files are displayed.
+                                  if ((string)DevicesDataGrid.Rows[iDGVRowIndex].Cells[3].Value == pe.RadioOnWhichToOperate)
+                                      radioNameId = (string)DevicesDataGrid.Rows[iDGVRowIndex].Cells[3].Value;
                               }
 
                               RadioDetails currentRadio = m_allRadios[radioNameId];
@@ -2853,6 +2879,7 @@ namespace VoiceAnnunciation
                   {
                       m_evtLogger.LoggerData.RadioConnectionStatus = "Success";
                       string audioFileName = string.Empty;
+                      bool isRemoveFailed = false;
                       foreach (string plan in m_plansToDelete)
                       {
                           audioFileName = string.Empty;
@@ -2873,9 +2900,12 @@ namespace VoiceAnnunciation
                               m_statusForm.MessageText = "Failed to Remove Audio File" + plan.ToString();
                               m_statusForm.ShowDialog(this);
                               UpdateOMAPStatus(OMAPActionResult.Failure);
+                              isRemoveFailed = true;
                           }
-
-                          UpdateOMAPStatus(OMAPActionResult.Success);
+                          else if (!isRemoveFailed)
+                          {
+                              UpdateOMAPStatus(OMAPActionResult.Success);
+                          }
                       }
 
                       ProcessProgrammingDone(m_OMAP_Progress);
