@@ -588,6 +588,19 @@ public class VoiceTests
         };
     }
 
+    // Ticks, on Manage Radio, only the file named name.
+    static Func<bool> TickOnly(Driver d, string name)
+    {
+        return () =>
+        {
+            foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows)
+            {
+                row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == name;
+            }
+            return true;
+        };
+    }
+
     static Func<bool> Tab(Driver d, int index)
     {
         return () => { ((TabControl)Field(d.Form, "ProgramAudio")).SelectedIndex = index; return true; };
@@ -622,15 +635,7 @@ public class VoiceTests
             .ClickButton("btnDownloadAudioFiles")
             .AnswerStatus()
             .Step(() => { extracted = Files(audioDir); return true; })
-            .Step(() =>
-            {
-                var grid = (DataGridView)Field(d.Form, "dgManageAudioFileGridView");
-                foreach (DataGridViewRow row in grid.Rows)
-                {
-                    row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
-                }
-                return true;
-            })
+            .Step(TickOnly(d, "BYE"))
             .ClickButton("btnDeleteAudioFile")
             .Answer(DialogResult.Yes)
             .Step(() => !((Form)Field(d.Form, "m_OMAP_Progress")).Visible)
@@ -743,14 +748,7 @@ public class VoiceTests
             .ClickButton("btnDownloadAudioFiles")
             .Step(AnswerStatusUntil(d, () => d.Messages.Count > 0 && !progress.Visible))
             .Step(() => { extractMark = Devices(d.Form).Rows[0].Cells["SuccessColumn"].Value; return true; })
-            .Step(() =>
-            {
-                foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows)
-                {
-                    row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
-                }
-                return true;
-            })
+            .Step(TickOnly(d, "BYE"))
             .ClickButton("btnDeleteAudioFile")
             .Answer(DialogResult.Yes)
             .Step(AnswerStatusUntil(d, () => d.Messages.Count > 2 && !progress.Visible))
@@ -810,14 +808,7 @@ public class VoiceTests
                 .ClickButton("btnDownloadAudioFiles")
                 .AnswerStatus()
                 .Step(() => { extracted = Files(audioDir); return true; })
-                .Step(() =>
-                {
-                    foreach (DataGridViewRow row in ((DataGridView)Field(d.Form, "dgManageAudioFileGridView")).Rows)
-                    {
-                        row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
-                    }
-                    return true;
-                })
+                .Step(TickOnly(d, "BYE"))
                 .ClickButton("btnDeleteAudioFile")
                 .Answer(DialogResult.Yes)
                 .Step(() => Directory.GetFiles(voice).Length == 2 && Idle(d))
@@ -904,14 +895,7 @@ public class VoiceTests
                 .Step(Tab(d, 1))
                 .Step(found)
                 .Step(() => { Select(Devices(d.Form), 1); first = dirs[(string)Devices(d.Form).Rows[1].Cells[3].Value]; return manage().Rows.Count == 2; })
-                .Step(() =>
-                {
-                    foreach (DataGridViewRow row in manage().Rows)
-                    {
-                        row.Cells["chkBoxSelect"].Value = Convert.ToString(row.Cells["AudioFilesColumn"].Value) == "BYE";
-                    }
-                    return true;
-                })
+                .Step(TickOnly(d, "BYE"))
                 .ClickButton("btnDeleteAudioFile")
                 .Answer(DialogResult.Yes)
                 // Files are marked as in the config only when they are shown after a config read.
